@@ -1,0 +1,5 @@
+using Fenmenia.PXI.Maestro.UI.Common;
+
+namespace Fenmenia.PXI.Maestro.UI.AtherosAlign
+{
+}

@@ -11,7 +11,16 @@ bin/lib%.so: stubs/%.c
 	@mkdir -p bin
 	$(CC) $(CFLAGS) -o $@ $< $(LDLIBS)
 
-native: $(STUBS)
+# Per-stub link flags.
+bin/libafPtCore.so: CFLAGS += $(shell xml2-config --cflags)
+bin/libafPtCore.so: LDLIBS = $(shell xml2-config --libs) -lpthread -lm -ldl
+bin/libkernel32.so: LDLIBS = -ldl
+
+# afPtQAlign.dll is the engine library under a second name.
+bin/libafPtQAlign.so: bin/libafPtCore.so
+	ln -sf libafPtCore.so $@
+
+native: $(STUBS) bin/libafPtQAlign.so
 
 build: native
 	dotnet build Fenmenia.PXI.Maestro.slnx

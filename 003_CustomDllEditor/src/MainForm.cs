@@ -823,7 +823,7 @@ namespace CustomDllEditor
 					// Each enumeration is offered as a scalar type and as an array type, e.g.
 					// "Mode" and "Mode[]". This list is rebuilt the same way after every add,
 					// rename and delete.
-					Fenmenia.PXI.Maestro.UI.Common.GuiListNames.EnumTypes = enumTypes;
+					GuiListNames.EnumTypes = enumTypes;
 
 					settingsNameCombo.Text = "";
 					settingsNameCombo.Items.Clear();
@@ -843,7 +843,7 @@ namespace CustomDllEditor
 					{
 						measNames.Add(meas.DisplayName);
 					}
-					Fenmenia.PXI.Maestro.UI.Common.GuiListNames.MeasurementNames = measNames;
+					GuiListNames.MeasurementNames = measNames;
 
 					resultNameCombo.Text = "";
 					resultNameCombo.Items.Clear();
@@ -1208,7 +1208,7 @@ namespace CustomDllEditor
 								enumTypes.Add(enumeration.name);
 								enumTypes.Add(enumeration.name + "[]");
 							}
-							Fenmenia.PXI.Maestro.UI.Common.GuiListNames.EnumTypes = enumTypes;
+							GuiListNames.EnumTypes = enumTypes;
 
 							enumNameCombo.Enabled = true;
 							enumNameCombo.SelectedValue = name;
@@ -1247,7 +1247,7 @@ namespace CustomDllEditor
 									enumTypes.Add(enumeration.name);
 									enumTypes.Add(enumeration.name + "[]");
 								}
-								Fenmenia.PXI.Maestro.UI.Common.GuiListNames.EnumTypes = enumTypes;
+								GuiListNames.EnumTypes = enumTypes;
 							}
 						}
 					}
@@ -1283,7 +1283,7 @@ namespace CustomDllEditor
 									enumTypes.Add(enumeration.name);
 									enumTypes.Add(enumeration.name + "[]");
 								}
-								Fenmenia.PXI.Maestro.UI.Common.GuiListNames.EnumTypes = enumTypes;
+								GuiListNames.EnumTypes = enumTypes;
 
 								configFile.IsModified = true;
 							}
@@ -1417,7 +1417,7 @@ namespace CustomDllEditor
 			{
 				measNames.Add(meas.DisplayName);
 			}
-			Fenmenia.PXI.Maestro.UI.Common.GuiListNames.MeasurementNames = measNames;
+			GuiListNames.MeasurementNames = measNames;
 			
 			// Header-row changes arrive with RowIndex -1 and only refresh the name list above.
 			if (e.RowIndex>= 0)

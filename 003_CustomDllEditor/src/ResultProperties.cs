@@ -5,9 +5,6 @@ using System.ComponentModel;
 using System.Drawing.Design;
 
 using Fenmenia.PXI.Maestro.UI.Common;
-using CustomMeasModuleXML = Fenmenia.PXI.Maestro.UI.CustomMeasDefinitions.CustomMeasModuleXML;
-using CustomMeasModuleResultsResult = Fenmenia.PXI.Maestro.UI.CustomMeasDefinitions.CustomMeasModuleResultsResult;
-using CustomXMLEnum = Fenmenia.PXI.Maestro.UI.CustomMeasDefinitions.CustomXMLEnum;
 
 
 namespace CustomDllEditor

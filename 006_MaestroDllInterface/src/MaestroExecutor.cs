@@ -166,7 +166,7 @@ namespace MaestroDllInterface
             string retryControlDllResourceString,
             bool suppressRetryAfterStopOnFault)
         {
-            ErrorCheck(Imports.afPtCore_Sequencer_StopOnFault_Enabled_Set(sequencerHandle, stopOnFaultEnabled ? AFBOOL.kAFBOOL_TRUE : AFBOOL.kAFBOOL_FALSE), sequencerHandle, false);
+            ErrorCheck(Imports.afPtCore_Sequencer_StopOnFault_Enabled_Set(sequencerHandle, stopOnFaultEnabled ? AFBOOL.True : AFBOOL.False), sequencerHandle, false);
             // stopOnFaultCount is 1-based here while the native threshold is 0-based, so a count
             // of 1 becomes threshold 0. A count of 0 wraps round to uint.MaxValue, because uint
             // arithmetic is unchecked by default.
@@ -176,7 +176,7 @@ namespace MaestroDllInterface
             // value in place.
             ErrorCheck(Imports.afPtCore_Sequencer_MaxRetries_Set(sequencerHandle, (uint)(retryEnabled ? retryCount : 0)), sequencerHandle, false);
             ErrorCheck(Imports.afPtCore_Sequencer_RetryDelay_Set(sequencerHandle, retryDelay), sequencerHandle, false);
-            ErrorCheck(Imports.afPtCore_Sequencer_SuppressRetryAfterStopOnFault_Set(sequencerHandle, suppressRetryAfterStopOnFault ? AFBOOL.kAFBOOL_TRUE : AFBOOL.kAFBOOL_FALSE), sequencerHandle, false);
+            ErrorCheck(Imports.afPtCore_Sequencer_SuppressRetryAfterStopOnFault_Set(sequencerHandle, suppressRetryAfterStopOnFault ? AFBOOL.True : AFBOOL.False), sequencerHandle, false);
             // A null or empty DLL name removes any retry control that was installed before.
             if (string.IsNullOrEmpty(retryControlDllName))
             {
@@ -254,8 +254,8 @@ namespace MaestroDllInterface
             vstSelfCalTime = System.TimeSpan.Zero;
             // Timing logging is switched on before every Execute so that the elapsed-time values
             // read afterwards cover this run.
-            ErrorCheck(Imports.afPtCore_DutManager_DutControlTimeLoggingState_Set(dutManager.Handle, AFBOOL.kAFBOOL_TRUE), dutManager.Handle, false);
-            ErrorCheck(Imports.afPtCore_Sequencer_ResultWritingTimeLoggingState_Set(sequencerHandle, AFBOOL.kAFBOOL_TRUE), sequencerHandle, false);
+            ErrorCheck(Imports.afPtCore_DutManager_DutControlTimeLoggingState_Set(dutManager.Handle, AFBOOL.True), dutManager.Handle, false);
+            ErrorCheck(Imports.afPtCore_Sequencer_ResultWritingTimeLoggingState_Set(sequencerHandle, AFBOOL.True), sequencerHandle, false);
             ErrorCheck(Imports.afPtCore_Sequencer_Execute(sequencerHandle, testPlanHandle, dutManager.Handle), sequencerHandle, false);
             // Blocks until execution finishes, so the timing below covers the whole plan.
             ErrorCheck(Imports.afPtCore_Sequencer_WaitForExecutionToComplete(sequencerHandle), sequencerHandle, false);
@@ -524,11 +524,11 @@ namespace MaestroDllInterface
         }
 
         public string ResourceString { get { return resourceString; } }
-        public AFBOOL TerminateFrequencyStandard { get { return terminateFrequencyStandard ? AFBOOL.kAFBOOL_TRUE : AFBOOL.kAFBOOL_FALSE; } }
+        public AFBOOL TerminateFrequencyStandard { get { return terminateFrequencyStandard ? AFBOOL.True : AFBOOL.False; } }
         /// <summary>
         /// Any frequency standard other than internal maps to false.
         /// </summary>
-        public AFBOOL InternalFrequencyStandard { get { return frequencyStandard == FrequencyStandard.kFrequencyStandard_Internal ? AFBOOL.kAFBOOL_TRUE : AFBOOL.kAFBOOL_FALSE; } }
+        public AFBOOL InternalFrequencyStandard { get { return frequencyStandard == FrequencyStandard.Internal ? AFBOOL.True : AFBOOL.False; } }
         public bool IsTheSame(MaestroModuleData other)
         {
             if (other == null)

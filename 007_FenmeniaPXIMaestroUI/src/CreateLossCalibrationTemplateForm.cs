@@ -179,7 +179,7 @@ namespace Fenmenia.PXI.Maestro.UI
                     // portCount are dropped, so every EnabledPorts array has exactly portCount
                     // entries.
                     while (enabledPortsList.Count < portCount)
-                        enabledPortsList.Add(Common.AFBOOL.TRUE);
+                        enabledPortsList.Add(Common.AFBOOL.True);
 
                     if (enabledPortsList.Count > portCount)
                         enabledPortsList.RemoveRange(portCount, enabledPortsList.Count - portCount);
@@ -256,7 +256,7 @@ namespace Fenmenia.PXI.Maestro.UI
                 List<Fenmenia.PXI.Maestro.UI.Common.AFBOOL> enabledPorts = new List<Common.AFBOOL>();
                 foreach (CheckBox cb in portCheckBoxes)
                 {
-                    enabledPorts.Add(cb.Checked ? Common.AFBOOL.TRUE : Common.AFBOOL.FALSE);
+                    enabledPorts.Add(cb.Checked ? Common.AFBOOL.True : Common.AFBOOL.False);
                 }
                 td.EnabledPorts = enabledPorts.ToArray();
             }
@@ -279,7 +279,7 @@ namespace Fenmenia.PXI.Maestro.UI
                 Common.AFBOOL[] enabledPorts = new Common.AFBOOL[portCheckBoxes.Count];
                 for (int i = 0; i < enabledPorts.Length; ++i)
                 {
-                    enabledPorts[i] = Common.AFBOOL.TRUE;
+                    enabledPorts[i] = Common.AFBOOL.True;
                 }
                 tdInt.EnabledPorts = enabledPorts;
             }
@@ -287,7 +287,7 @@ namespace Fenmenia.PXI.Maestro.UI
             {
                 // Check boxes beyond the stored array are shown unchecked.
                 if (i < tdInt.EnabledPorts.Length)
-                    portCheckBoxes[i].Checked = (tdInt.EnabledPorts[i] == Common.AFBOOL.TRUE);
+                    portCheckBoxes[i].Checked = (tdInt.EnabledPorts[i] == Common.AFBOOL.True);
                 else
                     portCheckBoxes[i].Checked = false;
             }
@@ -643,7 +643,7 @@ namespace Fenmenia.PXI.Maestro.UI
                     enabledPorts = new Common.AFBOOL[portCheckBoxes.Count];
                     for (int i = 0; i < enabledPorts.Length; ++i)
                     {
-                        enabledPorts[i] = Common.AFBOOL.TRUE;
+                        enabledPorts[i] = Common.AFBOOL.True;
                     }
                 }
                 List<Common.AFBOOL> enabledPortsList = new List<Common.AFBOOL>(enabledPorts);
@@ -678,7 +678,7 @@ namespace Fenmenia.PXI.Maestro.UI
 
                     List<Fenmenia.PXI.Maestro.UI.Common.AFBOOL> enabledPortsList = new List<Common.AFBOOL>();
                     while (enabledPortsList.Count < portCheckBoxes.Count)
-                        enabledPortsList.Add(Common.AFBOOL.TRUE);
+                        enabledPortsList.Add(Common.AFBOOL.True);
                     td.EnabledPorts = enabledPortsList.ToArray();
                 }
             }

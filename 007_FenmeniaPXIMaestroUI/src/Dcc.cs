@@ -493,21 +493,21 @@ namespace Fenmenia.PXI.Maestro.UI
         {
             // The bool is converted to the native AFBOOL, because the library takes its own
             // boolean type and not a managed bool.
-            ErrorCheck(dccLoader.UpdateUncalibratedDutPortLosses(dccHandle, applyAsOffset ? AFBOOL.AFTRUE : AFBOOL.AFFALSE));
+            ErrorCheck(dccLoader.UpdateUncalibratedDutPortLosses(dccHandle, applyAsOffset ? AFBOOL.True : AFBOOL.False));
         }
 
         public void UpdateUncalibratedSigGenOffsets(bool applyAsOffset)
         {
             // Unlike the optional methods, this one invokes its delegate without a null check, so
             // CanUpdateSigGenOffsets has to be true first.
-            ErrorCheck(dccLoader.UpdateSigGenSystemOffsets(dccHandle, applyAsOffset ? AFBOOL.AFTRUE : AFBOOL.AFFALSE));
+            ErrorCheck(dccLoader.UpdateSigGenSystemOffsets(dccHandle, applyAsOffset ? AFBOOL.True : AFBOOL.False));
         }
 
         public void UpdateUncalibratedDigitizerOffsets(bool applyAsOffset)
         {
             // Unlike the optional methods, this one invokes its delegate without a null check, so
             // CanUpdateDigitizerOffsets has to be true first.
-            ErrorCheck(dccLoader.UpdateDigitizerSystemOffsets(dccHandle, applyAsOffset ? AFBOOL.AFTRUE : AFBOOL.AFFALSE));
+            ErrorCheck(dccLoader.UpdateDigitizerSystemOffsets(dccHandle, applyAsOffset ? AFBOOL.True : AFBOOL.False));
         }
         #endregion
 

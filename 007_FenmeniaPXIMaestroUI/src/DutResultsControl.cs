@@ -129,9 +129,9 @@ namespace Fenmenia.PXI.Maestro.UI
           {
             heading = resultDefinition.ResultName;
           }
-          // Result types other than afRtRes get their type name appended in brackets, so that
+          // Result types other than afPt_rtLive get their type name appended in brackets, so that
           // traces of the same result stay distinguishable.
-          if( resultTypeContext.ResultType != afPt_ResultType_t.afRtRes )
+          if( resultTypeContext.ResultType != afPt_ResultType_t.afPt_rtLive )
           {
             heading += string.Format( " [{0}]", TypeConversion.ConvertTypeToDisplayString( resultTypeContext.ResultType ) );
           }
@@ -1414,7 +1414,7 @@ namespace Fenmenia.PXI.Maestro.UI
 
       void SelectTestPlanElement( ResultListViewItem item, ResultSettings.ResultSearchOption searchType )
       {
-        if ( searchType == ResultSettings.ResultSearchOption.NoAction )
+        if ( searchType == ResultSettings.ResultSearchOption.Nothing )
         {
           return;
         }

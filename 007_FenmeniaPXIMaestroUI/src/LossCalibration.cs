@@ -182,7 +182,7 @@ namespace Fenmenia.PXI.Maestro.UI
                     {
                         nameDict[i] = dcc.PortName_Get((ushort)type, i);
                     }
-                    if (type == afPtDcc_PortType_t.afPtDcc_DutPort)
+                    if (type == afPtDcc_PortType_t.afPtDcc_ptDevicePort)
                     {
                         numDutPorts = portCount;
                     }
@@ -488,7 +488,7 @@ namespace Fenmenia.PXI.Maestro.UI
                     {
                         nameDict[i] = dcc.PortName_Get((ushort)type, i);
                     }
-                    if (type == afPtDcc_PortType_t.afPtDcc_DutPort)
+                    if (type == afPtDcc_PortType_t.afPtDcc_ptDevicePort)
                     {
                         numDutPorts = portCount;
                     }

@@ -5,8 +5,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.IO;
 
-using Fenmenia.PXI.Maestro.Test;
-
 namespace Fenmenia.PXI.Maestro.UI
 {
 	/// <summary>
@@ -1318,8 +1316,8 @@ namespace Fenmenia.PXI.Maestro.UI
                 }
             }
 
-            string digFreqStdResource = hardwareConfiguration.Digitizer.FrequencyStandard;
-            string gen1FreqStdResource = hardwareConfiguration.SignalGenerator.FrequencyStandard;
+            var digFreqStdResource = hardwareConfiguration.Digitizer.FrequencyStandard;
+            var gen1FreqStdResource = hardwareConfiguration.SignalGenerator.FrequencyStandard;
             bool digTerminate = hardwareConfiguration.Digitizer.TerminateFrequencyStandard;
             bool gen1Terminate = hardwareConfiguration.SignalGenerator.TerminateFrequencyStandard;
 

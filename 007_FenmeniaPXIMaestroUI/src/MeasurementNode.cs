@@ -5,7 +5,7 @@ using System.Xml;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing.Design;
-using ScreenResultWriter;
+using static Fenmenia.PXI.Maestro.UI.ScreenResultWriter;
 
 namespace Fenmenia.PXI.Maestro.UI
 {

@@ -2,8 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using Fenmenia.PXI.Maestro.API;
-using ResultStatus = Fenmenia.PXI.Maestro.API.Limits.LimitsResult;
+using ResultStatus = Fenmenia.PXI.Maestro.UI.Limits.LimitsResult;
 
 
 namespace Fenmenia.PXI.Maestro.UI

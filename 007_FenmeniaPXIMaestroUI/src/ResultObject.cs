@@ -3,8 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using Fenmenia.PXI.Maestro.UI.Common;
-using TestPlanStructure;
-using Limits;
+using static Fenmenia.PXI.Maestro.UI.TestPlanStructure;
 using System.ComponentModel;
 
 namespace Fenmenia.PXI.Maestro.UI
@@ -1044,7 +1043,7 @@ namespace Fenmenia.PXI.Maestro.UI
         static string CreateDisplayString(object v, ResultDefinition resultDefinition)
         {
             string s;
-            if (resultDefinition != null && resultDefinition.Units != Units.NotSpecified)
+            if (resultDefinition != null && resultDefinition.Units != Units.None)
             {
                 Multiplier mult = resultDefinition.Multiplier;
                 Units units = resultDefinition.Units;
@@ -1131,7 +1130,7 @@ namespace Fenmenia.PXI.Maestro.UI
         /// Picks the unit prefix for display and returns the factor to apply to the raw value. The
         /// first AllowScalingAttribute on the Units enum field supplies the allowed range; with no
         /// attribute, or AllowScaling false, the incoming multiplier comes back with factor 1.
-        /// Example: 12500 with multiplier None gives factor 0.001 and the next multiplier up, so
+        /// Example: 12500 with multiplier Unity gives factor 0.001 and the next multiplier up, so
         /// 12.5 is shown.
         /// </summary>
         private static Multiplier GetIdealMultiplier(double val, Units units, Multiplier multiplier, out double factor)
@@ -1142,8 +1141,8 @@ namespace Fenmenia.PXI.Maestro.UI
             // This function needs the allowed multipliers for the Units to make an ideal decision.
             // This is extracted from an attribute of the Units.
             bool allowScaling = false;
-            Multiplier minMultiplier = Multiplier.None;
-            Multiplier maxMultiplier = Multiplier.None;
+            Multiplier minMultiplier = Multiplier.Unity;
+            Multiplier maxMultiplier = Multiplier.Unity;
 
             FieldInfo fi = typeof(Units).GetField(units.ToString());
             if (fi != null)

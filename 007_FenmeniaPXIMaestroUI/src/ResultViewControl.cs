@@ -452,7 +452,7 @@ namespace Fenmenia.PXI.Maestro.UI
 		/// <summary>
 		/// Removes result sets, oldest first, until at most maxToRetain remain. With
 		/// RetainFailedResultsPreferred set, the scan stops at the first set belonging to the
-		/// protected iteration and removes the oldest Pass or None set found before it. If there is
+		/// protected iteration and removes the oldest Pass or NotChecked set found before it. If there is
 		/// none, it removes the oldest set even if it failed. For example, with a maximum of 3 and
 		/// sets A Fail, B Pass, C and D, B is removed. With a maximum of 0 everything is removed
 		/// and Clear runs.
@@ -473,7 +473,7 @@ namespace Fenmenia.PXI.Maestro.UI
 						{
 							break;
 						}
-						else if (dutContext.LimitsResult == Limits.LimitsResult.Pass || dutContext.LimitsResult == Limits.LimitsResult.None)
+						else if (dutContext.LimitsResult == Limits.LimitsResult.Pass || dutContext.LimitsResult == Limits.LimitsResult.NotChecked)
 						{
 							RemoveDutContext(dutContext);
 							removed = true;

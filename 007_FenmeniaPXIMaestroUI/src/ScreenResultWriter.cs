@@ -811,7 +811,7 @@ namespace Fenmenia.PXI.Maestro.UI {
       /// Sequence names nest with "::" from the outermost test plan inward.
       /// </summary>
       public override string GetText(ResultFields field, int index) {
-        if( field == ResultFields.TestSequence ) {
+        if( field == ResultFields.TestPlanName ) {
           string testSequence = base.GetText(field, index);
           if( testSequence == null ) {
             testSequence = ContextName;
@@ -1056,27 +1056,27 @@ namespace Fenmenia.PXI.Maestro.UI {
         get {
           switch( ContextName.ToLower() ) {
             case "live":
-              return Fenmenia.PXI.Maestro.UI.Common.afPt_ResultType_t.afPt_ResultType_Live;
+              return Fenmenia.PXI.Maestro.UI.Common.afPt_ResultType_t.afPt_rtLive;
             case "last":
-              return Fenmenia.PXI.Maestro.UI.Common.afPt_ResultType_t.afPt_ResultType_Last;
+              return Fenmenia.PXI.Maestro.UI.Common.afPt_ResultType_t.afPt_rtLast;
             case "alltrue":
-              return Fenmenia.PXI.Maestro.UI.Common.afPt_ResultType_t.afPt_ResultType_AllTrue;
+              return Fenmenia.PXI.Maestro.UI.Common.afPt_ResultType_t.afPt_rtAllTrue;
             case "minhold":
-              return Fenmenia.PXI.Maestro.UI.Common.afPt_ResultType_t.afPt_ResultType_MinHold;
+              return Fenmenia.PXI.Maestro.UI.Common.afPt_ResultType_t.afPt_rtMinHold;
             case "maxhold":
-              return Fenmenia.PXI.Maestro.UI.Common.afPt_ResultType_t.afPt_ResultType_MaxHold;
+              return Fenmenia.PXI.Maestro.UI.Common.afPt_ResultType_t.afPt_rtMaxHold;
             case "absminhold":
-              return Fenmenia.PXI.Maestro.UI.Common.afPt_ResultType_t.afPt_ResultType_AbsMinHold;
+              return Fenmenia.PXI.Maestro.UI.Common.afPt_ResultType_t.afPt_rtAbsMinHold;
             case "absmaxhold":
-              return Fenmenia.PXI.Maestro.UI.Common.afPt_ResultType_t.afPt_ResultType_AbsMaxHold;
+              return Fenmenia.PXI.Maestro.UI.Common.afPt_ResultType_t.afPt_rtAbsMaxHold;
             case "average":
-              return Fenmenia.PXI.Maestro.UI.Common.afPt_ResultType_t.afPt_ResultType_Average;
+              return Fenmenia.PXI.Maestro.UI.Common.afPt_ResultType_t.afPt_rtAverage;
             case "stddev":
-              return Fenmenia.PXI.Maestro.UI.Common.afPt_ResultType_t.afPt_ResultType_StdDev;
+              return Fenmenia.PXI.Maestro.UI.Common.afPt_ResultType_t.afPt_rtStdDev;
             case "unknown":
-              return Fenmenia.PXI.Maestro.UI.Common.afPt_ResultType_t.afPt_ResultType_Unknown;
+              return Fenmenia.PXI.Maestro.UI.Common.afPt_ResultType_t.afPt_rtUnknown;
             default:
-              return Fenmenia.PXI.Maestro.UI.Common.afPt_ResultType_t.afPt_ResultType_Live;
+              return Fenmenia.PXI.Maestro.UI.Common.afPt_ResultType_t.afPt_rtLive;
           }
         }
       }
@@ -1087,7 +1087,7 @@ namespace Fenmenia.PXI.Maestro.UI {
       /// </summary>
       public override string GetText(ResultFields field, int index) {
         if( field == ResultFields.ResultType ) {
-          if( ResultType == Fenmenia.PXI.Maestro.UI.Common.afPt_ResultType_t.afPt_ResultType_Unknown ) {
+          if( ResultType == Fenmenia.PXI.Maestro.UI.Common.afPt_ResultType_t.afPt_rtUnknown ) {
             return null;
           }
           return Fenmenia.PXI.Maestro.UI.Common.TypeConversion.ConvertTypeToDisplayString( ResultType );
@@ -1971,7 +1971,7 @@ namespace Fenmenia.PXI.Maestro.UI {
           DutStatus = dutErrorCode;
         }
         if( updateResultStatus ) {
-          SetLimitsResult(resultStatus);
+          SetLimitsResult((Limits.LimitsResult)resultStatus);
         }
       }
 

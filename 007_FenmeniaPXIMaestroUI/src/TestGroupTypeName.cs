@@ -59,7 +59,7 @@ namespace Fenmenia.PXI.Maestro.UI
         /// <summary>
         /// Two nulls are equal and one null is not. The casts to Object keep these null checks from
         /// calling this operator again. Type names match ignoring case. The custom name counts only
-        /// when the custom type is not CUSTOMTYPE_NONE.
+        /// when the custom type is not None.
         /// </summary>
         public static bool operator ==(TestGroupTypeName a, TestGroupTypeName b)
         {
@@ -85,7 +85,7 @@ namespace Fenmenia.PXI.Maestro.UI
 
 
             // If not custom we can leave
-            if (a.customType != CustomType.CUSTOMTYPE_NONE)
+            if (a.customType != CustomType.None)
             {
                 // Other wise compare custom name strings
                 if (String.Compare(a.customName, b.customName, true) != 0)
@@ -122,7 +122,7 @@ namespace Fenmenia.PXI.Maestro.UI
                 // Create string used by the hash function first time called
 
                 // If not custom then just type
-                if (customType != CustomType.CUSTOMTYPE_NONE && customName != null)
+                if (customType != CustomType.None && customName != null)
                 {
                     // A custom name "Probe" with type name "DC" gives "Probe (DC/" then the custom
                     // type's name and ")".

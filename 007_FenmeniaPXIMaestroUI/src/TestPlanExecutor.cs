@@ -1039,7 +1039,7 @@ namespace Fenmenia.PXI.Maestro.UI
                 askValues = false;
                 foreach (UserResultProperty property in resultProperties)
                 {
-                    if (property.Scope != UserResultProperty.PropertyScope.OncePerExecution && 
+                    if (property.Scope != UserResultProperty.PropertyScope.Fixed && 
                         property.Scope != UserResultProperty.PropertyScope.FixedPerDUT)
                     {
                         askValues = true;
@@ -2623,7 +2623,7 @@ namespace Fenmenia.PXI.Maestro.UI
                 {
                     TestGroup testGroup = node as TestGroup;
                     if (testGroup != null &&
-                        (testGroup.Type.CustomType == TestGroup.CustomTestType.BuiltIn) &&
+                        (testGroup.Type.CustomType == CustomType.None) &&
                         (testGroup.Type.TypeName == "QAlign") && testGroup.Enabled)
                     {
                         TestGroup.QAlignNvOptionHolder options = testGroup.QAlignNvOptions;

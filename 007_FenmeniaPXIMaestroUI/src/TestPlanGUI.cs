@@ -9,9 +9,7 @@ using System.Threading;
 using System.Xml;
 using Microsoft.Win32;
 
-using Fenmenia.Utility;
 using MaestroDllInterface;
-using Fenmenia.WindowsForms;
 using Fenmenia.PXI.Maestro.ResultWriter;
 
 namespace Fenmenia.PXI.Maestro.UI

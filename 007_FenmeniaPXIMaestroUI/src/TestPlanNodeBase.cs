@@ -27,7 +27,7 @@ namespace Fenmenia.PXI.Maestro.UI
             private TestPlanNodeBase node;
             private TestPlanNodeBase subNode;
 
-            public TestPlanNodeError(string error, TestPlanNodeBase node, TestPlanNodeBase subNode)
+            public TestPlanNodeError(string error, TestPlanNodeBase node, TestPlanNodeBase subNode = null)
             {
                 this.node = node;
                 this.subNode = subNode;

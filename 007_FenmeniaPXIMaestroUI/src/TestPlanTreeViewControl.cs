@@ -1,4 +1,3 @@
-using Fenmenia.PXI.Maestro.TestPlanAPIWrapper;
 using System;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;

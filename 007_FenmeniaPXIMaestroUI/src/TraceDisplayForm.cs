@@ -1161,7 +1161,7 @@ Fenmenia.PXI.Maestro.UI
 				string	resultString	= "";
 
 				// Scalar results carry no bracketed type, giving "name - DUT text - test point".
-				if (currentTrace.ResultType != afPt_ResultType_t.AF_PT_TYPE_SCALAR)
+				if (currentTrace.ResultType != afPt_ResultType_t.afPt_rtLive)
 				{
 					resultString	=
 						string.Format(

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Fenmenia.PXI.Maestro.UI.Common;
-using ScreenResultWriter = Fenmenia.PXI.Maestro.ResultWriter.ScreenResultWriter;
 
 namespace Fenmenia.PXI.Maestro.UI
 {

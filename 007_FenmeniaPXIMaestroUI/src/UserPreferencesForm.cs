@@ -4,10 +4,8 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using Fenmenia.PXI.Maestro.Execution;
 using Fenmenia.PXI.Maestro.ResultWriter;
 using Fenmenia.PXI.Maestro.UI.Common;
-using Fenmenia.PXI.Maestro.Controller;
 
 namespace Fenmenia.PXI.Maestro.UI
 {

@@ -172,6 +172,12 @@ namespace CustomDllEditor.Properties {
             }
         }
         
+        internal static string ClassResultsDeclaration {
+            get {
+                return ResourceManager.GetString("ClassResultsDeclaration", resourceCulture);
+            }
+        }
+        
         internal static string ClassResultsDeclaration_array {
             get {
                 return ResourceManager.GetString("ClassResultsDeclaration_array", resourceCulture);
@@ -256,6 +262,12 @@ namespace CustomDllEditor.Properties {
             }
         }
         
+        internal static string ClassResultsMember {
+            get {
+                return ResourceManager.GetString("ClassResultsMember", resourceCulture);
+            }
+        }
+        
         internal static string ClassResultsMember_array {
             get {
                 return ResourceManager.GetString("ClassResultsMember_array", resourceCulture);
@@ -322,6 +334,18 @@ namespace CustomDllEditor.Properties {
             }
         }
         
+        internal static string ClassSettingsDefinition_bool {
+            get {
+                return ResourceManager.GetString("ClassSettingsDefinition_bool", resourceCulture);
+            }
+        }
+        
+        internal static string ClassSettingsDefinition_boolarray {
+            get {
+                return ResourceManager.GetString("ClassSettingsDefinition_boolarray", resourceCulture);
+            }
+        }
+        
         internal static string ClassSettingsDefinition_simple {
             get {
                 return ResourceManager.GetString("ClassSettingsDefinition_simple", resourceCulture);
@@ -331,6 +355,24 @@ namespace CustomDllEditor.Properties {
         internal static string ClassSettingsDefinition_string {
             get {
                 return ResourceManager.GetString("ClassSettingsDefinition_string", resourceCulture);
+            }
+        }
+        
+        internal static string ClassSettingsGetDeclaration {
+            get {
+                return ResourceManager.GetString("ClassSettingsGetDeclaration", resourceCulture);
+            }
+        }
+        
+        internal static string ClassSettingsSetDeclaration_array {
+            get {
+                return ResourceManager.GetString("ClassSettingsSetDeclaration_array", resourceCulture);
+            }
+        }
+        
+        internal static string ClassSettingsSetDeclaration_simple {
+            get {
+                return ResourceManager.GetString("ClassSettingsSetDeclaration_simple", resourceCulture);
             }
         }
         
@@ -355,6 +397,12 @@ namespace CustomDllEditor.Properties {
         internal static string CustomDllTemplate_rc {
             get {
                 return ResourceManager.GetString("CustomDllTemplate_rc", resourceCulture);
+            }
+        }
+        
+        internal static string CustomDllTemplateBase_h {
+            get {
+                return ResourceManager.GetString("CustomDllTemplateBase_h", resourceCulture);
             }
         }
         
@@ -394,6 +442,18 @@ namespace CustomDllEditor.Properties {
             }
         }
         
+        internal static string CustomDllTemplateDutInstanceBase_cpp {
+            get {
+                return ResourceManager.GetString("CustomDllTemplateDutInstanceBase_cpp", resourceCulture);
+            }
+        }
+        
+        internal static string CustomDllTemplateDutInstanceBase_h {
+            get {
+                return ResourceManager.GetString("CustomDllTemplateDutInstanceBase_h", resourceCulture);
+            }
+        }
+        
         internal static string CustomDllTemplateDutResults_h {
             get {
                 return ResourceManager.GetString("CustomDllTemplateDutResults_h", resourceCulture);
@@ -418,6 +478,24 @@ namespace CustomDllEditor.Properties {
             }
         }
 
+        internal static string GuiDefsFile_ResultStruct_DoubleIndexed {
+            get {
+                return ResourceManager.GetString("GuiDefsFile_ResultStruct_DoubleIndexed", resourceCulture);
+            }
+        }
+        
+        internal static string InterfaceSettingsSetDeclaration_array {
+            get {
+                return ResourceManager.GetString("InterfaceSettingsSetDeclaration_array", resourceCulture);
+            }
+        }
+        
+        internal static string InterfaceSettingsSetDeclaration_simple {
+            get {
+                return ResourceManager.GetString("InterfaceSettingsSetDeclaration_simple", resourceCulture);
+            }
+        }
+        
         internal static string LibraryDetails_h {
             get {
                 return ResourceManager.GetString("LibraryDetails_h", resourceCulture);

@@ -76,7 +76,7 @@ namespace CustomDllEditor {
                     }
                     if (!this.CanHaveUnitAndMultiplier) {
                         this.unitField = Units.None;
-                        this.multiplierField = Fenmenia.PXI.Maestro.UI.Common.Multiplier.unity;
+                        this.multiplierField = Fenmenia.PXI.Maestro.UI.Common.Multiplier.Unity;
                     }
                     if (!this.MustHaveDefault && string.IsNullOrEmpty(this.defaultField)) {
                         this.defaultField = null;
@@ -211,12 +211,12 @@ namespace CustomDllEditor {
             }
         }
         
-        private Multiplier multiplierField = Fenmenia.PXI.Maestro.UI.Common.Multiplier.unity;
+        private Multiplier multiplierField = Fenmenia.PXI.Maestro.UI.Common.Multiplier.Unity;
         
         [XmlElement(Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string Multiplier {
             get {
-                if (this.multiplierField == Fenmenia.PXI.Maestro.UI.Common.Multiplier.unity)
+                if (this.multiplierField == Fenmenia.PXI.Maestro.UI.Common.Multiplier.Unity)
                         return null;
                 else
                     return this.multiplierField.ToString();
@@ -224,7 +224,7 @@ namespace CustomDllEditor {
             set {
                 Fenmenia.PXI.Maestro.UI.Common.Multiplier multiplier;
                 if (!CustomXMLEnum.TryParse(value, out multiplier))
-                    multiplier = Fenmenia.PXI.Maestro.UI.Common.Multiplier.unity;
+                    multiplier = Fenmenia.PXI.Maestro.UI.Common.Multiplier.Unity;
                 this.MultiplierValue = multiplier;
             }
         }
@@ -353,7 +353,7 @@ namespace CustomDllEditor {
 
         private CustomXMLEnum.Type indexTypeField;
 
-        private Multiplier multiplierField = Fenmenia.PXI.Maestro.UI.Common.Multiplier.unity;
+        private Multiplier multiplierField = Fenmenia.PXI.Maestro.UI.Common.Multiplier.Unity;
 
         private string secondaryIndexDisplayNameField;
 
@@ -404,7 +404,7 @@ namespace CustomDllEditor {
                 return this.typeField;
             }
             set {
-                if ((value & CustomXMLEnum.Type.Enumeration) == CustomXMLEnum.Type.Enumeration) {
+                if ((value & CustomXMLEnum.Type.Enum) == CustomXMLEnum.Type.Enum) {
                     throw new ArgumentException("Enumeration not supported as Result Type");
                 }
                 if (((value & CustomXMLEnum.Type.Int64) == CustomXMLEnum.Type.Int64) ||
@@ -420,7 +420,7 @@ namespace CustomDllEditor {
                 if (modified) {
                     if (!this.CanHaveUnitAndMultiplier) {
                         this.unitField = Units.None;
-                        this.multiplierField = Fenmenia.PXI.Maestro.UI.Common.Multiplier.unity;
+                        this.multiplierField = Fenmenia.PXI.Maestro.UI.Common.Multiplier.Unity;
                     }
                     if (CustomXMLEnum.IsTypeTrace(this.typeField)) {
                         this.traceField = new CustomMeasModuleResultsResultTrace();
@@ -619,7 +619,7 @@ namespace CustomDllEditor {
         [XmlElement(Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string Multiplier {
             get {
-                if (this.multiplierField == Fenmenia.PXI.Maestro.UI.Common.Multiplier.unity)
+                if (this.multiplierField == Fenmenia.PXI.Maestro.UI.Common.Multiplier.Unity)
                         return null;
                 else
                     return this.multiplierField.ToString();
@@ -627,7 +627,7 @@ namespace CustomDllEditor {
             set {
                 Fenmenia.PXI.Maestro.UI.Common.Multiplier multiplier;
                 if (!CustomXMLEnum.TryParse(value, out multiplier))
-                    multiplier = Fenmenia.PXI.Maestro.UI.Common.Multiplier.unity;
+                    multiplier = Fenmenia.PXI.Maestro.UI.Common.Multiplier.Unity;
                 this.MultiplierValue = multiplier;
             }
         }
@@ -748,7 +748,7 @@ namespace CustomDllEditor {
             set {
                 Fenmenia.PXI.Maestro.UI.Common.TraceStyle style;
                 if (!CustomXMLEnum.TryParse(value, out style))
-                    style = Fenmenia.PXI.Maestro.UI.Common.TraceStyle.Line;
+                    style = Fenmenia.PXI.Maestro.UI.Common.TraceStyle.ConnectingLines;
                 this.StyleValue = style;
             }
         }
@@ -756,7 +756,7 @@ namespace CustomDllEditor {
         [XmlElement(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string Options {
             get {
-                if (this.optionsField == (uint)Fenmenia.PXI.Maestro.UI.Common.TraceOptions.Unset) {
+                if (this.optionsField == (uint)Fenmenia.PXI.Maestro.UI.Common.TraceOptions.None) {
                     return null;
                 } else {
                     return ((Fenmenia.PXI.Maestro.UI.Common.TraceOptions)this.optionsField).ToString();
@@ -799,7 +799,7 @@ namespace CustomDllEditor {
 
         private string nameField;
 
-        Multiplier multiplierField = Fenmenia.PXI.Maestro.UI.Common.Multiplier.unity;
+        Multiplier multiplierField = Fenmenia.PXI.Maestro.UI.Common.Multiplier.Unity;
 
         private Units unitField;
 
@@ -855,7 +855,7 @@ namespace CustomDllEditor {
         [XmlElement(Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string Multiplier {
             get {
-                if (this.multiplierField == Fenmenia.PXI.Maestro.UI.Common.Multiplier.unity) {
+                if (this.multiplierField == Fenmenia.PXI.Maestro.UI.Common.Multiplier.Unity) {
                     return null;
                 } else {
                     return this.multiplierField.ToString();
@@ -864,7 +864,7 @@ namespace CustomDllEditor {
             set {
                 Fenmenia.PXI.Maestro.UI.Common.Multiplier multiplier;
                 if (!CustomXMLEnum.TryParse<Fenmenia.PXI.Maestro.UI.Common.Multiplier>(value, out multiplier))
-                    multiplier = Fenmenia.PXI.Maestro.UI.Common.Multiplier.unity;
+                    multiplier = Fenmenia.PXI.Maestro.UI.Common.Multiplier.Unity;
                 this.MultiplierValue = multiplier;
             }
         }

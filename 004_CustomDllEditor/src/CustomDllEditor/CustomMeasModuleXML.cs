@@ -381,7 +381,7 @@ namespace CustomDllEditor
                     violations.Add(string.Format("Result \"{0}\" has unknown MeasurementId", resultName));
                 }
 
-                if (string.IsNullOrEmpty(r.Type) || (r.TypeEnum == CustomXMLEnum.ResultVariableType.Unknown))
+                if (string.IsNullOrEmpty(r.Type) || (r.TypeEnum == CustomXMLEnum.Type.NotSet))
                 {
                     violations.Add(string.Format("Result \"{0}\" must have Type", resultName));
                 }

@@ -16,6 +16,7 @@ namespace CustomDllEditor
         [Flags]
         public enum ResultTypes : uint
         {
+            None = 0,
             Live = 0x0001,
             Min = 0x0002,
             Max = 0x0004,
@@ -77,7 +78,7 @@ namespace CustomDllEditor
 
         public enum ModuleType
         {
-            User = 0,
+            Measurement = 0,
             System = 1
         }
 

@@ -152,17 +152,15 @@ namespace CustomDllManager
             TreeNodeCollection collection;
             if (includeSystem)
             {
-                if (moduleCategory == Category.User)
+                // Category nodes are found by Name, which AddModule sets as the node key.
+                // Module nodes are added without a key, so the loop below matches them by
+                // Text. A category node exists only once a module of that category was added.
+                TreeNode[] categoryNodes = moduleTree.Nodes.Find(moduleCategory == Category.User ? UserNodeName : SystemNodeName, false);
+                if (categoryNodes.Length == 0)
                 {
-                    // Category nodes are found by Name, which AddModule sets as the node key.
-                    // Module nodes are added without a key, so the loop below matches them by
-                    // Text.
-                    collection = moduleTree.Nodes.Find(UserNodeName, false)[0].Nodes;
+                    return null;
                 }
-                else
-                {
-                    collection = moduleTree.Nodes.Find(SystemNodeName, false)[0].Nodes;
-                }
+                collection = categoryNodes[0].Nodes;
             }
             else
             {
@@ -265,7 +263,7 @@ namespace CustomDllManager
             {
                 systemKey.DeleteSubKeyTree(moduleNode.Text);
             }
-            moduleTree.Nodes.Remove(moduleNode);
+            moduleNode.Remove();
         }
 
         /// <summary>

@@ -239,6 +239,11 @@ namespace CustomDllEditor
             fileIndex++;
             filePath = Path.Combine(path, string.Format(filenames[fileIndex], module.name));
             BackupIfNeeded(filePath, backup);
+            File.WriteAllText(filePath, string.Format(Resources.ResourceManager.GetString(resourcenames[fileIndex]), moduleName, moduleNameU));
+
+            fileIndex++;
+            filePath = Path.Combine(path, string.Format(filenames[fileIndex], module.name));
+            BackupIfNeeded(filePath, backup);
             // The same builder runs twice. The true call yields the interface form of the setters
             // and the false call the class form, each placed in its own template slot.
             File.WriteAllText(filePath, string.Format(Resources.ResourceManager.GetString(resourcenames[fileIndex]),

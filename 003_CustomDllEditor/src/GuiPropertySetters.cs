@@ -199,24 +199,24 @@ namespace CustomDllEditor
                 // every SettingProperties instance sees it.
                 PropertyDescriptor generics = TypeDescriptor.GetProperties(GetType())["MinimumValue"];
                 ReadOnlyAttribute ro = (ReadOnlyAttribute)generics.Attributes[typeof(ReadOnlyAttribute)];
-                FieldInfo isReadOnly = ro.GetType().GetField("isReadOnly", BindingFlags.NonPublic | BindingFlags.Instance);
+                FieldInfo isReadOnly = ro.GetType().GetField(AttributeFieldNames.ReadOnly, BindingFlags.NonPublic | BindingFlags.Instance);
                 isReadOnly.SetValue(ro, !setting.CanHaveMaxMin);
 
                 generics = TypeDescriptor.GetProperties(GetType())["MaximumValue"];
                 ro = (ReadOnlyAttribute)generics.Attributes[typeof(ReadOnlyAttribute)];
-                isReadOnly = ro.GetType().GetField("isReadOnly", BindingFlags.NonPublic | BindingFlags.Instance);
+                isReadOnly = ro.GetType().GetField(AttributeFieldNames.ReadOnly, BindingFlags.NonPublic | BindingFlags.Instance);
                 isReadOnly.SetValue(ro, !setting.CanHaveMaxMin);
 
                 // Unit and Multiplier become read-only when the type cannot take units, mirroring
                 // the minimum and maximum rows above.
                 generics = TypeDescriptor.GetProperties(GetType())["Unit"];
                 ro = (ReadOnlyAttribute)generics.Attributes[typeof(ReadOnlyAttribute)];
-                isReadOnly = ro.GetType().GetField("isReadOnly", BindingFlags.NonPublic | BindingFlags.Instance);
+                isReadOnly = ro.GetType().GetField(AttributeFieldNames.ReadOnly, BindingFlags.NonPublic | BindingFlags.Instance);
                 isReadOnly.SetValue(ro, !setting.CanHaveUnitAndMultiplier);
 
                 generics = TypeDescriptor.GetProperties(GetType())["Multiplier"];
                 ro = (ReadOnlyAttribute)generics.Attributes[typeof(ReadOnlyAttribute)];
-                isReadOnly = ro.GetType().GetField("isReadOnly", BindingFlags.NonPublic | BindingFlags.Instance);
+                isReadOnly = ro.GetType().GetField(AttributeFieldNames.ReadOnly, BindingFlags.NonPublic | BindingFlags.Instance);
                 isReadOnly.SetValue(ro, !setting.CanHaveUnitAndMultiplier);
 
                 // Keeps the Default Value dropdown in step with the type: enumeration members for

@@ -119,14 +119,14 @@ namespace CustomDllEditor
                 // BrowsableAttribute and ReadOnlyAttribute expose no setters, so their private
                 // backing fields are written through reflection. If the field names ever differ,
                 // GetField returns null and the SetValue call throws.
-                FieldInfo browseField = browse.GetType().GetField("Browsable", BindingFlags.IgnoreCase |
+                FieldInfo browseField = browse.GetType().GetField(AttributeFieldNames.Browsable, BindingFlags.IgnoreCase |
                                         BindingFlags.NonPublic | BindingFlags.Instance);
                 browseField.SetValue(browse, !trace);
 
                 ReadOnlyAttribute readOnlyAttribute = (ReadOnlyAttribute)
                 propertyDescriptor.Attributes[typeof(ReadOnlyAttribute)];
 
-                FieldInfo fieldToChange = readOnlyAttribute.GetType().GetField("isReadOnly",
+                FieldInfo fieldToChange = readOnlyAttribute.GetType().GetField(AttributeFieldNames.ReadOnly,
                    BindingFlags.NonPublic | BindingFlags.Instance);
 
                 // Unit stays visible for non-trace types but is locked when the result cannot
@@ -140,14 +140,14 @@ namespace CustomDllEditor
                 browse = (BrowsableAttribute)
                 propertyDescriptor.Attributes[typeof(BrowsableAttribute)];
 
-                browseField = browse.GetType().GetField("Browsable", BindingFlags.IgnoreCase |
+                browseField = browse.GetType().GetField(AttributeFieldNames.Browsable, BindingFlags.IgnoreCase |
                                         BindingFlags.NonPublic | BindingFlags.Instance);
                 browseField.SetValue(browse, !trace);
 
                 readOnlyAttribute = (ReadOnlyAttribute)
                 propertyDescriptor.Attributes[typeof(ReadOnlyAttribute)];
 
-                fieldToChange = readOnlyAttribute.GetType().GetField("isReadOnly",
+                fieldToChange = readOnlyAttribute.GetType().GetField(AttributeFieldNames.ReadOnly,
                    BindingFlags.NonPublic | BindingFlags.Instance);
 
                 // Same locking rule as Unit, so the two always agree.
@@ -160,7 +160,7 @@ namespace CustomDllEditor
                 browse = (BrowsableAttribute)
                 propertyDescriptor.Attributes[typeof(BrowsableAttribute)];
 
-                browseField = browse.GetType().GetField("Browsable", BindingFlags.IgnoreCase |
+                browseField = browse.GetType().GetField(AttributeFieldNames.Browsable, BindingFlags.IgnoreCase |
                                         BindingFlags.NonPublic | BindingFlags.Instance);
                 browseField.SetValue(browse, trace);
 
@@ -169,7 +169,7 @@ namespace CustomDllEditor
                 browse = (BrowsableAttribute)
                 propertyDescriptor.Attributes[typeof(BrowsableAttribute)];
 
-                browseField = browse.GetType().GetField("Browsable", BindingFlags.IgnoreCase |
+                browseField = browse.GetType().GetField(AttributeFieldNames.Browsable, BindingFlags.IgnoreCase |
                                         BindingFlags.NonPublic | BindingFlags.Instance);
                 browseField.SetValue(browse, trace);
 
@@ -178,7 +178,7 @@ namespace CustomDllEditor
                 browse = (BrowsableAttribute)
                 propertyDescriptor.Attributes[typeof(BrowsableAttribute)];
 
-                browseField = browse.GetType().GetField("Browsable", BindingFlags.IgnoreCase |
+                browseField = browse.GetType().GetField(AttributeFieldNames.Browsable, BindingFlags.IgnoreCase |
                                         BindingFlags.NonPublic | BindingFlags.Instance);
                 browseField.SetValue(browse, trace);
 
@@ -186,7 +186,7 @@ namespace CustomDllEditor
                 browse = (BrowsableAttribute)
                 propertyDescriptor.Attributes[typeof(BrowsableAttribute)];
 
-                browseField = browse.GetType().GetField("Browsable", BindingFlags.IgnoreCase |
+                browseField = browse.GetType().GetField(AttributeFieldNames.Browsable, BindingFlags.IgnoreCase |
                                         BindingFlags.NonPublic | BindingFlags.Instance);
                 browseField.SetValue(browse, trace);
 
@@ -194,7 +194,7 @@ namespace CustomDllEditor
                 browse = (BrowsableAttribute)
                 propertyDescriptor.Attributes[typeof(BrowsableAttribute)];
 
-                browseField = browse.GetType().GetField("Browsable", BindingFlags.IgnoreCase |
+                browseField = browse.GetType().GetField(AttributeFieldNames.Browsable, BindingFlags.IgnoreCase |
                                         BindingFlags.NonPublic | BindingFlags.Instance);
                 browseField.SetValue(browse, trace);
 
@@ -202,7 +202,7 @@ namespace CustomDllEditor
                 browse = (BrowsableAttribute)
                 propertyDescriptor.Attributes[typeof(BrowsableAttribute)];
 
-                browseField = browse.GetType().GetField("Browsable", BindingFlags.IgnoreCase |
+                browseField = browse.GetType().GetField(AttributeFieldNames.Browsable, BindingFlags.IgnoreCase |
                                         BindingFlags.NonPublic | BindingFlags.Instance);
                 browseField.SetValue(browse, trace);
 
@@ -210,7 +210,7 @@ namespace CustomDllEditor
                 browse = (BrowsableAttribute)
                 propertyDescriptor.Attributes[typeof(BrowsableAttribute)];
 
-                browseField = browse.GetType().GetField("Browsable", BindingFlags.IgnoreCase |
+                browseField = browse.GetType().GetField(AttributeFieldNames.Browsable, BindingFlags.IgnoreCase |
                                         BindingFlags.NonPublic | BindingFlags.Instance);
                 browseField.SetValue(browse, trace);
 
@@ -218,7 +218,7 @@ namespace CustomDllEditor
                 browse = (BrowsableAttribute)
                 propertyDescriptor.Attributes[typeof(BrowsableAttribute)];
 
-                browseField = browse.GetType().GetField("Browsable", BindingFlags.IgnoreCase |
+                browseField = browse.GetType().GetField(AttributeFieldNames.Browsable, BindingFlags.IgnoreCase |
                                         BindingFlags.NonPublic | BindingFlags.Instance);
                 browseField.SetValue(browse, trace);
 
@@ -227,7 +227,7 @@ namespace CustomDllEditor
                 readOnlyAttribute = (ReadOnlyAttribute)
                 propertyDescriptor.Attributes[typeof(ReadOnlyAttribute)];
 
-                fieldToChange = readOnlyAttribute.GetType().GetField("isReadOnly",
+                fieldToChange = readOnlyAttribute.GetType().GetField(AttributeFieldNames.ReadOnly,
                    BindingFlags.NonPublic | BindingFlags.Instance);
 
                 fieldToChange.SetValue(readOnlyAttribute, !CustomXMLEnum.IsTypeFloating(result.TypeEnum));
@@ -278,7 +278,7 @@ namespace CustomDllEditor
                 ReadOnlyAttribute readOnlyAttribute = (ReadOnlyAttribute)
                     propertyDescriptor.Attributes[typeof(ReadOnlyAttribute)];
 
-                FieldInfo fieldToChange = readOnlyAttribute.GetType().GetField("isReadOnly",
+                FieldInfo fieldToChange = readOnlyAttribute.GetType().GetField(AttributeFieldNames.ReadOnly,
                    BindingFlags.NonPublic | BindingFlags.Instance);
 
                 // The primary index name is locked only for NoIndex. The secondary name is
@@ -289,7 +289,7 @@ namespace CustomDllEditor
                 readOnlyAttribute = (ReadOnlyAttribute)
                     propertyDescriptor.Attributes[typeof(ReadOnlyAttribute)];
 
-                fieldToChange = readOnlyAttribute.GetType().GetField("isReadOnly",
+                fieldToChange = readOnlyAttribute.GetType().GetField(AttributeFieldNames.ReadOnly,
                     BindingFlags.NonPublic | BindingFlags.Instance);
 
                 fieldToChange.SetValue(readOnlyAttribute, result.DataIndexVariety != CustomXMLEnum.ResultIndexType.DoubleIndex);

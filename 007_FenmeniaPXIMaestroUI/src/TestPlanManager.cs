@@ -131,6 +131,7 @@ namespace Fenmenia.PXI.Maestro.UI
             if (topLevel)
             {
                 Clear();
+                filename = Path.GetFullPath(filename);
                 // Relative paths inside the plan, such as included files, are then resolved
                 // against the plan's own folder while it loads.
                 Environment.CurrentDirectory = Path.GetDirectoryName(filename);

@@ -203,6 +203,7 @@ typedef struct Measurement {
 	char* id;
 	unsigned types;
 	Limit* limits;
+	int inherit;                    /* ignore="true": not set here, a test point takes its group's */
 	struct Measurement* next;
 } Measurement;
 
@@ -218,7 +219,7 @@ typedef struct Node {
 	char *name, *groupType, *customType, *customName;
 	int ignore;
 	Setting* settings;
-	Measurement* measurements;      /* only enabled, not ignored ones */
+	Measurement* measurements;      /* enabled ones and ignored (inheriting) ones */
 	int ownMeasurements;            /* a Measurements element that is not ignored */
 	struct Node* parent;
 	struct Node** children;
@@ -425,12 +426,14 @@ static int ReadMeasurements(Node* n, xmlNodePtr measurements, ErrorLog* log)
 		char* id = Attribute(e, "id");
 		if (!id) { LogError(log, "%s: Measurement without id", n->name); ok = 0; continue; }
 		char* enabled = Attribute(e, "enabled");
-		int skip = IsTrue(e, "ignore") || (enabled && strcasecmp(enabled, "false") == 0);
+		int inherit = IsTrue(e, "ignore");
+		int skip = !inherit && enabled && strcasecmp(enabled, "false") == 0;
 		free(enabled);
 		if (skip) { free(id); continue; }
 		Measurement* m = calloc(1, sizeof(Measurement));
 		if (!m) { free(id); return 0; }
 		m->id = id;
+		m->inherit = inherit;
 		char* types = Attribute(e, "type");
 		char* bad = NULL;
 		m->types = types ? ParseResultTypes(types, &bad) : 0x1;
@@ -941,12 +944,18 @@ static int RunMeasurements(Run* run, void* parentContext, Node* group, Node* poi
 	if (n < 1) n = 1;
 	int status = RS_NOT_CHECKED;
 	int m = 0;
-	for (Measurement* meas = list; meas && !Halted(run); meas = meas->next) {
-		m++;
+	for (Measurement* entry = list; entry && !Halted(run); entry = entry->next) {
+		Measurement* meas = entry;
 		Measurement* inherited = NULL;
 		if (list != groupList)
 			for (inherited = groupList; inherited && strcmp(inherited->id, meas->id) != 0;)
 				inherited = inherited->next;
+		if (meas->inherit) {
+			if (!inherited || inherited->inherit) continue;
+			meas = inherited;
+			inherited = NULL;
+		}
+		m++;
 		/* the results: those the limits of the enabled result types name, in result type order */
 		const char* names[RESULT_TYPE_COUNT];
 		int nameCount = 0;
@@ -1114,6 +1123,13 @@ static void* Execute(void* argument)
 			}
 			snprintf(text, sizeof(text), "DutId:%d;SerialNumber:%s", run.dut->dutId, SerialNumber(run.dut));
 			Meta(s, dutContext, "details", text);
+			time_t now = time(NULL);
+			struct tm local;
+			localtime_r(&now, &local);
+			strftime(text, sizeof(text), "%Y-%m-%d", &local);
+			Meta(s, dutContext, "testDate", text);
+			strftime(text, sizeof(text), "%H:%M:%S", &local);
+			Meta(s, dutContext, "testTime", text);
 			unsigned done = s->done;
 			int status = s->plan->ignore ? RS_NOT_CHECKED : RunPlan(&run, dutContext, s->plan);
 			if (s->abort) run.errorCode = E_ABORTED;

@@ -3,10 +3,11 @@
  * cannot be had here. Configured as afPtTestControl.dll (loaded as libafPtTestControl.so).
  *
  * OnStartDut registers the DUT (its id and resource string length, read through the program's
- * callback table); OnEndDut reads the completion and result status and sets a DUT status for a DUT
- * whose test was aborted or ended with a result error (the codes below, with texts from
- * GetErrorMessage). When the resource string names a file, one line per start and end is appended
- * to it (the station log). GetDutResourceString is never called: Mono cannot marshal that callback.
+ * callback table); OnEndDut reads the completion and result status and sets the DUT status: 0 for
+ * a completed DUT, or the code below for a DUT whose test was aborted or ended with a result error
+ * (texts from GetErrorMessage). When the resource string names a file, one line per start and end
+ * is appended to it (the station log). GetDutResourceString is never called: Mono cannot marshal
+ * that callback.
  */
 #include <stdarg.h>
 #include <stddef.h>
@@ -112,8 +113,7 @@ int afPtTestControl_OnEndDut(void *h, int dutIndex, void *cbHandle)
 	int completion = t->GetCompletionStatus(dutIndex, cbHandle);
 	int result = t->GetResultStatus(dutIndex, cbHandle);
 	int status = completion == csAborted ? eDutAborted : result == rsError ? eDutResultError : 0;
-	if (status)
-		t->SetDutStatus(dutIndex, status, cbHandle);
+	t->SetDutStatus(dutIndex, status, cbHandle);
 	logLine(tc, "end dut=%d id=%d completion=%d result=%d status=%d\n", dutIndex, dut->id, completion, result, status);
 	return 0;
 }

@@ -1290,11 +1290,11 @@ namespace Fenmenia.PXI.Maestro.UI
                 chassisType = dccDll.Substring(0, index);
             }
             // "afpt" must be tested before "af" because "af" is also a prefix of "afpt".
-            if (dccDllLower.StartsWith("afpt"))
+            if (chassisType.ToLower().StartsWith("afpt"))
             {
                 chassisType = chassisType.Substring(4);
             }
-            else if (dccDllLower.StartsWith("af"))
+            else if (chassisType.ToLower().StartsWith("af"))
             {
                 chassisType = chassisType.Substring(2);
             }

@@ -421,6 +421,17 @@ namespace Fenmenia.PXI.Maestro.UI
                 totalWidth += ch.Width;
             }
             int width = listView1.Width;
+            // A list laid out at zero width keeps its column widths, and columns made while it had
+            // zero width get the widths of the display mode.
+            if (width <= 0)
+            {
+                return;
+            }
+            if (totalWidth <= 0)
+            {
+                UpdateDisplayMode(true);
+                return;
+            }
             int columnIndex = 0;
             foreach (ColumnHeader ch in listView1.Columns)
             {

@@ -519,7 +519,7 @@ namespace Fenmenia.PXI.Maestro.UI
         {
             if (InvokeRequired)
             {
-                Invoke(new TestPlanExecutor.SetDutStatusHandler(testPlanExecutor_SetDutStatus), new object[] { duts, testStatus, status });
+                BeginInvoke(new TestPlanExecutor.SetDutStatusHandler(testPlanExecutor_SetDutStatus), new object[] { duts, testStatus, status });
                 return;
             }
 
@@ -600,6 +600,12 @@ namespace Fenmenia.PXI.Maestro.UI
         /// </summary>
         void testPlanExecutor_LoopExecutionComplete(object sender, bool aborted, MaestroExecutor.TimerData executionTime, MaestroExecutor.TimerData dutControlTime, MaestroExecutor.TimerData resultWritingTime, bool isInitialExecutionTime)
         {
+            if (InvokeRequired)
+            {
+                Invoke(new TestPlanExecutor.LoopExecutionCompleteHandler(testPlanExecutor_LoopExecutionComplete), new object[] { sender, aborted, executionTime, dutControlTime, resultWritingTime, isInitialExecutionTime });
+                return;
+            }
+
             Dictionary<int, DutStatusInfo> completedDutsInfo = ProcessCompletedDuts(aborted);
 
             executionControl.LoopExecutionComplete(completedDutsInfo, aborted, executionTime, dutControlTime, resultWritingTime, isInitialExecutionTime);

@@ -1,0 +1,227 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml;
+using Fenmenia.PXI.Maestro.UI;
+using Fenmenia.PXI.Maestro.UI.Common;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// Jobs U6 (run), U7 (loop) and U8 (abort): TestPlanExecutor joined as TestPlanGUI joins it (with
+    /// a ResultWriterInterface and an ErrorLogForm) runs a saved plan on two DUTs (ids 11 and 12)
+    /// against the engine stand-in, and a ScreenResultWriter receives the results. The stand-in
+    /// gives power = Gain + 1 + 0.1 * DUT id, checked against the plan's limit. The per-user files
+    /// the window reads and writes start empty in each test and are put back afterwards.
+    /// </summary>
+    public class ExecutionTests : IDisposable
+    {
+        private const string StructureXml =
+            "<TestGroupDefinition type='ExecTest'>" +
+            "  <Setting name='Gain' typeName='System.Double'/>" +
+            "  <Measurements typeName='System.DayOfWeek' all='Sunday'>" +
+            "    <Measurement id='Monday' default='afPt_rtLive'><ResultType resultType='afPt_rtLive'/></Measurement>" +
+            "  </Measurements>" +
+            "  <Result name='power' resultType='System.Double' measId='Monday' limitCheck='true'/>" +
+            "</TestGroupDefinition>";
+
+        // As the editor saves it: the test point takes the group's measurement (ignore="true").
+        private const string GroupXml =
+            "<TestGroup name='G' type='ExecTest'><Settings><Setting name='Gain'>0.5</Setting></Settings>" +
+            "<Measurements><Measurement enabled='true' id='Monday' type='afPt_rtLive'><GUIData><GUILimits resultType='afPt_rtLive'>" +
+            "<Limit result='power' comparison='HighLimit' highLimit='2.65'/></GUILimits></GUIData></Measurement></Measurements>" +
+            "<TestPoint name='P'><Measurements><Measurement ignore='true' enabled='true' id='Monday' type='afPt_rtLive'/></Measurements></TestPoint>" +
+            "</TestGroup>";
+
+        private readonly Dictionary<string, byte[]> savedFiles = new Dictionary<string, byte[]>();
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "ExecutionTests." + Guid.NewGuid().ToString("N"));
+        private readonly TestPlanGUI gui;
+        private readonly ErrorLogForm errorLogForm;
+        private readonly TestPlanExecutor executor;
+        private readonly ScreenResultWriter screenResultWriter = new ScreenResultWriter();
+        private readonly List<ScreenResultWriter.ResultTypeContext> results = new List<ScreenResultWriter.ResultTypeContext>();
+        private readonly UserPreferences preferences;
+        private readonly TestPlanStructure.TestGroupDefinition definition;
+        private readonly TestPlan plan;
+        private bool? aborted;
+
+        public ExecutionTests()
+        {
+            foreach (string name in new[] { "UIPreferences.xml", "UILayout.xml", "UIRecentItems.xml", "DUTLog.xml", "DUTHistory.xml" })
+            {
+                string file = Path.Combine(TestPlanGUI.UserAppDataFolder, name);
+                savedFiles[file] = File.Exists(file) ? File.ReadAllBytes(file) : null;
+                if (savedFiles[file] != null) File.Delete(file);
+            }
+            Directory.CreateDirectory(folder);
+            foreach (string file in Directory.GetFiles(Path.GetDirectoryName(typeof(TestPlanGUI).Assembly.Location), "Fenmenia.PXI.Maestro.UI.*.dll"))
+            {
+                AssemblyManager.LoadFile(file, CustomType.None, null);
+            }
+
+            gui = new TestPlanGUI();
+            IntPtr handle = gui.Handle;     // the executor reports to the window's thread, this one
+            errorLogForm = new ErrorLogForm(gui);
+            executor = new TestPlanExecutor(gui, new ResultWriterInterface(), errorLogForm);
+            executor.AddResultWriter(screenResultWriter);
+            executor.ExecutionComplete += (sender, wasAborted) => aborted = wasAborted;
+            screenResultWriter.ResultAvailable += (sender, result) => { lock (results) results.Add(result); };
+
+            preferences = new UserPreferences(null);
+            preferences.HardwareConfigurations = new List<HardwareConfiguration> { new HardwareConfiguration("StandIn",
+                new HardwareConfiguration.DigitizerConfiguration(HardwareConfiguration.DigitizerModel.Digitizer303x, "PXI1::10::INSTR", "PXI1::11::INSTR", FrequencyStandard.Internal, false),
+                new HardwareConfiguration.SigGenConfiguration(HardwareConfiguration.SigGenModel.SigGen302x, "PXI1::12::INSTR", "PXI1::13::INSTR", "", FrequencyStandard.Internal, false),
+                new HardwareConfiguration.DccConfiguration("afPtDcc.dll", "RF1,RF2", afPt_DccCtrlExtAddrSource_t.afPt_DccCtrlExtAddrSourceContinuousCopy),
+                new HardwareConfiguration.SwitchControlConfiguration(false, "", ""), HardwareConfiguration.DefaultVstSelfCalMode, 5) };
+            preferences.DutManagerConfigurations = new List<DutManagerConfiguration> { new DutManagerConfiguration("TwoDuts", "afPtDevice.dll", null, null,
+                new List<DutManagerConfiguration.DutConfiguration> { Dut("0", 11), Dut("1", 12) }) };
+            Execution(false, 0);
+
+            XmlDocument structureDocument = new XmlDocument();
+            structureDocument.LoadXml(StructureXml);
+            definition = new TestPlanStructure.TestGroupDefinition(structureDocument.DocumentElement, CustomType.None, null);
+            TestPlanStructure structure = (TestPlanStructure)FormatterServices.GetUninitializedObject(typeof(TestPlanStructure));
+            typeof(TestPlanStructure).GetField("testGroups", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(structure,
+                new Dictionary<TestGroupTypeName, TestPlanStructure.TestGroupDefinition> { { definition.TestGroupName, definition } });
+            XmlDocument groupDocument = new XmlDocument();
+            groupDocument.LoadXml(GroupXml);
+            plan = new TestPlan("Exec", structure);
+            plan.AddChild(new TestGroup(groupDocument.DocumentElement, structure, new TestPlanLoader(errorLogForm, false, null)));
+            plan.Filename = Path.Combine(folder, "Exec.TestPlan");
+            plan.Save(new GeneralSettings());
+        }
+
+        public void Dispose()
+        {
+            executor.DestroyObject();
+            errorLogForm.Dispose();
+            gui.Dispose();
+            foreach (KeyValuePair<string, byte[]> file in savedFiles)
+            {
+                if (file.Value != null) File.WriteAllBytes(file.Key, file.Value);
+                else if (File.Exists(file.Key)) File.Delete(file.Key);
+            }
+            Directory.Delete(folder, true);
+        }
+
+        private static DutManagerConfiguration.DutConfiguration Dut(string dccPort, int dutId)
+        {
+            return new DutManagerConfiguration.DutConfiguration(new List<DutManagerConfiguration.DutPortConfiguration> {
+                new DutManagerConfiguration.DutPortConfiguration(dccPort, "0", afPt_DevicePortType_t.TDD) }, false, "DUT" + dutId, true, 0, true, dutId);
+        }
+
+        private void Execution(bool enableRetry, uint retryDelay)
+        {
+            preferences.ExecutionSettings = new ExecutionSettings(new ExecutionSettings.Configuration("StandIn", false), new ExecutionSettings.Configuration("TwoDuts", false),
+                null, null, true, false, false, 3, false, 1, enableRetry, 1, retryDelay, "", "", false);
+        }
+
+        /// <summary>
+        /// Starts the run as the Run and Loop commands do.
+        /// </summary>
+        private void Start(int loopCount)
+        {
+            aborted = null;
+            results.Clear();
+            executor.StartExecution(plan, new List<TestPlan> { plan }, preferences, new SystemConfiguration(null), screenResultWriter, loopCount, TimeSpan.Zero, false);
+        }
+
+        /// <summary>
+        /// Pumps the window's messages until done() holds; an "Execution Exception" box is closed
+        /// as it comes up.
+        /// </summary>
+        private static void Wait(Func<bool> done)
+        {
+            using (System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                closer.Tick += (sender, e) =>
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Text == "Execution Exception").ToList())
+                    {
+                        box.Close();
+                    }
+                };
+                closer.Start();
+                DateTime end = DateTime.Now.AddSeconds(30);
+                while (!done() && DateTime.Now < end)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(10);
+                }
+            }
+            Assert.True(done());
+        }
+
+        /// <summary>
+        /// "DUT index: name value pass/fail result set", in DUT and result set order.
+        /// </summary>
+        private string[] Results()
+        {
+            lock (results)
+            {
+                return results.Select(r => string.Format(CultureInfo.InvariantCulture, "{0}: {1} {2:G10} {3} {4}", r.Dut.DutIndex,
+                    r.ParentContext.ContextName, r.Value, r.LimitsResult, r.Dut.CurrentLoopCount)).OrderBy(s => s).ToArray();
+            }
+        }
+
+        [Fact]
+        public void RunGivesEachDutItsComputedValueCheckedAgainstTheSavedLimit()
+        {
+            Start(1);
+            Wait(() => aborted != null);
+            Assert.False(aborted);
+            Assert.Equal(new[] { "0: power 2.6 Pass 1", "1: power 2.7 Fail 1" }, Results());
+
+            TestGroup group = (TestGroup)plan.Children[0];
+            TestPlanStructure.MeasurementDefinition power = definition.Measurements.Measurements[0];
+            group.Measurements.LocateMeasurement(power).LocateResultType(power.ResultTypes[0]).Limits.HighLimit = "2.75";
+            plan.Save(new GeneralSettings());
+            Start(1);
+            Wait(() => aborted != null);
+            Assert.Equal(new[] { "0: power 2.6 Pass 1", "1: power 2.7 Pass 1" }, Results());
+        }
+
+        [Fact]
+        public void LoopOfThreeGivesThreeResultSetsPerDut()
+        {
+            Start(3);
+            Wait(() => aborted != null);
+            Assert.False(aborted);
+            Assert.Equal(new[] { "0: power 2.6 Pass 1", "0: power 2.6 Pass 2", "0: power 2.6 Pass 3",
+                                 "1: power 2.7 Fail 1", "1: power 2.7 Fail 2", "1: power 2.7 Fail 3" }, Results());
+            Assert.Equal(6, results.Select(r => r.Dut.CurrentResultSet).Distinct().Count());
+        }
+
+        [Fact]
+        public void AbortStopsTheRunWhileTheFailedDutWaitsForItsRetry()
+        {
+            Execution(true, 20000);
+            DateTime start = DateTime.Now;
+            Start(1);
+            Wait(() => Results().Contains("1: power 2.7 Fail 1"));
+            executor.AbortExecution();
+            Wait(() => aborted != null);
+            Assert.True(aborted);
+            Assert.True(DateTime.Now - start < TimeSpan.FromSeconds(15));
+            Assert.Equal(new[] { "0: power 2.6 Pass 1", "1: power 2.7 Fail 1" }, Results());
+        }
+
+        [Fact]
+        public void PlanTheEngineCannotReadEndsTheRunWithItsErrorsInTheStatusWindow()
+        {
+            File.WriteAllText(plan.Filename, File.ReadAllText(plan.Filename).Substring(0, 100));
+            Start(1);
+            Wait(() => aborted != null);
+            Assert.Empty(Results());
+            ListBox errors = (ListBox)errorLogForm.Controls.Find("errorListBox", true)[0];
+            Assert.Contains(errors.Items.Cast<object>(), e => e.ToString().Contains(plan.Filename + ": the test plan file could not be read"));
+        }
+    }
+}

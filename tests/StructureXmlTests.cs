@@ -15,9 +15,9 @@ namespace Tests
         static TestPlanStructure.TestGroupDefinition ReadDefinition(Type providerType)
         {
             // The types the definitions name are found through the TypeManager, which holds the
-            // types of Common and of the plug-ins.
-            TypeManager.GetTypeManager().LoadAssemblyTypes(typeof(AFBOOL).Assembly);
-            TypeManager.GetTypeManager().LoadAssemblyTypes(providerType.Assembly);
+            // types of Common and of the plug-ins, each loaded once as TypeManager loads them.
+            AssemblyManager.LoadFile(typeof(AFBOOL).Assembly.Location, CustomType.None, null);
+            AssemblyManager.LoadFile(providerType.Assembly.Location, CustomType.None, null);
 
             TestPlanStructureProvider provider = (TestPlanStructureProvider)Activator.CreateInstance(providerType);
             XmlDocument document = new XmlDocument();

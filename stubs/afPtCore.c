@@ -17,13 +17,25 @@
  *   live/last/maxhold = x_(n-1), minhold = x_0, absminhold/absmaxhold = min/max |x_j|,
  *   average = L, stddev = standard deviation of the samples, alltrue = every x_j > 0.
  *
- * The results of a measurement are the ones its limits name (Limit@result, see the limits XML
- * format); a measurement without limits gives one result named after its id with the enum prefix
- * removed ("afPtUtil_miPsuCurrent" -> "PsuCurrent"). Each result is checked against the limits
- * the plan holds and the result tree goes out through the result writer library loaded by
- * afPtCore_Sequencer_InstallResultWriter (afPtResultWriter_* functions).
+ * The results of a measurement of a built-in test group are the ones its limits name (Limit@result,
+ * see the limits XML format); a measurement without limits gives one result named after its id with
+ * the enum prefix removed ("afPtUtil_miPsuCurrent" -> "PsuCurrent"). A custom module test group
+ * (customType/customName) is run by the module details XML its registry entry names (ModuleFile):
+ * measurement afPtCustom_miMeas<N> gives the results the module defines for measurement id N, with
+ * their own names, value types and result types; the module's setting defaults count in S for the
+ * settings the plan does not hold. Value x of a result type:
+ *   scalar              x, as its type (integers rounded, Boolean x > 0)
+ *   array               elements x + 0.1 k, k = 0..E-1
+ *   indexed             a context per index value 0..E-1 (double index: 0..n-1 each), element k
+ *                       (in index order) x + 0.1 k
+ *   trace               x/y arrays, x_k = k, y_k = x - ((k - 50) / 50)^2 for k = 0..100
+ *   E = the item count of a CompareAgainstArray limit, else n.
+ * Each result is checked against the limits the plan holds and the result tree goes out through
+ * the result writer library loaded by afPtCore_Sequencer_InstallResultWriter (afPtResultWriter_*
+ * functions).
  */
 #define _GNU_SOURCE
+#include <ctype.h>
 #include <dlfcn.h>
 #include <libxml/parser.h>
 #include <libxml/tree.h>
@@ -37,6 +49,7 @@
 #include <string.h>
 #include <strings.h>
 #include <time.h>
+#include <unistd.h>
 
 typedef int AFBOOL;
 
@@ -209,6 +222,20 @@ typedef struct Measurement {
 
 typedef struct Setting { char* name; char* value; struct Setting* next; } Setting;
 
+/* Value types of afPtResultWriter_Context_Write. */
+enum { VT_INT = 0, VT_DOUBLE = 2, VT_BOOLEAN = 3, VT_STRING = 4 };
+
+/* A result a custom module defines (module details XML, Results/Result). */
+typedef struct Result {
+	char* name;
+	int measurementId;
+	unsigned types;                 /* afPt_ResultType_t bits of its ResultTypes */
+	int valueType;                  /* VT_INT, VT_DOUBLE or VT_BOOLEAN */
+	int isArray, isTrace;
+	int indexes;                    /* 0, 1 or 2 */
+	struct Result* next;
+} Result;
+
 typedef int (*QAlignCallback)(const char* resourceString, void* testGroup, int dutIndex, void* qmsl, void* userData);
 
 enum { N_PLAN, N_GROUP, N_POINT, N_INCLUDE };
@@ -221,6 +248,8 @@ typedef struct Node {
 	Setting* settings;
 	Measurement* measurements;      /* enabled ones and ignored (inheriting) ones */
 	int ownMeasurements;            /* a Measurements element that is not ignored */
+	Setting* defaults;              /* custom module group: the module's settings and defaults */
+	Result* results;                /* custom module group: the module's results */
 	struct Node* parent;
 	struct Node** children;
 	int childCount;
@@ -233,12 +262,19 @@ typedef struct Node {
 typedef struct { Object o; Node* root; } Plan;
 typedef struct { Object o; Node* node; } NodeRef;
 
+static void FreeSettings(Setting* s)
+{
+	while (s) { Setting* next = s->next; free(s->name); free(s->value); free(s); s = next; }
+}
+
 static void FreeNode(Node* n)
 {
 	if (!n) return;
 	for (int i = 0; i < n->childCount; i++) FreeNode(n->children[i]);
 	free(n->children);
-	for (Setting* s = n->settings; s;) { Setting* next = s->next; free(s->name); free(s->value); free(s); s = next; }
+	FreeSettings(n->settings);
+	FreeSettings(n->defaults);
+	for (Result* r = n->results; r;) { Result* next = r->next; free(r->name); free(r); r = next; }
 	for (Measurement* m = n->measurements; m;) {
 		Measurement* next = m->next;
 		for (Limit* l = m->limits; l;) {
@@ -461,6 +497,116 @@ static Node* NewNode(int type, xmlNodePtr e)
 	return n;
 }
 
+static void CollectXmlError(void* userData, const xmlError* error)
+{
+	if (error && error->message && error->file)
+		LogError(userData, "%s(%d): %.*s", error->file, error->line, (int)strcspn(error->message, "\n"), error->message);
+}
+
+/* The text of e's first child element of that name, or NULL. */
+static char* ChildText(xmlNodePtr e, const char* name)
+{
+	for (xmlNodePtr c = e->children; c; c = c->next)
+		if (Named(c, name)) return Text(c);
+	return NULL;
+}
+
+/* A module result's ResultTypes, "Live, Min, Max": Min, Max, AbsMin and AbsMax are the holds. */
+static unsigned ModuleResultTypes(const char* list)
+{
+	unsigned bits = 0;
+	char* copy = strdup(list);
+	char* save = NULL;
+	for (char* t = strtok_r(copy, ", ", &save); t; t = strtok_r(NULL, ", ", &save)) {
+		char name[64];
+		snprintf(name, sizeof(name), "afPt_rt%s%s", t, (strstr(t, "Min") || strstr(t, "Max")) ? "Hold" : "");
+		bits |= ParseResultType(name);
+	}
+	free(copy);
+	return bits;
+}
+
+/* The module details file of a custom module: value XML of its registry entry
+   HKLM\Software\Fenmenia\PXIMaestro\CustomModule\<customType>\<customName>. Mono keeps HKLM in files:
+   <MONO_REGISTRY_PATH, else /etc/mono/registry>/LocalMachine/<key path in lower case>/values.xml,
+   holding <values><value name="XML" type="string">file</value>...</values>. */
+static char* ModuleFile(const char* customType, const char* customName)
+{
+	const char* store = getenv("MONO_REGISTRY_PATH");
+	char path[PATH_MAX];
+	int n = snprintf(path, sizeof(path), "%s/LocalMachine/", store ? store : "/etc/mono/registry");
+	snprintf(path + n, sizeof(path) - (size_t)n, "software/fenmenia/pximaestro/custommodule/%s/%s/values.xml", customType, customName);
+	for (char* p = path + n; *p; p++) *p = (char)tolower((unsigned char)*p);
+	char* file = NULL;
+	xmlDocPtr values = access(path, R_OK) == 0 ? xmlReadFile(path, NULL, XML_PARSE_NONET) : NULL;
+	xmlNodePtr root = values ? xmlDocGetRootElement(values) : NULL;
+	for (xmlNodePtr e = root ? root->children : NULL; e && !file; e = e->next) {
+		char* name = Named(e, "value") ? Attribute(e, "name") : NULL;
+		if (name && strcasecmp(name, "XML") == 0) file = Text(e);
+		free(name);
+	}
+	if (values) xmlFreeDoc(values);
+	for (char* p = file; p && *p; p++) if (*p == '\\') *p = '/';
+	return file;
+}
+
+/* A custom module test group: the settings (with their defaults) and results of its module. */
+static int ReadModule(Node* n, ErrorLog* log)
+{
+	char* file = ModuleFile(n->customType, n->customName);
+	xmlSetStructuredErrorFunc(log, (xmlStructuredErrorFunc)CollectXmlError);
+	xmlDocPtr module = file ? xmlReadFile(file, NULL, XML_PARSE_NONET) : NULL;
+	xmlSetStructuredErrorFunc(NULL, NULL);
+	xmlNodePtr root = module ? xmlDocGetRootElement(module) : NULL;
+	if (!root || !Named(root, "CustomDllConfiguration")) {
+		LogError(log, "Test group '%s': custom module %s\\%s %s", n->name, n->customType, n->customName,
+			file ? "has no module details file that can be read" : "is not registered");
+		free(file);
+		if (module) xmlFreeDoc(module);
+		return 0;
+	}
+	Setting** defaults = &n->defaults;
+	Result** results = &n->results;
+	for (xmlNodePtr list = root->children; list; list = list->next) {
+		for (xmlNodePtr e = list->children; e; e = e->next) {
+			if (Named(list, "Settings") && Named(e, "Setting")) {
+				Setting* s = calloc(1, sizeof(Setting));
+				if (!s) break;
+				s->name = Attribute(e, "name");
+				s->value = ChildText(e, "Default");
+				if (!s->name) s->name = strdup("");
+				if (!s->value) s->value = strdup("");
+				*defaults = s;
+				defaults = &s->next;
+			}
+			else if (Named(list, "Results") && Named(e, "Result")) {
+				Result* r = calloc(1, sizeof(Result));
+				if (!r) break;
+				char* type = ChildText(e, "Type");
+				char* id = ChildText(e, "MeasurementId");
+				char* types = ChildText(e, "ResultTypes");
+				char* index = ChildText(e, "IndexType");
+				char* index2 = ChildText(e, "SecondaryIndexType");
+				r->name = Attribute(e, "name");
+				if (!r->name) r->name = strdup("");
+				r->measurementId = id ? atoi(id) : -1;
+				r->types = types ? ModuleResultTypes(types) : 0x1;
+				r->isTrace = type && strcmp(type, "Trace") == 0;
+				r->isArray = type && strstr(type, "[]") != NULL;
+				r->valueType = (!type || r->isTrace || strncmp(type, "Real", 4) == 0) ? VT_DOUBLE
+					: strncmp(type, "Boolean", 7) == 0 ? VT_BOOLEAN : VT_INT;
+				r->indexes = (index && *index) + (index2 && *index2);
+				free(type); free(id); free(types); free(index); free(index2);
+				*results = r;
+				results = &r->next;
+			}
+		}
+	}
+	free(file);
+	xmlFreeDoc(module);
+	return 1;
+}
+
 /* TestGroup (with its TestPoints) or TestPoint. */
 static Node* ReadGroupOrPoint(int type, xmlNodePtr e, Node* group, ErrorLog* log, int* ok)
 {
@@ -476,6 +622,7 @@ static Node* ReadGroupOrPoint(int type, xmlNodePtr e, Node* group, ErrorLog* log
 		n->customName = group->customName ? strdup(group->customName) : NULL;
 	}
 	if (!n->groupType) { LogError(log, "Test group '%s' has no type", n->name); *ok = 0; }
+	if (!group && n->customType && n->customName && !ReadModule(n, log)) *ok = 0;
 	for (xmlNodePtr c = e->children; c; c = c->next) {
 		if (Named(c, "Settings")) ReadSettings(n, c);
 		else if (Named(c, "Measurements")) { if (!ReadMeasurements(n, c, log)) *ok = 0; }
@@ -513,12 +660,6 @@ static Node* ReadPlanElement(xmlNodePtr e, const char* folder, ErrorLog* log, in
 		if (child) AddChild(n, child);
 	}
 	return n;
-}
-
-static void CollectXmlError(void* userData, const xmlError* error)
-{
-	if (error && error->message && error->file)
-		LogError(userData, "%s(%d): %.*s", error->file, error->line, (int)strcspn(error->message, "\n"), error->message);
 }
 
 static Node* ReadPlanFile(const char* file, ErrorLog* log, int depth)
@@ -667,8 +808,8 @@ static void UninstallWriter(ResultWriter* w)
 }
 
 /* Result writer calls; without a writer nothing is written. The time spent is logged. */
-enum { CT_TEST_PLAN = 3, CT_TEST_GROUP = 4, CT_TEST_POINT = 5, CT_RESULT = 7, CT_RESULT_TYPE = 8 };
-enum { VT_DOUBLE = 2, VT_BOOLEAN = 3, VT_STRING = 4 };
+enum { CT_TEST_PLAN = 3, CT_TEST_GROUP = 4, CT_TEST_POINT = 5, CT_RESULT = 7, CT_RESULT_TYPE = 8, CT_VALUE = 9, CT_ARRAY = 10,
+	CT_TRACE = 12 };
 
 static void* Open(Sequencer* s, void* parent, const char* name, int type)
 {
@@ -756,12 +897,15 @@ static const char* SettingInEffect(Node* group, Node* point, const char* name)
 	return NULL;
 }
 
+/* A custom module's setting defaults count for the settings the plan does not hold. */
 static double SettingsSum(Node* group, Node* point)
 {
 	double sum = 0;
 	for (Node* n = group; n; n = (n == group) ? point : NULL)
 		for (Setting* s = n->settings; s; s = s->next)
 			if (n == point || !point || !SettingInEffect(NULL, point, s->name)) sum += NumericSum(s->value);
+	for (Setting* s = group->defaults; s; s = s->next)
+		if (!SettingInEffect(group, point, s->name)) sum += NumericSum(s->value);
 	return sum;
 }
 
@@ -831,15 +975,40 @@ static int CheckValue(int comparison, double r, const char* low, const char* hig
 	return RS_NOT_CHECKED;
 }
 
-static void WriteLimitMetaData(Sequencer* s, void* context, Limit* l, int absolute)
+/* The limit text of element i (item i of a CompareAgainstArray limit; i < 0: a single value). */
+static char* LimitText(Limit* l, const char* text, int i)
+{
+	if (!text) return NULL;
+	return (l->againstArray && i >= 0) ? Item(text, i) : strdup(text);
+}
+
+/* Checks element i of count against a limit (i < 0: a single value). */
+static int CheckElement(Limit* l, double v, int i, int count)
+{
+	if (l->againstArray && i >= 0 && ((l->lowLimit && ItemCount(l->lowLimit) != count)
+		|| (l->highLimit && ItemCount(l->highLimit) != count) || (l->targetValue && ItemCount(l->targetValue) != count)))
+		return RS_ERROR;
+	char* lo = LimitText(l, l->lowLimit, i);
+	char* hi = LimitText(l, l->highLimit, i);
+	char* tv = LimitText(l, l->targetValue, i);
+	int status = CheckValue(l->comparison, v, lo, hi, tv);
+	free(lo); free(hi); free(tv);
+	return status;
+}
+
+static void WriteLimitMetaData(Sequencer* s, void* context, Limit* l, int absolute, int i)
 {
 	static const char* kinds[] = { NULL, "inclusive", "inclusive", "inclusive", "equal", "not equal" };
 	char limitType[32];
 	snprintf(limitType, sizeof(limitType), "%s%s", kinds[l->comparison], absolute ? ", absolute" : "");
 	Meta(s, context, "limitType", limitType);
-	if (l->comparison == C_BOTH_LIMITS || l->comparison == C_LOW_LIMIT) Meta(s, context, "lowLimit", l->lowLimit);
-	if (l->comparison == C_BOTH_LIMITS || l->comparison == C_HIGH_LIMIT) Meta(s, context, "highLimit", l->highLimit);
-	if (l->comparison == C_MATCH_VALUE || l->comparison == C_NO_MATCH_VALUE) Meta(s, context, "targetValue", l->targetValue);
+	char* lo = LimitText(l, l->lowLimit, i);
+	char* hi = LimitText(l, l->highLimit, i);
+	char* tv = LimitText(l, l->targetValue, i);
+	if (l->comparison == C_BOTH_LIMITS || l->comparison == C_LOW_LIMIT) Meta(s, context, "lowLimit", lo);
+	if (l->comparison == C_BOTH_LIMITS || l->comparison == C_HIGH_LIMIT) Meta(s, context, "highLimit", hi);
+	if (l->comparison == C_MATCH_VALUE || l->comparison == C_NO_MATCH_VALUE) Meta(s, context, "targetValue", tv);
+	free(lo); free(hi); free(tv);
 }
 
 /* A target that is neither a number nor True/False makes a text result, compared as text. */
@@ -855,8 +1024,71 @@ static int IsBooleanTarget(Limit* l)
 	return l && l->targetValue && (strcasecmp(l->targetValue, "true") == 0 || strcasecmp(l->targetValue, "false") == 0);
 }
 
-/* Writes one result type of one result and checks it; returns its status. */
-static int WriteResultType(Run* run, void* resultContext, unsigned type, const char* contextName, double L, int n, Limit* l)
+/* Elements of an array or indexed result: the items of a CompareAgainstArray limit, else n. */
+static int Elements(Limit* l, int n)
+{
+	const char* list = (!l || !l->againstArray) ? NULL : l->targetValue ? l->targetValue : l->lowLimit ? l->lowLimit : l->highLimit;
+	return list ? ItemCount(list) : n;
+}
+
+/* Writes a value on a context, checked against the limit: count >= 0 elements value + 0.1 k, or
+   (count < 0) one value, element `element` of `total` of an indexed result (-1: none). */
+static int WriteValue(Sequencer* s, void* context, int valueType, double value, int count, Limit* l, int absolute, int element, int total)
+{
+	int check = l && l->comparison != C_NONE;
+	int status = RS_NOT_CHECKED;
+	if (valueType == VT_STRING) {
+		char text[64];
+		snprintf(text, sizeof(text), "%g", value);
+		Write(s, context, VT_STRING, text, -1);
+		if (check) status = ((strcmp(text, l->targetValue) == 0) == (l->comparison == C_MATCH_VALUE)) ? RS_PASS : RS_FAIL;
+	}
+	else {
+		int n = count < 0 ? 1 : count;
+		void* values = malloc(sizeof(double) * (size_t)n);
+		if (!values) return RS_ERROR;
+		for (int k = 0; k < n; k++) {
+			double v = value + 0.1 * k;
+			if (valueType == VT_INT) v = ((int*)values)[k] = (int)lround(v);
+			else if (valueType == VT_BOOLEAN) v = ((AFBOOL*)values)[k] = v > 0;
+			else ((double*)values)[k] = v;
+			if (check) status = Merge(status, CheckElement(l, absolute ? fabs(v) : v, count < 0 ? element : k, count < 0 ? total : count));
+		}
+		Write(s, context, valueType, values, count);
+		free(values);
+	}
+	if (check) WriteLimitMetaData(s, context, l, absolute, count < 0 ? element : -1);
+	return status;
+}
+
+/* A trace in a trace context: arrays x and y, x_k = k, y_k = value - ((k - 50) / 50)^2. */
+static void WriteTrace(Sequencer* s, void* traceContext, double value)
+{
+	enum { POINTS = 101 };
+	double x[POINTS], y[POINTS];
+	for (int k = 0; k < POINTS; k++) {
+		double d = (k - POINTS / 2) / (double)(POINTS / 2);
+		x[k] = k;
+		y[k] = value - d * d;
+	}
+	void* axis = Open(s, traceContext, "x", CT_ARRAY);
+	Write(s, axis, VT_DOUBLE, x, POINTS);
+	Close(s, axis);
+	axis = Open(s, traceContext, "y", CT_ARRAY);
+	Write(s, axis, VT_DOUBLE, y, POINTS);
+	Close(s, axis);
+}
+
+static int WriteElement(Sequencer* s, void* context, Result* r, double value, int count, Limit* l, int absolute, int element, int total)
+{
+	if (!r->isTrace) return WriteValue(s, context, r->valueType, value, count, l, absolute, element, total);
+	WriteTrace(s, context, value);
+	return RS_NOT_CHECKED;
+}
+
+/* Writes one result type of one result and checks it; returns its status. A built-in result (r NULL)
+   takes its kind from its limit. */
+static int WriteResultType(Run* run, void* resultContext, unsigned type, const char* contextName, double L, int n, Limit* l, Result* r)
 {
 	Sequencer* s = run->s;
 	double minX = L - 0.05 * (n - 1), maxX = L + 0.05 * (n - 1);
@@ -867,59 +1099,48 @@ static int WriteResultType(Run* run, void* resultContext, unsigned type, const c
 	case 0x10: value = fmax(fabs(minX), fabs(maxX)); break;
 	case 0x20: value = L; break;
 	case 0x40: value = 0.1 * sqrt((n * (double)n - 1) / 12.0); break;
+	case 0x100: value = minX > 0; break;
 	default: value = maxX; break;
 	}
+	Result builtIn = { NULL, 0, 0, (type == 0x100 || IsBooleanTarget(l)) ? VT_BOOLEAN : IsTextTarget(l) ? VT_STRING : VT_DOUBLE, 0, 0, 0, NULL };
+	builtIn.isArray = l && l->isArray && builtIn.valueType == VT_DOUBLE;
+	if (!r) r = &builtIn;
 	int absolute = type == RT_ABS_MIN_HOLD || type == RT_ABS_MAX_HOLD;
+	int count = r->isArray ? Elements(l, n) : -1;
 	int status = RS_NOT_CHECKED;
 	void* context = Open(s, resultContext, contextName, CT_RESULT_TYPE);
 	char text[64];
 	snprintf(text, sizeof(text), "%d", n);
 	Meta(s, context, "count", text);
-
-	if (type == 0x100 || IsBooleanTarget(l)) {
-		AFBOOL b = (type == 0x100) ? (minX > 0) : (value > 0);
-		Write(s, context, VT_BOOLEAN, &b, -1);
-		value = b;
-	}
-	else if (IsTextTarget(l)) {
-		snprintf(text, sizeof(text), "%g", value);
-		Write(s, context, VT_STRING, text, -1);
-		if (l->comparison != C_NONE) {
-			status = ((strcmp(text, l->targetValue) == 0) == (l->comparison == C_MATCH_VALUE)) ? RS_PASS : RS_FAIL;
-			WriteLimitMetaData(s, context, l, absolute);
-		}
-		l = NULL;
-	}
-	else if (l && l->isArray) {
-		const char* list = l->targetValue ? l->targetValue : l->lowLimit ? l->lowLimit : l->highLimit;
-		int count = (l->againstArray && list) ? ItemCount(list) : n;
-		double* values = malloc(sizeof(double) * (size_t)count);
-		if (values) {
-			for (int i = 0; i < count; i++) values[i] = value + 0.1 * i;
-			Write(s, context, VT_DOUBLE, values, count);
-			if (l->comparison != C_NONE) {
-				for (int i = 0; i < count; i++) {
-					char* lo = l->againstArray && l->lowLimit ? Item(l->lowLimit, i) : (l->lowLimit ? strdup(l->lowLimit) : NULL);
-					char* hi = l->againstArray && l->highLimit ? Item(l->highLimit, i) : (l->highLimit ? strdup(l->highLimit) : NULL);
-					char* tv = l->againstArray && l->targetValue ? Item(l->targetValue, i) : (l->targetValue ? strdup(l->targetValue) : NULL);
-					int mismatch = l->againstArray && ((l->lowLimit && ItemCount(l->lowLimit) != count)
-						|| (l->highLimit && ItemCount(l->highLimit) != count) || (l->targetValue && ItemCount(l->targetValue) != count));
-					double v = absolute ? fabs(values[i]) : values[i];
-					status = Merge(status, mismatch ? RS_ERROR : CheckValue(l->comparison, v, lo, hi, tv));
-					free(lo); free(hi); free(tv);
-				}
-				WriteLimitMetaData(s, context, l, absolute);
-			}
-			free(values);
-		}
-		l = NULL;
+	if (!r->indexes) {
+		void* element = r->isTrace ? Open(s, context, r->name, CT_TRACE) : context;
+		status = WriteElement(s, element, r, value, count, l, absolute, -1, -1);
+		if (element != context) Close(s, element);
 	}
 	else {
-		Write(s, context, VT_DOUBLE, &value, -1);
-	}
-	if (l && l->comparison != C_NONE) {
-		status = CheckValue(l->comparison, absolute ? fabs(value) : value, l->lowLimit, l->highLimit, l->targetValue);
-		WriteLimitMetaData(s, context, l, absolute);
+		/* index contexts: rows, and for a second index columns within each row */
+		int rows = r->indexes == 2 ? n : Elements(l, n), columns = r->indexes == 2 ? n : 1;
+		int elementType = r->isTrace ? CT_TRACE : CT_VALUE;
+		for (int i = 0; i < rows; i++) {
+			snprintf(text, sizeof(text), "%d", i);
+			void* row = Open(s, context, text, columns > 1 ? CT_VALUE : elementType);
+			Meta(s, row, "index", text);
+			for (int j = 0; j < columns; j++) {
+				void* cell = row;
+				if (r->indexes == 2) {
+					snprintf(text, sizeof(text), "%d", j);
+					cell = Open(s, row, text, elementType);
+					Meta(s, cell, "index", text);
+				}
+				int k = i * columns + j;
+				int elementStatus = WriteElement(s, cell, r, value + 0.1 * k, count, l, absolute, k, rows * columns);
+				if (StatusText(elementStatus)) Meta(s, cell, "limitCheck", StatusText(elementStatus));
+				status = Merge(status, elementStatus);
+				if (cell != row) Close(s, cell);
+			}
+			Close(s, row);
+		}
+		if (l && l->comparison != C_NONE) WriteLimitMetaData(s, context, l, absolute, -1);
 	}
 	if (StatusText(status)) Meta(s, context, "limitCheck", StatusText(status));
 	Close(s, context);
@@ -933,9 +1154,30 @@ static const char* ResultNameOf(const char* id)
 	return p ? p + 3 : id;
 }
 
-static int RunMeasurements(Run* run, void* parentContext, Node* group, Node* point)
+/* Writes one result of a measurement with its enabled result types; returns its status. */
+static int RunResult(Run* run, void* parentContext, Measurement* meas, Measurement* inherited, const char* name, unsigned types,
+	Result* r, double L, int n)
 {
 	Sequencer* s = run->s;
+	int status = RS_NOT_CHECKED;
+	if (!types) return status;
+	void* resultContext = Open(s, parentContext, name, CT_RESULT);
+	for (int t = 0; t < RESULT_TYPE_COUNT; t++) {
+		if (!(types & resultTypes[t].bit)) continue;
+		Limit* l = FindLimit(meas, inherited, resultTypes[t].bit);
+		if (l && strcmp(l->result, name) != 0) l = NULL;
+		status = Merge(status, WriteResultType(run, resultContext, resultTypes[t].bit, resultTypes[t].context, L, n, l, r));
+	}
+	Close(s, resultContext);
+	if (status == RS_FAIL || status == RS_ERROR) {
+		run->faults++;
+		if (s->stopOnFault && run->faults > s->stopOnFaultThreshold) run->stopped = 1;
+	}
+	return status;
+}
+
+static int RunMeasurements(Run* run, void* parentContext, Node* group, Node* point)
+{
 	Measurement* groupList = group->ownMeasurements ? group->measurements : NULL;
 	Measurement* list = (point && point->ownMeasurements) ? point->measurements : groupList;
 	double S = SettingsSum(group, point);
@@ -956,6 +1198,16 @@ static int RunMeasurements(Run* run, void* parentContext, Node* group, Node* poi
 			inherited = NULL;
 		}
 		m++;
+		double L = S + m + 0.1 * run->dut->dutId;
+		if (group->customType && group->customName) {
+			/* a custom module's results of measurement afPtCustom_miMeas<N>: those of measurement id N */
+			const char* p = strstr(meas->id, "_miMeas");
+			int id = p ? atoi(p + 7) : -1, r = 0;
+			for (Result* result = group->results; result && !Halted(run); result = result->next)
+				if (result->measurementId == id)
+					status = Merge(status, RunResult(run, parentContext, meas, inherited, result->name, meas->types & result->types, result, L + r++, n));
+			continue;
+		}
 		/* the results: those the limits of the enabled result types name, in result type order */
 		const char* names[RESULT_TYPE_COUNT];
 		int nameCount = 0;
@@ -966,23 +1218,8 @@ static int RunMeasurements(Run* run, void* parentContext, Node* group, Node* poi
 			if (l && !known) names[nameCount++] = l->result;
 		}
 		if (nameCount == 0) names[nameCount++] = ResultNameOf(meas->id);
-		for (int r = 0; r < nameCount && !Halted(run); r++) {
-			double L = S + m + r + 0.1 * run->dut->dutId;
-			int resultStatus = RS_NOT_CHECKED;
-			void* resultContext = Open(s, parentContext, names[r], CT_RESULT);
-			for (int t = 0; t < RESULT_TYPE_COUNT; t++) {
-				if (!(meas->types & resultTypes[t].bit)) continue;
-				Limit* l = FindLimit(meas, inherited, resultTypes[t].bit);
-				if (l && strcmp(l->result, names[r]) != 0) l = NULL;
-				resultStatus = Merge(resultStatus, WriteResultType(run, resultContext, resultTypes[t].bit, resultTypes[t].context, L, n, l));
-			}
-			Close(s, resultContext);
-			if (resultStatus == RS_FAIL || resultStatus == RS_ERROR) {
-				run->faults++;
-				if (s->stopOnFault && run->faults > s->stopOnFaultThreshold) run->stopped = 1;
-			}
-			status = Merge(status, resultStatus);
-		}
+		for (int r = 0; r < nameCount && !Halted(run); r++)
+			status = Merge(status, RunResult(run, parentContext, meas, inherited, names[r], meas->types, NULL, L + r, n));
 	}
 	return status;
 }

@@ -10,16 +10,18 @@ using System.Windows.Forms;
 using System.Xml;
 using Fenmenia.PXI.Maestro.UI;
 using Fenmenia.PXI.Maestro.UI.Common;
+using Microsoft.Win32;
 using Xunit;
 
 namespace Tests
 {
     /// <summary>
-    /// Jobs U6 (run), U7 (loop) and U8 (abort): TestPlanExecutor joined as TestPlanGUI joins it (with
-    /// a ResultWriterInterface and an ErrorLogForm) runs a saved plan on two DUTs (ids 11 and 12)
-    /// against the engine stand-in, and a ScreenResultWriter receives the results. The stand-in
-    /// gives power = Gain + 1 + 0.1 * DUT id, checked against the plan's limit. The per-user files
-    /// the window reads and writes start empty in each test and are put back afterwards.
+    /// Jobs U6 (run), U7 (loop), U8 (abort) and U11 (trace display): TestPlanExecutor joined as
+    /// TestPlanGUI joins it (with a ResultWriterInterface and an ErrorLogForm) runs a saved plan on
+    /// two DUTs (ids 11 and 12) against the engine stand-in, and a ScreenResultWriter receives the
+    /// results. The stand-in gives power = Gain + 1 + 0.1 * DUT id, checked against the plan's
+    /// limit. The per-user files the window reads and writes start empty in each test and are put
+    /// back afterwards.
     /// </summary>
     public class ExecutionTests : IDisposable
     {
@@ -39,6 +41,15 @@ namespace Tests
             "<Limit result='power' comparison='HighLimit' highLimit='2.65'/></GUILimits></GUIData></Measurement></Measurements>" +
             "<TestPoint name='P'><Measurements><Measurement ignore='true' enabled='true' id='Monday' type='afPt_rtLive'/></Measurements></TestPoint>" +
             "</TestGroup>";
+
+        // A custom module with a trace result, its registry entry naming this details file (the engine
+        // stand-in reads it), and its group definition as its GUI definitions DLL gives it.
+        private const string ModuleXml =
+            "<CustomDllConfiguration name='TraceTest'><Settings><Setting name='Gain'><Type>Real64</Type><Default>1.5</Default></Setting></Settings>" +
+            "<Results><Result name='Spec'><MeasurementId>1</MeasurementId><Type>Trace</Type><ResultTypes>Live</ResultTypes></Result></Results></CustomDllConfiguration>";
+        private const string ModuleKey = @"Software\Fenmenia\PXIMaestro\CustomModule\User\tracetest";
+
+        public enum TraceTestMeasId { afPtCustom_miAll = -1, afPtCustom_miMeas1 = 1 }
 
         private readonly Dictionary<string, byte[]> savedFiles = new Dictionary<string, byte[]>();
         private readonly string folder = Path.Combine(Path.GetTempPath(), "ExecutionTests." + Guid.NewGuid().ToString("N"));
@@ -222,6 +233,62 @@ namespace Tests
             Assert.Empty(Results());
             ListBox errors = (ListBox)errorLogForm.Controls.Find("errorListBox", true)[0];
             Assert.Contains(errors.Items.Cast<object>(), e => e.ToString().Contains(plan.Filename + ": the test plan file could not be read"));
+        }
+
+        [Fact]
+        public void CustomModuleTraceResultIsDrawnInTheTraceDisplayFromItsComputedData()
+        {
+            File.WriteAllText(Path.Combine(folder, "TraceTest.xml"), ModuleXml);
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(ModuleKey))
+            {
+                key.SetValue("XML", Path.Combine(folder, "TraceTest.xml"));
+                key.Flush();
+            }
+            XmlDocument document = new XmlDocument();
+            document.LoadXml("<TestGroupDefinition type='Custom'><Measurements typeName='" + typeof(TraceTestMeasId).AssemblyQualifiedName +
+                "' all='afPtCustom_miAll'><Measurement id='afPtCustom_miMeas1' default='afPt_rtLive'><ResultType resultType='afPt_rtLive'/></Measurement>" +
+                "</Measurements><Result name='Spec' resultType='System.Double[]' measId='afPtCustom_miMeas1' isTrace='true' xAxis='Freq'/></TestGroupDefinition>");
+            TestPlanStructure.TestGroupDefinition module = new TestPlanStructure.TestGroupDefinition(document.DocumentElement, CustomType.User, "tracetest");
+            TestPlanStructure structure = TestPlanStructure.GetTestPlanStructure();
+            var groups = (Dictionary<TestGroupTypeName, TestPlanStructure.TestGroupDefinition>)typeof(TestPlanStructure)
+                .GetField("testGroups", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(structure);
+            groups[module.TestGroupName] = module;
+            ResultViewControl view = new ResultViewControl();
+            try
+            {
+                document.LoadXml("<TestGroup name='T' type='Custom' customType='User' customName='tracetest'><Measurements>" +
+                    "<Measurement enabled='true' id='afPtCustom_miMeas1' type='afPt_rtLive'/></Measurements></TestGroup>");
+                TestPlan tracePlan = new TestPlan("Trace", structure);
+                tracePlan.AddChild(new TestGroup(document.DocumentElement, structure, new TestPlanLoader(errorLogForm, false, null)));
+                tracePlan.Filename = Path.Combine(folder, "Trace.TestPlan");
+                tracePlan.Save(new GeneralSettings());
+
+                view.Initialise(preferences);
+                executor.AddResultWriter(view.ResultWriter);
+                aborted = null;
+                executor.StartExecution(tracePlan, new List<TestPlan> { tracePlan }, preferences, new SystemConfiguration(null), view.ResultWriter, 1, TimeSpan.Zero, false);
+                ITraceProvider provider = view;
+                Wait(() => aborted != null && provider.Traces.Count == 2);
+
+                // DUT 1 (id 12): module default Gain 1.5 + measurement 1 + 0.1 * 12, the trace's peak in its middle.
+                ITraceDisplayData trace = provider.Traces.Single(t => t.DutContext.DutIndex == 1);
+                provider.DisplayTrace(false, trace);
+                using (TraceDisplayForm form = Application.OpenForms.OfType<TraceDisplayForm>().Single())
+                {
+                    TraceDisplayControl control = form.Controls.OfType<TraceDisplayControl>().Single();
+                    ZedGraph.IPointList points = control.Controls.OfType<ZedGraph.ZedGraphControl>().Single().GraphPane.CurveList[0].Points;
+                    Assert.Same(trace, control.MainTrace.Trace);
+                    Assert.Equal(101, points.Count);
+                    Assert.Equal(3.7, points[50].Y, 9);
+                    Assert.Equal(2.7, points[0].Y, 9);
+                }
+            }
+            finally
+            {
+                view.Dispose();
+                groups.Remove(module.TestGroupName);
+                Registry.LocalMachine.DeleteSubKeyTree(ModuleKey);
+            }
         }
     }
 }

@@ -84,6 +84,11 @@ namespace Fenmenia.PXI.Maestro.UI
         {
             this.screenResultWriter = screenResultWriter;
 
+            // Reading Handle creates it here, on the UI thread: without it InvokeRequired is false on
+            // the writer's threads while the view has never been shown, and the display timer would
+            // be started there, where it never ticks.
+            IntPtr handle = Handle;
+
             this.userPreferences = userPreferences;
 
             this.testedPerDut = testedPerDut;
@@ -434,11 +439,12 @@ namespace Fenmenia.PXI.Maestro.UI
 
         /// <summary>
         /// Each button takes half the panel width; with an odd width, such as 279, both get 139 and
-        /// a 1 px gap is left.
+        /// a 1 px gap is left. Size is read because under Mono a splitter panel's Width and Height
+        /// read 0 while the view is hidden.
         /// </summary>
         private void splitContainerExecutionControl_Panel1_SizeChanged(object sender, EventArgs e)
         {
-            int width = splitContainerExecutionControl.Panel1.Width;
+            int width = splitContainerExecutionControl.Panel1.Size.Width;
             startButton.Size = new Size(width / 2, startButton.Height);
             abortButton.Size = new Size(width / 2, abortButton.Height);
         }
@@ -765,14 +771,15 @@ namespace Fenmenia.PXI.Maestro.UI
 
         /// <summary>
         /// Panels share the width equally. Integer division leaves the remainder blank on the
-        /// right: for example, 963 px across 2 panels gives 481 px each and 1 px left over.
+        /// right: for example, 963 px across 2 panels gives 481 px each and 1 px left over. Size is
+        /// read because under Mono a splitter panel's Width and Height read 0 while the view is hidden.
         /// </summary>
         private void UpdateDutPanelPositions()
         {
             if (dutPanels.Count > 0)
             {
-                int width = splitContainerMain.Panel2.Width / dutPanels.Count;
-                int height = splitContainerMain.Panel2.Height;
+                int width = splitContainerMain.Panel2.Size.Width / dutPanels.Count;
+                int height = splitContainerMain.Panel2.Size.Height;
                 int x = 0;
 
                 foreach (ProductionDUTControl control in dutPanels)

@@ -103,6 +103,10 @@ namespace Fenmenia.PXI.Maestro.UI
 			}
 			this.userPreferences = userPreferences;
 			this.userPreferences.ConfigurationChanged += new EventHandler(userPreferences_ConfigurationChanged);
+			// Reading Handle creates it here, on the UI thread: without it InvokeRequired is false on
+			// the writer's threads while the view has never been shown, and the display timer would
+			// be started there, where it never ticks.
+			IntPtr handle = Handle;
 			ShowTabPage(0, false);
 		}
 

@@ -1123,7 +1123,6 @@ namespace Fenmenia.PXI.Maestro.UI {
               displayResult = indexedLimitsResults[index];
             }
           }
-          else {
             switch( displayResult ) {
               case Fenmenia.PXI.Maestro.UI.Limits.LimitsResult.NotChecked:
                 break;
@@ -1134,7 +1133,6 @@ namespace Fenmenia.PXI.Maestro.UI {
               case Fenmenia.PXI.Maestro.UI.Limits.LimitsResult.Error:
                 return "Error";
             }
-          }
           return "";
         }
         else if( field == ResultFields.Limits ) {

@@ -33,9 +33,10 @@ namespace Tests
         }
 
         /// <summary>
-        /// Runs action, answering every message box it shows with OK; returns how many were shown.
+        /// Runs action, answering every message box it shows with OK (or the answer given); returns how
+        /// many were shown.
         /// </summary>
-        static int AnsweringMessageBoxes(Action action)
+        internal static int AnsweringMessageBoxes(Action action, DialogResult answer = DialogResult.OK)
         {
             int answered = 0;
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
@@ -43,7 +44,7 @@ namespace Tests
             {
                 foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name == "MessageBoxForm").ToList())
                 {
-                    box.DialogResult = DialogResult.OK;
+                    box.DialogResult = answer;
                     answered++;
                 }
             };

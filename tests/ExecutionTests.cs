@@ -58,9 +58,9 @@ namespace Tests
         private readonly TestPlanExecutor executor;
         private readonly ScreenResultWriter screenResultWriter = new ScreenResultWriter();
         private readonly List<ScreenResultWriter.ResultTypeContext> results = new List<ScreenResultWriter.ResultTypeContext>();
-        private readonly UserPreferences preferences;
-        private readonly TestPlanStructure.TestGroupDefinition definition;
-        private readonly TestPlan plan;
+        internal readonly UserPreferences preferences;
+        internal readonly TestPlanStructure.TestGroupDefinition definition;
+        internal readonly TestPlan plan;
         private bool? aborted;
 
         public ExecutionTests()
@@ -148,7 +148,7 @@ namespace Tests
         /// Pumps the window's messages until done() holds; an "Execution Exception" box is closed
         /// as it comes up.
         /// </summary>
-        private static void Wait(Func<bool> done)
+        internal static void Wait(Func<bool> done)
         {
             using (System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 100 })
             {

@@ -16,7 +16,7 @@ namespace Fenmenia.PXI.Maestro.UI.Common
             {
                 return new object[] { single.Index };
             }
-            DoubleIndexedObject pair = AsDoubleIndexed(o);
+            DoubleIndexedObject pair = (DoubleIndexedObject)o;
             return new object[] { pair.Index0, pair.Index1 };
         }
 
@@ -27,7 +27,7 @@ namespace Fenmenia.PXI.Maestro.UI.Common
             {
                 return single.Value;
             }
-            return AsDoubleIndexed(o).Value;
+            return ((DoubleIndexedObject)o).Value;
         }
 
         /// <summary>
@@ -45,7 +45,7 @@ namespace Fenmenia.PXI.Maestro.UI.Common
                 single.Index = ToIndexType(value, single.Index);
                 return;
             }
-            DoubleIndexedObject pair = AsDoubleIndexed(o);
+            DoubleIndexedObject pair = (DoubleIndexedObject)o;
             switch (indexNumber)
             {
                 case 0:
@@ -67,7 +67,7 @@ namespace Fenmenia.PXI.Maestro.UI.Common
                 single.Value = value;
                 return;
             }
-            AsDoubleIndexed(o).Value = value;
+            ((DoubleIndexedObject)o).Value = value;
         }
 
         /// <summary>
@@ -77,16 +77,6 @@ namespace Fenmenia.PXI.Maestro.UI.Common
         internal static object ToIndexType(object value, object currentIndex)
         {
             return currentIndex == null ? value : TypeConversion.ChangeType(value, currentIndex.GetType());
-        }
-
-        private static DoubleIndexedObject AsDoubleIndexed(IndexedObjectBase o)
-        {
-            DoubleIndexedObject pair = o as DoubleIndexedObject;
-            if (pair == null)
-            {
-                throw new ArgumentException(String.Format("{0} is neither an IndexedObject nor a DoubleIndexedObject", o.GetType().Name));
-            }
-            return pair;
         }
     }
 

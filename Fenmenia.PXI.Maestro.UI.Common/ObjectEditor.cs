@@ -9,8 +9,7 @@ namespace Fenmenia.PXI.Maestro.UI.Common
 {
     /// <summary>
     /// Edits a struct value in a dialog holding a property grid. The dialog works on a copy (the
-    /// struct's ICloneable.Clone, or a boxed copy), which is returned on OK; Cancel returns the
-    /// value unchanged.
+    /// struct's ICloneable.Clone), which is returned on OK; Cancel returns the value unchanged.
     /// </summary>
     public class ObjectEditor : UITypeEditor
     {
@@ -25,8 +24,7 @@ namespace Fenmenia.PXI.Maestro.UI.Common
             {
                 return value;
             }
-            ICloneable cloneable = value as ICloneable;
-            object copy = (cloneable != null) ? cloneable.Clone() : value;
+            object copy = ((ICloneable)value).Clone();
 
             using (Form form = new Form())
             {

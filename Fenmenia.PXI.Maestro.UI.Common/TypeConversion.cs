@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.ComponentModel;
 using System.Globalization;
 using System.Reflection;
@@ -50,7 +49,7 @@ namespace Fenmenia.PXI.Maestro.UI.Common
             {
                 return bool.Parse(s.Trim());
             }
-            if (t.IsPrimitive || t == typeof(decimal))
+            if (t.IsPrimitive)
             {
                 return Convert.ChangeType(s.Trim(), t, CultureInfo.InvariantCulture);
             }

@@ -687,48 +687,41 @@ static Node* ReadPlanFile(const char* file, ErrorLog* log, int depth)
 
 /* ---- Controls and DUT manager ---- */
 
-typedef struct { Object o; int type; char *dllPath, *resourceString; } Control;
+/* A connection, PSU or switch control: no device is driven here, so it is only a handle to assign. */
+typedef struct { Object o; } Control;
 
 typedef struct {
 	char* resourceString;
-	int portCount;
-	int psuIndex, dutId;
+	int dutId;
 } Dut;
 
 typedef struct {
 	Object o;
-	char* deviceDllPath;
 	Dut* duts;
 	int dutCount;
 	void *dcc, *psu, *switchControl;   /* the assigned controls, as handles (never dereferenced) */
 	int commsOpen;
-	int addressSource, autoPsuControl;
-	unsigned psuOnDelay, psuOnCommsRetryCount, psuOnCommsRetryDelay;
+	int addressSource;
 	int timeLogging;
 	double dutControlTime;
 } DutManager;
 
-static int CreateControl(int type, const char* dllPath, const char* resourceString, void** handle)
+static int CreateControl(void** handle)
 {
 	if (!handle) return E_ARGUMENT;
 	Control* c = calloc(1, sizeof(Control));
 	if (!c) return E_MEMORY;
-	c->type = type;
-	c->dllPath = Duplicate(dllPath);
-	c->resourceString = Duplicate(resourceString);
 	*handle = Register(c, K_CONTROL);
 	return 0;
 }
 
-static int AddDut(DutManager* m, int portCount, const char* resourceString)
+static int AddDut(DutManager* m, const char* resourceString)
 {
 	Dut* duts = realloc(m->duts, sizeof(Dut) * (size_t)(m->dutCount + 1));
 	if (!duts) return E_MEMORY;
 	m->duts = duts;
 	Dut* d = &m->duts[m->dutCount];
 	d->resourceString = Duplicate(resourceString);
-	d->portCount = portCount;
-	d->psuIndex = 0;
 	d->dutId = m->dutCount;
 	m->dutCount++;
 	return 0;
@@ -765,7 +758,6 @@ typedef struct {
 	int status;
 	Node* plan;
 	DutManager* dutManager;
-	char *digitizer, *sigGen;
 	ResultWriter writer;
 	void* retryControl;
 	int stopOnFault, suppressRetryAfterStopOnFault;
@@ -1316,7 +1308,7 @@ static void Delay(Sequencer* s, unsigned ms)
 	}
 }
 
-/* The DUT's serial number: its resource string without ':' and ';', else its DUT id. */
+/* The DUT's serial number: its resource string with '_' for ':' and ';', else its DUT id. */
 static const char* SerialNumber(Dut* d)
 {
 	static __thread char text[128];
@@ -1463,7 +1455,7 @@ int afPtCore_DestroyObject(void* handle)
 		Join(s);
 		UninstallWriter(&s->writer);
 		if (s->retryControl) dlclose(s->retryControl);
-		free(s->digitizer); free(s->sigGen); free(s);
+		free(s);
 		break;
 	}
 	case K_PLAN: FreeNode(((Plan*)handle)->root); free(handle); break;
@@ -1472,11 +1464,11 @@ int afPtCore_DestroyObject(void* handle)
 	case K_DUT_MANAGER: {
 		DutManager* m = handle;
 		for (int i = 0; i < m->dutCount; i++) free(m->duts[i].resourceString);
-		free(m->duts); free(m->deviceDllPath);
+		free(m->duts);
 		free(m);
 		break;
 	}
-	case K_CONTROL: free(((Control*)handle)->dllPath); free(((Control*)handle)->resourceString); free(handle); break;
+	case K_CONTROL: free(handle); break;
 	}
 	return 0;
 }
@@ -1691,37 +1683,22 @@ int afPtCore_Sequencer_InstallProgressCallback(void* handle, ProgressCallback ca
 	return 0;
 }
 
-int afPtCore_Sequencer_AssignDigitizerByResource(void* handle, const char* resourceString, AFBOOL freqStdIsInternal, AFBOOL terminateFreqStd)
-{
-	SEQUENCER(handle);
-	(void)freqStdIsInternal; (void)terminateFreqStd;
-	free(s->digitizer);
-	s->digitizer = Duplicate(resourceString);
-	return 0;
-}
+/* No instrument is measured (see the top), so the instruments and the PSU settings below have no
+   effect: the functions only check their handle. */
+#define ACCEPT(object, function, ...) int function(void* handle, __VA_ARGS__) { object(handle); return 0; }
+
+ACCEPT(SEQUENCER, afPtCore_Sequencer_AssignDigitizerByResource, const char* resourceString, AFBOOL freqStdIsInternal, AFBOOL terminateFreqStd)
+ACCEPT(SEQUENCER, afPtCore_Sequencer_AssignSigGenByResource, const char* resourceString, AFBOOL freqStdIsInternal, AFBOOL terminateFreqStd)
 
 int afPtCore_Sequencer_UnassignDigitizer(void* handle)
 {
 	SEQUENCER(handle);
-	free(s->digitizer);
-	s->digitizer = NULL;
-	return 0;
-}
-
-int afPtCore_Sequencer_AssignSigGenByResource(void* handle, const char* resourceString, AFBOOL freqStdIsInternal, AFBOOL terminateFreqStd)
-{
-	SEQUENCER(handle);
-	(void)freqStdIsInternal; (void)terminateFreqStd;
-	free(s->sigGen);
-	s->sigGen = Duplicate(resourceString);
 	return 0;
 }
 
 int afPtCore_Sequencer_UnassignSigGen(void* handle)
 {
 	SEQUENCER(handle);
-	free(s->sigGen);
-	s->sigGen = NULL;
 	return 0;
 }
 
@@ -1802,28 +1779,29 @@ int afPtCore_Sequencer_VstSelfCal_InstallStatusCallback(void* handle, SelfCalCal
 
 int afPtCore_ConnectionControl_Create(const char* dllPath, const char* resourceString, void** handle)
 {
-	return CreateControl(0, dllPath, resourceString, handle);
+	return CreateControl(handle);
 }
 
 int afPtCore_PSUControl_Create(const char* dllPath, const char* resourceString, void** handle)
 {
-	return CreateControl(1, dllPath, resourceString, handle);
+	return CreateControl(handle);
 }
 
 int afPtCore_SwitchControl_Create(const char* dllPath, const char* resourceString, void** handle)
 {
-	return CreateControl(2, dllPath, resourceString, handle);
+	return CreateControl(handle);
 }
 
 #define DUT_MANAGER(h) DutManager* m = Find(h, K_DUT_MANAGER); if (!m) return E_HANDLE
 #define DUT_MANAGER_P(h) DUT_MANAGER(h); DutManager* p = m
 
 SET(DUT_MANAGER_P, afPtCore_DutManager_DccListModeAddressSource_Set, int, addressSource)
-SET(DUT_MANAGER_P, afPtCore_DutManager_AutoPSUControlState_Set, AFBOOL, autoPsuControl)
-SET(DUT_MANAGER_P, afPtCore_DutManager_PSUOnDelay_Set, unsigned, psuOnDelay)
-SET(DUT_MANAGER_P, afPtCore_DutManager_PSUOnCommsRetryCount_Set, unsigned, psuOnCommsRetryCount)
-SET(DUT_MANAGER_P, afPtCore_DutManager_PSUOnCommsRetryDelay_Set, unsigned, psuOnCommsRetryDelay)
 GET(DUT_MANAGER_P, afPtCore_DutManager_DccListModeAddressSource_Get, int, addressSource)
+ACCEPT(DUT_MANAGER, afPtCore_DutManager_DeviceDllPath_Set, const char* deviceDllPath)
+ACCEPT(DUT_MANAGER, afPtCore_DutManager_AutoPSUControlState_Set, AFBOOL state)
+ACCEPT(DUT_MANAGER, afPtCore_DutManager_PSUOnDelay_Set, unsigned milliseconds)
+ACCEPT(DUT_MANAGER, afPtCore_DutManager_PSUOnCommsRetryCount_Set, unsigned count)
+ACCEPT(DUT_MANAGER, afPtCore_DutManager_PSUOnCommsRetryDelay_Set, unsigned milliseconds)
 
 int afPtCore_DutManager_Create(void** handle)
 {
@@ -1834,14 +1812,6 @@ int afPtCore_DutManager_Create(void** handle)
 	return 0;
 }
 
-int afPtCore_DutManager_DeviceDllPath_Set(void* handle, const char* deviceDllPath)
-{
-	DUT_MANAGER(handle);
-	free(m->deviceDllPath);
-	m->deviceDllPath = Duplicate(deviceDllPath);
-	return 0;
-}
-
 int afPtCore_DutManager_CreateMultiPortDeviceOnPortsByIndex(void* handle, int numPorts, const int* dccPortIndex,
 	const int* devicePortIndex, const int* devicePortType, const char* deviceResourceString)
 {
@@ -1849,7 +1819,7 @@ int afPtCore_DutManager_CreateMultiPortDeviceOnPortsByIndex(void* handle, int nu
 	if (numPorts < 0 || (numPorts > 0 && (!dccPortIndex || !devicePortIndex || !devicePortType))) return E_PORTS;
 	for (int i = 0; i < numPorts; i++)
 		if (dccPortIndex[i] < 0 || devicePortIndex[i] < 0) return E_PORTS;
-	return AddDut(m, numPorts, deviceResourceString);
+	return AddDut(m, deviceResourceString);
 }
 
 int afPtCore_DutManager_CreateMultiPortDeviceOnPortsByName(void* handle, int numPorts, const char** dccPortName,
@@ -1859,18 +1829,16 @@ int afPtCore_DutManager_CreateMultiPortDeviceOnPortsByName(void* handle, int num
 	if (numPorts < 0 || (numPorts > 0 && (!dccPortName || !devicePortIndex || !devicePortType))) return E_PORTS;
 	for (int i = 0; i < numPorts; i++)
 		if (!dccPortName[i] || !*dccPortName[i] || devicePortIndex[i] < 0) return E_PORTS;
-	return AddDut(m, numPorts, deviceResourceString);
+	return AddDut(m, deviceResourceString);
 }
 
 /* Opens communication with the DUTs; a second call closes first. */
 int afPtCore_DutManager_InitComms(void* handle)
 {
 	DUT_MANAGER(handle);
-	double start = Now();
 	if (!m->dcc) return E_NO_DCC;
 	if (m->dutCount == 0) return E_NO_DUTS;
 	m->commsOpen = 1;
-	m->dutControlTime += Now() - start;
 	return 0;
 }
 
@@ -1917,9 +1885,7 @@ int afPtCore_DutManager_UnassignPSUControl(void* handle, void** psu)
 int afPtCore_DutManager_PSUIndex_Set(void* handle, int dutIndex, int psuIndex)
 {
 	DUT_MANAGER(handle);
-	if (dutIndex < 0 || dutIndex >= m->dutCount) return E_DUT_INDEX;
-	m->duts[dutIndex].psuIndex = psuIndex;
-	return 0;
+	return dutIndex < 0 || dutIndex >= m->dutCount ? E_DUT_INDEX : 0;
 }
 
 int afPtCore_DutManager_DutId_Set(void* handle, int dutIndex, int dutId)

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Fenmenia.PXI.Maestro.UI;
@@ -12,28 +11,15 @@ namespace Tests
     /// <summary>
     /// The configuration and preferences forms, driven through their controls, with their results
     /// saved and read back by UserPreferences/SystemConfiguration. Those write fixed per-user and
-    /// all-users files, which each test puts back as they were.
+    /// all-users files, which start empty in each test and are put back afterwards.
     /// </summary>
     public class ConfigurationFormsTests : IDisposable
     {
-        readonly Dictionary<string, byte[]> savedFiles = new Dictionary<string, byte[]>();
-
-        public ConfigurationFormsTests()
-        {
-            foreach (string file in new[] { Path.Combine(TestPlanGUI.UserAppDataFolder, "UIPreferences.xml"),
-                                            Path.Combine(TestPlanGUI.GlobalAppDataFolder, "UIConfiguration.xml") })
-            {
-                savedFiles[file] = File.Exists(file) ? File.ReadAllBytes(file) : null;
-            }
-        }
+        readonly TestFiles files = new TestFiles();
 
         public void Dispose()
         {
-            foreach (KeyValuePair<string, byte[]> file in savedFiles)
-            {
-                if (file.Value != null) File.WriteAllBytes(file.Key, file.Value);
-                else File.Delete(file.Key);
-            }
+            files.Dispose();
         }
 
         static T Find<T>(Control parent, string name) where T : Control
@@ -222,41 +208,28 @@ namespace Tests
         /// </summary>
         static bool CheckPasswordEntering(GeneralSettings settings, string encodedPassword, string entry)
         {
-            bool entered = false;
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (sender, e) =>
+            bool entered = false, correct = false;
+            Shared.Answering(() => correct = settings.CheckPassword(encodedPassword), open =>
             {
-                foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList())
+                if (open is DeveloperPasswordForm)
                 {
-                    if (open is DeveloperPasswordForm)
+                    if (!entered)
                     {
-                        if (!entered)
-                        {
-                            Find<TextBox>(open, "passwordTextBox").Text = entry;
-                            entered = true;
-                            open.DialogResult = DialogResult.OK;
-                        }
-                        else
-                        {
-                            open.DialogResult = DialogResult.Cancel;
-                        }
-                    }
-                    else if (open.GetType().Name == "MessageBoxForm")
-                    {
+                        Find<TextBox>(open, "passwordTextBox").Text = entry;
+                        entered = true;
                         open.DialogResult = DialogResult.OK;
                     }
+                    else
+                    {
+                        open.DialogResult = DialogResult.Cancel;
+                    }
                 }
-            };
-            timer.Start();
-            try
-            {
-                return settings.CheckPassword(encodedPassword);
-            }
-            finally
-            {
-                timer.Stop();
-                timer.Dispose();
-            }
+                else if (open.GetType().Name == "MessageBoxForm")
+                {
+                    open.DialogResult = DialogResult.OK;
+                }
+            });
+            return correct;
         }
     }
 }

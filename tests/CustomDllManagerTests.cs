@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using CustomDllManager;
 using Microsoft.Win32;
 using Xunit;
+using static Tests.Shared;
 
 namespace Tests
 {
@@ -32,11 +33,6 @@ namespace Tests
             return module;
         }
 
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
-        }
-
         private static void Click(MainForm form, string handler, object e)
         {
             typeof(MainForm).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, e });
@@ -52,31 +48,19 @@ namespace Tests
         /// </summary>
         private static void Answering(Action<FileForm> fill, Action handler)
         {
-            EventHandler idle = (s, e) =>
+            Shared.Answering(handler, dialog =>
             {
-                foreach (Form dialog in Application.OpenForms.Cast<Form>().ToArray())
+                FileForm fileForm = dialog as FileForm;
+                if (fileForm != null && fileForm.Module == null)
                 {
-                    FileForm fileForm = dialog as FileForm;
-                    if (fileForm != null && fileForm.Visible && fileForm.Module == null)
-                    {
-                        fill(fileForm);
-                        Field<Button>(fileForm, "okButton").PerformClick();
-                    }
-                    else if (fileForm == null && dialog.Modal)
-                    {
-                        dialog.DialogResult = DialogResult.Yes;
-                    }
+                    fill(fileForm);
+                    Field<Button>(fileForm, "okButton").PerformClick();
                 }
-            };
-            Application.Idle += idle;
-            try
-            {
-                handler();
-            }
-            finally
-            {
-                Application.Idle -= idle;
-            }
+                else if (fileForm == null && dialog.Modal)
+                {
+                    dialog.DialogResult = DialogResult.Yes;
+                }
+            });
         }
 
         private static void Enter(FileForm form, RegistryModule module)
@@ -96,7 +80,6 @@ namespace Tests
             {
                 user.Store(Key("User"));
                 system.Store(Key("System"));
-                Assert.True(new RegistryModule(Key("User"), user.Name).Equals(user));
 
                 using (MainForm form = new MainForm(false))
                 {

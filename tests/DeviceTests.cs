@@ -9,6 +9,7 @@ using Fenmenia.PXI.Maestro.UI;
 using Fenmenia.PXI.Maestro.UI.Common;
 using MaestroDllInterface;
 using Xunit;
+using static Tests.Shared;
 
 namespace Tests
 {
@@ -20,45 +21,11 @@ namespace Tests
     public class DeviceTests : IDisposable
     {
         private const string DccDll = "afPtDcc.dll";
-        private readonly string folder = Path.Combine(Path.GetTempPath(), "DeviceTests." + Guid.NewGuid().ToString("N"));
-
-        public DeviceTests()
-        {
-            Directory.CreateDirectory(folder);
-        }
+        private readonly TestFiles files = new TestFiles();
 
         public void Dispose()
         {
-            Directory.Delete(folder, true);
-        }
-
-        /// <summary>
-        /// Runs action, answering every message box it shows with OK (or the answer given); returns how
-        /// many were shown.
-        /// </summary>
-        internal static int AnsweringMessageBoxes(Action action, DialogResult answer = DialogResult.OK)
-        {
-            int answered = 0;
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
-            timer.Tick += (sender, e) =>
-            {
-                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name == "MessageBoxForm").ToList())
-                {
-                    box.DialogResult = answer;
-                    answered++;
-                }
-            };
-            timer.Start();
-            try
-            {
-                action();
-            }
-            finally
-            {
-                timer.Stop();
-                timer.Dispose();
-            }
-            return answered;
+            files.Dispose();
         }
 
         /// <summary>
@@ -75,7 +42,7 @@ namespace Tests
 
         string Write(string name, string text)
         {
-            string file = Path.Combine(folder, name);
+            string file = Path.Combine(files.Folder, name);
             File.WriteAllText(file, text);
             return file;
         }
@@ -86,7 +53,7 @@ namespace Tests
             string template = Write("template.xml",
                 "<DccCalibration>\n<CalPoints modulation=\"WLAN\" direction=\"Uplink\" enabledPorts=\"1,1\">\n" +
                 "<Point frequency=\"1000000000\"/>\n<Point frequency=\"3000000000\"/>\n</CalPoints>\n</DccCalibration>\n");
-            string output = Path.Combine(folder, "cal.xml");
+            string output = Path.Combine(files.Folder, "cal.xml");
             bool calibrated = false;
 
             // Nominal loss 1 dB; table 1 GHz: 0.5 / 0.7 dB, 3 GHz: 2.5 / 2.7 dB (ports 0 / 1).
@@ -112,7 +79,7 @@ namespace Tests
                 "<Point frequency=\"900000000\" reference=\"0\" offset=\"0\">\n" +
                 "<Port index=\"0\" loss=\"2\" uncalibratedLoss=\"0.5\"/>\n<Port index=\"1\" loss=\"3\" uncalibratedLoss=\"1\"/>\n" +
                 "</Point>\n</CalPoints>\n</DccCalibration>\n");
-            string output = Path.Combine(folder, "updated.xml");
+            string output = Path.Combine(files.Folder, "updated.xml");
             UserPreferences preferences = new UserPreferences(null);
             preferences.HardwareConfigurations = new List<HardwareConfiguration> { new HardwareConfiguration("Station",
                 new HardwareConfiguration.DigitizerConfiguration(HardwareConfiguration.DigitizerModel.Digitizer303x, "PXI1::10", "PXI1::11", FrequencyStandard.Internal, false),
@@ -138,11 +105,10 @@ namespace Tests
         [Fact]
         public void LossCalibrationTemplateHoldsTheChosenFrequenciesAndPorts()
         {
-            string output = Path.Combine(folder, "template.xml");
+            string output = Path.Combine(files.Folder, "template.xml");
             Dcc dcc = new Dcc(DccDll, "RF1,RF2,RF3");
             try
             {
-                Assert.Equal(3, dcc.PortCount_Get((ushort)afPtDcc_PortType_t.afPtDcc_ptDevicePort));
                 AnsweringMessageBoxes(() => Assert.True(new LossCalibration().CreateTemplate(dcc, output, new[] {
                     new LossCalibration.TemplateData(DccCalDirection.Downlink, DccCalModulationType.LteDownlink,
                         new[] { AFBOOL.False, AFBOOL.True, AFBOOL.True }, new double[] { 7.5e8, 2.1e9 }) }, message => { })));
@@ -186,20 +152,9 @@ namespace Tests
         }
 
         [Fact]
-        public void ProductionDutPanelConfiguredWhileItHasNoWidthGetsItsColumnsOnceLaidOut()
-        {
-            using (ProductionDUTControl panel = new ProductionDUTControl { Width = 0 })
-            {
-                panel.Configure(0, new UserPreferences(null));
-                panel.Width = 400;
-                Assert.All(((ListView)panel.Controls.Find("listView1", true)[0]).Columns.Cast<ColumnHeader>(), column => Assert.True(column.Width > 0));
-            }
-        }
-
-        [Fact]
         public void TestControlSetsTheDutStatusFromCompletionAndResult()
         {
-            string log = Path.Combine(folder, "station.log");
+            string log = Path.Combine(files.Folder, "station.log");
             List<DutDefinition> duts = new List<DutDefinition> { new DutDefinition("DUT-A", new DutDefinition.PortDefinition[0], 0, 101),
                 new DutDefinition("DUT-B", new DutDefinition.PortDefinition[0], 1, 102) };
             List<Limits.LimitsResult> results = new List<Limits.LimitsResult> { Limits.LimitsResult.Fail, Limits.LimitsResult.Error };

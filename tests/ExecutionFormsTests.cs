@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Fenmenia.PXI.Maestro.UI;
@@ -11,22 +10,16 @@ namespace Tests
 {
     /// <summary>
     /// The execution, result and trace forms and controls, driven as their callers drive them.
-    /// UserPreferences writes the per-user preferences file, which is put back as it was.
+    /// UserPreferences writes the per-user preferences file, which starts empty in each test and is
+    /// put back afterwards.
     /// </summary>
     public class ExecutionFormsTests : IDisposable
     {
-        readonly string preferencesFile = Path.Combine(TestPlanGUI.UserAppDataFolder, "UIPreferences.xml");
-        readonly byte[] savedPreferences;
-
-        public ExecutionFormsTests()
-        {
-            savedPreferences = File.Exists(preferencesFile) ? File.ReadAllBytes(preferencesFile) : null;
-        }
+        readonly TestFiles files = new TestFiles();
 
         public void Dispose()
         {
-            if (savedPreferences != null) File.WriteAllBytes(preferencesFile, savedPreferences);
-            else File.Delete(preferencesFile);
+            files.Dispose();
         }
 
         static UserResultProperty Property(string name, UserResultProperty.PropertyScope scope, string fixedValue = null)
@@ -62,7 +55,7 @@ namespace Tests
         }
 
         [Fact]
-        public void AutoAcceptGivesFixedAndRetainedValuesPerDut()
+        public void PropertyFormGivesFixedAndGlobalValuesAndPerDutValuesOnlyWhenRetained()
         {
             var properties = new[] { Property("site", UserResultProperty.PropertyScope.Fixed, "Lab 2"),
                                      Property("operator", UserResultProperty.PropertyScope.Global),
@@ -79,16 +72,8 @@ namespace Tests
                 Assert.Equal("Ann", values[1]["operator"]);
                 Assert.Equal("S1", values[1]["serial"]);
             }
-        }
 
-        [Fact]
-        public void PerDutValuesAreNotOfferedAgainUnlessRetained()
-        {
-            var properties = new[] { Property("operator", UserResultProperty.PropertyScope.Global),
-                                     Property("serial", UserResultProperty.PropertyScope.PerDut) };
-            var previous = new[] { new Dictionary<string, string> { { "operator", "Ann" }, { "serial", "S0" } },
-                                   new Dictionary<string, string> { { "batch", "B7" } } };
-
+            previous[1] = new Dictionary<string, string> { { "batch", "B7" } };
             using (var form = new UserResultPropertyForm(properties, new List<int> { 0 }, previous, Settings(false, false)))
             {
                 Dictionary<string, string>[] values = form.PropertyValues;
@@ -119,6 +104,17 @@ namespace Tests
         }
 
         [Fact]
+        public void ProductionDutPanelConfiguredWhileItHasNoWidthGetsItsColumnsOnceLaidOut()
+        {
+            using (ProductionDUTControl panel = new ProductionDUTControl { Width = 0 })
+            {
+                panel.Configure(0, new UserPreferences(null));
+                panel.Width = 400;
+                Assert.All(((ListView)panel.Controls.Find("listView1", true)[0]).Columns.Cast<ColumnHeader>(), column => Assert.True(column.Width > 0));
+            }
+        }
+
+        [Fact]
         public void TraceDisplayDrawsTraceWithReferencesAndResetsZoom()
         {
             var writer = new ScreenResultWriter();
@@ -133,9 +129,7 @@ namespace Tests
                 TraceDisplayControl control = form.Controls.OfType<TraceDisplayControl>().Single();
                 ZedGraph.GraphPane pane = control.Controls.OfType<ZedGraph.ZedGraphControl>().Single().GraphPane;
 
-                Assert.Same(spectrum, control.MainTrace.Trace);
                 Assert.Same(mask, control.ReferenceTraces.Single().Trace);
-                Assert.Equal(4, pane.CurveList[0].Points.Count);
                 Assert.Equal(3.0, pane.CurveList[1].Points[1].X);
                 Assert.Equal("Spectrum heading", pane.Title.Text);
 

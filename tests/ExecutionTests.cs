@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Runtime.Serialization;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
@@ -51,8 +49,7 @@ namespace Tests
 
         public enum TraceTestMeasId { afPtCustom_miAll = -1, afPtCustom_miMeas1 = 1 }
 
-        private readonly Dictionary<string, byte[]> savedFiles = new Dictionary<string, byte[]>();
-        private readonly string folder = Path.Combine(Path.GetTempPath(), "ExecutionTests." + Guid.NewGuid().ToString("N"));
+        private readonly TestFiles files = new TestFiles();
         private readonly TestPlanGUI gui;
         private readonly ErrorLogForm errorLogForm;
         private readonly TestPlanExecutor executor;
@@ -65,17 +62,7 @@ namespace Tests
 
         public ExecutionTests()
         {
-            foreach (string name in new[] { "UIPreferences.xml", "UILayout.xml", "UIRecentItems.xml", "DUTLog.xml", "DUTHistory.xml" })
-            {
-                string file = Path.Combine(TestPlanGUI.UserAppDataFolder, name);
-                savedFiles[file] = File.Exists(file) ? File.ReadAllBytes(file) : null;
-                if (savedFiles[file] != null) File.Delete(file);
-            }
-            Directory.CreateDirectory(folder);
-            foreach (string file in Directory.GetFiles(Path.GetDirectoryName(typeof(TestPlanGUI).Assembly.Location), "Fenmenia.PXI.Maestro.UI.*.dll"))
-            {
-                AssemblyManager.LoadFile(file, CustomType.None, null);
-            }
+            Shared.LoadModules();
 
             gui = new TestPlanGUI();
             IntPtr handle = gui.Handle;     // the executor reports to the window's thread, this one
@@ -98,14 +85,12 @@ namespace Tests
             XmlDocument structureDocument = new XmlDocument();
             structureDocument.LoadXml(StructureXml);
             definition = new TestPlanStructure.TestGroupDefinition(structureDocument.DocumentElement, CustomType.None, null);
-            TestPlanStructure structure = (TestPlanStructure)FormatterServices.GetUninitializedObject(typeof(TestPlanStructure));
-            typeof(TestPlanStructure).GetField("testGroups", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(structure,
-                new Dictionary<TestGroupTypeName, TestPlanStructure.TestGroupDefinition> { { definition.TestGroupName, definition } });
+            TestPlanStructure structure = Shared.Structure(definition);
             XmlDocument groupDocument = new XmlDocument();
             groupDocument.LoadXml(GroupXml);
             plan = new TestPlan("Exec", structure);
             plan.AddChild(new TestGroup(groupDocument.DocumentElement, structure, new TestPlanLoader(errorLogForm, false, null)));
-            plan.Filename = Path.Combine(folder, "Exec.TestPlan");
+            plan.Filename = Path.Combine(files.Folder, "Exec.TestPlan");
             plan.Save(new GeneralSettings());
         }
 
@@ -114,12 +99,7 @@ namespace Tests
             executor.DestroyObject();
             errorLogForm.Dispose();
             gui.Dispose();
-            foreach (KeyValuePair<string, byte[]> file in savedFiles)
-            {
-                if (file.Value != null) File.WriteAllBytes(file.Key, file.Value);
-                else if (File.Exists(file.Key)) File.Delete(file.Key);
-            }
-            Directory.Delete(folder, true);
+            files.Dispose();
         }
 
         private static DutManagerConfiguration.DutConfiguration Dut(string dccPort, int dutId)
@@ -150,23 +130,18 @@ namespace Tests
         /// </summary>
         internal static void Wait(Func<bool> done)
         {
-            using (System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 100 })
+            Shared.Answering(() =>
             {
-                closer.Tick += (sender, e) =>
-                {
-                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Text == "Execution Exception").ToList())
-                    {
-                        box.Close();
-                    }
-                };
-                closer.Start();
                 DateTime end = DateTime.Now.AddSeconds(30);
                 while (!done() && DateTime.Now < end)
                 {
                     Application.DoEvents();
                     Thread.Sleep(10);
                 }
-            }
+            }, box =>
+            {
+                if (box.Text == "Execution Exception") box.Close();
+            });
             Assert.True(done());
         }
 
@@ -238,10 +213,10 @@ namespace Tests
         [Fact]
         public void CustomModuleTraceResultIsDrawnInTheTraceDisplayFromItsComputedData()
         {
-            File.WriteAllText(Path.Combine(folder, "TraceTest.xml"), ModuleXml);
+            File.WriteAllText(Path.Combine(files.Folder, "TraceTest.xml"), ModuleXml);
             using (RegistryKey key = Registry.LocalMachine.CreateSubKey(ModuleKey))
             {
-                key.SetValue("XML", Path.Combine(folder, "TraceTest.xml"));
+                key.SetValue("XML", Path.Combine(files.Folder, "TraceTest.xml"));
                 key.Flush();
             }
             XmlDocument document = new XmlDocument();
@@ -250,8 +225,7 @@ namespace Tests
                 "</Measurements><Result name='Spec' resultType='System.Double[]' measId='afPtCustom_miMeas1' isTrace='true' xAxis='Freq'/></TestGroupDefinition>");
             TestPlanStructure.TestGroupDefinition module = new TestPlanStructure.TestGroupDefinition(document.DocumentElement, CustomType.User, "tracetest");
             TestPlanStructure structure = TestPlanStructure.GetTestPlanStructure();
-            var groups = (Dictionary<TestGroupTypeName, TestPlanStructure.TestGroupDefinition>)typeof(TestPlanStructure)
-                .GetField("testGroups", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(structure);
+            var groups = Shared.Groups(structure);
             groups[module.TestGroupName] = module;
             ResultViewControl view = new ResultViewControl();
             try
@@ -260,7 +234,7 @@ namespace Tests
                     "<Measurement enabled='true' id='afPtCustom_miMeas1' type='afPt_rtLive'/></Measurements></TestGroup>");
                 TestPlan tracePlan = new TestPlan("Trace", structure);
                 tracePlan.AddChild(new TestGroup(document.DocumentElement, structure, new TestPlanLoader(errorLogForm, false, null)));
-                tracePlan.Filename = Path.Combine(folder, "Trace.TestPlan");
+                tracePlan.Filename = Path.Combine(files.Folder, "Trace.TestPlan");
                 tracePlan.Save(new GeneralSettings());
 
                 view.Initialise(preferences);

@@ -1,6 +1,3 @@
-using System.Collections.Generic;
-using System.Reflection;
-using System.Runtime.Serialization;
 using System.Xml;
 using Fenmenia.PXI.Maestro.UI;
 using Xunit;
@@ -43,11 +40,7 @@ namespace Tests
             XmlDocument document = new XmlDocument();
             document.LoadXml(StructureXml);
             definition = new TestPlanStructure.TestGroupDefinition(document.DocumentElement, CustomType.None, null);
-
-            // A structure holding only this definition (the program builds it from the installed modules).
-            structure = (TestPlanStructure)FormatterServices.GetUninitializedObject(typeof(TestPlanStructure));
-            typeof(TestPlanStructure).GetField("testGroups", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(structure,
-                new Dictionary<TestGroupTypeName, TestPlanStructure.TestGroupDefinition> { { definition.TestGroupName, definition } });
+            structure = Shared.Structure(definition);
         }
 
         private TestGroup Load(string xml)

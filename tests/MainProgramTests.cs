@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
@@ -10,6 +9,7 @@ using Fenmenia.PXI.Maestro.UI;
 using Fenmenia.PXI.Maestro.UI.Common;
 using Fenmenia.PXI.Maestro.UI.QAlign;
 using Xunit;
+using static Tests.Shared;
 
 namespace Tests
 {
@@ -21,41 +21,18 @@ namespace Tests
     /// </summary>
     public class MainProgramTests : IDisposable
     {
-        readonly Dictionary<string, byte[]> savedFiles = new Dictionary<string, byte[]>();
-        readonly string folder = Path.Combine(Path.GetTempPath(), "MainProgramTests." + Guid.NewGuid().ToString("N"));
+        readonly TestFiles files = new TestFiles();
 
         public MainProgramTests()
         {
-            foreach (string name in new[] { "UIPreferences.xml", "UILayout.xml", "UIRecentItems.xml", "DUTLog.xml", "DUTHistory.xml" })
-            {
-                string file = Path.Combine(TestPlanGUI.UserAppDataFolder, name);
-                savedFiles[file] = File.Exists(file) ? File.ReadAllBytes(file) : null;
-                if (savedFiles[file] != null) File.Delete(file);
-            }
-            Directory.CreateDirectory(folder);
-
-            // As TypeManager does for every Fenmenia.PXI.Maestro.UI.*.dll beside the exe.
-            foreach (string file in Directory.GetFiles(Path.GetDirectoryName(typeof(TestPlanGUI).Assembly.Location), "Fenmenia.PXI.Maestro.UI.*.dll"))
-            {
-                AssemblyManager.LoadFile(file, CustomType.None, null);
-            }
+            Shared.LoadModules();
             TestPlanManager.GetInstance().Clear();
         }
 
         public void Dispose()
         {
             TestPlanManager.GetInstance().Clear();
-            foreach (KeyValuePair<string, byte[]> file in savedFiles)
-            {
-                if (file.Value != null) File.WriteAllBytes(file.Key, file.Value);
-                else if (File.Exists(file.Key)) File.Delete(file.Key);
-            }
-            Directory.Delete(folder, true);
-        }
-
-        internal static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+            files.Dispose();
         }
 
         /// <summary>
@@ -82,33 +59,21 @@ namespace Tests
         static Form Answer(string buttonName, Action show, Action<Form> inspect = null)
         {
             Form answered = null;
-            Timer timer = new Timer { Interval = 100 };
-            timer.Tick += (sender, e) =>
+            Answering(show, open =>
             {
-                Form open = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal && f.Controls.Find(buttonName, true).Length > 0);
-                if (open != null && answered == null)
+                if (answered == null && open.Modal && open.Controls.Find(buttonName, true).Length > 0)
                 {
                     answered = open;
                     inspect?.Invoke(open);
                     ((Button)open.Controls.Find(buttonName, true)[0]).PerformClick();
                 }
-            };
-            timer.Start();
-            try
-            {
-                show();
-            }
-            finally
-            {
-                timer.Stop();
-                timer.Dispose();
-            }
+            });
             return answered;
         }
 
         string WritePlan(string name, string xml)
         {
-            string file = Path.Combine(folder, name);
+            string file = Path.Combine(files.Folder, name);
             File.WriteAllText(file, xml);
             return file;
         }
@@ -128,7 +93,7 @@ namespace Tests
         {
             string file = WritePlan("cmd.TestPlan", "<TestPlan name='Cmd'><TestGroup name='G' type='Util'/></TestPlan>");
             string currentDirectory = Environment.CurrentDirectory;
-            Environment.CurrentDirectory = folder;
+            Environment.CurrentDirectory = files.Folder;
             try
             {
                 // A bare name, as in "mono FenmeniaPXIMaestroUI.exe cmd.TestPlan /AutoExit".
@@ -160,7 +125,7 @@ namespace Tests
                 plan.AddChild(plan.ValidChildDescriptors.First(d => d.CanCreate && d.StringDescriptor.Contains("QAlign")).CreateNew(plan, preferences));
 
                 // Save As: the plan takes the file name; a new plan makes no backup.
-                string file = Path.Combine(folder, "new.TestPlan");
+                string file = Path.Combine(files.Folder, "new.TestPlan");
                 plan.Filename = file;
                 plan.Save(preferences.GeneralSettings);
                 string saved = File.ReadAllText(file);
@@ -175,14 +140,14 @@ namespace Tests
                 Assert.Equal(saved.Replace("Test Plan 1", "Renamed"), File.ReadAllText(file));
 
                 // Save Copy As writes the same plan elsewhere and keeps its file name.
-                loaded.SaveToFile(Path.Combine(folder, "copy.TestPlan"), false);
-                Assert.Equal(File.ReadAllText(file), File.ReadAllText(Path.Combine(folder, "copy.TestPlan")));
+                loaded.SaveToFile(Path.Combine(files.Folder, "copy.TestPlan"), false);
+                Assert.Equal(File.ReadAllText(file), File.ReadAllText(Path.Combine(files.Folder, "copy.TestPlan")));
                 Assert.Equal(file, loaded.Filename);
                 Assert.False(loaded.Modified);
 
                 // The recent list keeps the newest first and is saved in UIRecentItems.xml.
                 RecentItemsList recent = RecentItemsList.GetRecentItemsList();
-                recent.AddFile(Path.Combine(folder, "copy.TestPlan"));
+                recent.AddFile(Path.Combine(files.Folder, "copy.TestPlan"));
                 recent.AddFile(file);
                 Assert.Equal(file, recent.RecentItems[0]);
                 XmlDocument recentFile = new XmlDocument();
@@ -237,7 +202,7 @@ namespace Tests
                 util.Enabled = false;
 
                 // Save Util Test Group to File..., then Add Child / From File... on the plan.
-                string snippet = Path.Combine(folder, "util.TestGroup");
+                string snippet = Path.Combine(files.Folder, "util.TestGroup");
                 util.SaveToFile(snippet, false);
                 new TestPlanLoader(Field<ErrorLogForm>(gui, "errorLogForm"), true, Field<UserPreferences>(gui, "userPreferences"))
                     .LoadSnippet(snippet, TestPlanStructure.GetTestPlanStructure(), plan, null, InsertMode.AddChild);
@@ -267,7 +232,7 @@ namespace Tests
                 // Checking a measurement's box in the Measurements tab.
                 group.Measurements.Children[0].Enabled = true;
 
-                plan.Filename = Path.Combine(folder, "settings.TestPlan");
+                plan.Filename = Path.Combine(files.Folder, "settings.TestPlan");
                 plan.Save(Field<UserPreferences>(gui, "userPreferences").GeneralSettings);
                 XmlDocument saved = new XmlDocument();
                 saved.Load(plan.Filename);

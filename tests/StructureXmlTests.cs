@@ -15,9 +15,8 @@ namespace Tests
         static TestPlanStructure.TestGroupDefinition ReadDefinition(Type providerType)
         {
             // The types the definitions name are found through the TypeManager, which holds the
-            // types of Common and of the plug-ins, each loaded once as TypeManager loads them.
-            AssemblyManager.LoadFile(typeof(AFBOOL).Assembly.Location, CustomType.None, null);
-            AssemblyManager.LoadFile(providerType.Assembly.Location, CustomType.None, null);
+            // types of Common and of the plug-ins.
+            Shared.LoadModules();
 
             TestPlanStructureProvider provider = (TestPlanStructureProvider)Activator.CreateInstance(providerType);
             XmlDocument document = new XmlDocument();

@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using Fenmenia.PXI.Maestro.UI;
 using Xunit;
+using static Tests.Shared;
 
 namespace Tests
 {
@@ -29,16 +30,15 @@ namespace Tests
         public ViewTests()
         {
             IntPtr handle = gui.Handle;
-            groups = (Dictionary<TestGroupTypeName, TestPlanStructure.TestGroupDefinition>)typeof(TestPlanStructure)
-                .GetField("testGroups", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(TestPlanStructure.GetTestPlanStructure());
+            groups = Groups(TestPlanStructure.GetTestPlanStructure());
             groups[run.definition.TestGroupName] = run.definition;
             descriptor = new TestGroup.TestGroupDescriptor(run.definition.TestGroupName, TestPlanStructure.GetTestPlanStructure(), null);
             run.plan.ValidChildDescriptors.Add(descriptor);
-            UserPreferences preferences = MainProgramTests.Field<UserPreferences>(gui, "userPreferences");
+            UserPreferences preferences = Field<UserPreferences>(gui, "userPreferences");
             preferences.HardwareConfigurations = run.preferences.HardwareConfigurations;
             preferences.DutManagerConfigurations = run.preferences.DutManagerConfigurations;
             preferences.ExecutionSettings = run.preferences.ExecutionSettings;
-            MainProgramTests.Field<TestPlanExecutor>(gui, "testPlanExecutor").ExecutionComplete += (sender, wasAborted) => aborted = wasAborted;
+            Field<TestPlanExecutor>(gui, "testPlanExecutor").ExecutionComplete += (sender, wasAborted) => aborted = wasAborted;
             typeof(TestPlanGUI).GetMethod("recentItem_Click", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(gui, new object[] { new ToolStripMenuItem { Tag = run.plan.Filename }, EventArgs.Empty });
         }
@@ -48,7 +48,7 @@ namespace Tests
             groups.Remove(run.definition.TestGroupName);
             run.plan.ValidChildDescriptors.Remove(descriptor);
             TestPlanManager.GetInstance().Clear();
-            MainProgramTests.Field<TestPlanExecutor>(gui, "testPlanExecutor").DestroyObject();
+            Field<TestPlanExecutor>(gui, "testPlanExecutor").DestroyObject();
             gui.Dispose();
             run.Dispose();
         }
@@ -74,44 +74,44 @@ namespace Tests
         [Fact]
         public void ProductionStartShowsEachDutsVerdictCountsAndHistoryAndResetClearsTheCounts()
         {
-            MainProgramTests.Field<ToolStripMenuItem>(gui, "productionToolStripMenuItem").PerformClick();
-            ProductionExecutionControl production = MainProgramTests.Field<ProductionExecutionControl>(gui, "productionExecutionControl1");
-            Run(MainProgramTests.Field<ToolStripMenuItem>(gui, "runTestPlanToolStripMenuItem").PerformClick);
+            Field<ToolStripMenuItem>(gui, "productionToolStripMenuItem").PerformClick();
+            ProductionExecutionControl production = Field<ProductionExecutionControl>(gui, "productionExecutionControl1");
+            Run(Field<ToolStripMenuItem>(gui, "runTestPlanToolStripMenuItem").PerformClick);
 
-            List<ProductionDUTControl> panels = MainProgramTests.Field<List<ProductionDUTControl>>(production, "dutPanels");
+            List<ProductionDUTControl> panels = Field<List<ProductionDUTControl>>(production, "dutPanels");
             List<ListView> lists = panels.Select(p => (ListView)p.Controls.Find("listView1", true)[0]).ToList();
             ExecutionTests.Wait(() => lists.All(l => l.Items.Count == 1));
             Assert.Equal(new[] { "P|Pass", "P|Fail" }, lists.Select(l => Rows(l, i => true).Single()));
             // Laid out while the view is hidden, the panels and the start button still get their widths.
             Assert.All(panels, p => Assert.True(p.Width > 100));
-            Assert.True(MainProgramTests.Field<Button>(production, "startButton").Width > 100);
-            Assert.Equal(new[] { "2", "1", "1" }, new[] { "dutsTestedLabel", "dutsPassedLabel", "dutsFailedLabel" }.Select(l => MainProgramTests.Field<Label>(production, l).Text));
+            Assert.True(Field<Button>(production, "startButton").Width > 100);
+            Assert.Equal(new[] { "2", "1", "1" }, new[] { "dutsTestedLabel", "dutsPassedLabel", "dutsFailedLabel" }.Select(l => Field<Label>(production, l).Text));
             ListView history = (ListView)production.Controls.Find("productionDUTHistoryControl1", true)[0].Controls.Find("listView1", true)[0];
             Assert.Equal(new[] { "0", "1" }, history.Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(t => t));
 
-            Assert.Equal(1, DeviceTests.AnsweringMessageBoxes(() => typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(MainProgramTests.Field<Button>(production, "resetButton"), new object[] { EventArgs.Empty }), DialogResult.Yes));
-            Assert.Equal("", MainProgramTests.Field<Label>(production, "dutsTestedLabel").Text);
+            Assert.Equal(1, AnsweringMessageBoxes(() => typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(Field<Button>(production, "resetButton"), new object[] { EventArgs.Empty }), DialogResult.Yes));
+            Assert.Equal("", Field<Label>(production, "dutsTestedLabel").Text);
             Assert.Contains("<DUTCount tested=\"0\" passed=\"0\" />", File.ReadAllText(Path.Combine(TestPlanGUI.UserAppDataFolder, "DUTLog.xml")));
         }
 
         [Fact]
         public void ResultsViewFiltersSortsLocatesAndClearsResultSets()
         {
-            ToolStripMenuItem runItem = MainProgramTests.Field<ToolStripMenuItem>(gui, "runTestPlanToolStripMenuItem");
+            ToolStripMenuItem runItem = Field<ToolStripMenuItem>(gui, "runTestPlanToolStripMenuItem");
             Run(runItem.PerformClick);
             Run(runItem.PerformClick);
 
-            ResultViewControl view = MainProgramTests.Field<ResultViewControl>(gui, "resultViewControl");
-            DutResultsControl results = (DutResultsControl)MainProgramTests.Field<Dictionary<int, TabPage>>(view, "tabPages")[0].Tag;
-            ListView list = MainProgramTests.Field<ListView>(results, "resultsListView");
+            ResultViewControl view = Field<ResultViewControl>(gui, "resultViewControl");
+            DutResultsControl results = (DutResultsControl)Field<Dictionary<int, TabPage>>(view, "tabPages")[0].Tag;
+            ListView list = Field<ListView>(results, "resultsListView");
             Func<ListViewItem, bool> power = i => ((ResultListViewItem)i).Context is ScreenResultWriter.ResultTypeContext;
             ExecutionTests.Wait(() => Rows(list, power).Length == 1);
 
             // The results reached the view while it was never shown; now the user looks at it.
             // Filter (Result Set) › All, then Result Set column clicked twice: the latest set first.
             gui.Show();
-            ToolStripMenuItem filter = MainProgramTests.Field<ToolStripMenuItem>(results, "loopCountFilterToolStripMenuItem");
+            ToolStripMenuItem filter = Field<ToolStripMenuItem>(results, "loopCountFilterToolStripMenuItem");
             typeof(DutResultsControl).GetMethod("loopCountFilterToolStripMenuItem_DropDownOpening", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(results, new object[] { filter, EventArgs.Empty });
             filter.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "All").PerformClick();
             int resultSet = list.Columns.Cast<ColumnHeader>().Single(c => c.Text == "Result Set").Index;
@@ -126,13 +126,13 @@ namespace Tests
             ListViewItem row = list.Items.Cast<ListViewItem>().First(power);
             row.Selected = true;
             typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { EventArgs.Empty });
-            TestPlanEditControl editor = MainProgramTests.Field<TestPlanEditControl>(gui, "testPlanEditControl");
-            TestPlanNodeBase located = ((TestPlanTreeNode)MainProgramTests.Field<TreeView>(editor, "testPlanTreeView").SelectedNode).Node;
+            TestPlanEditControl editor = Field<TestPlanEditControl>(gui, "testPlanEditControl");
+            TestPlanNodeBase located = ((TestPlanTreeNode)Field<TreeView>(editor, "testPlanTreeView").SelectedNode).Node;
             Assert.Equal("P", located.ContextName);
 
             // Clear › Displayed Result Set(s) removes DUT 0's sets and its tab.
-            MainProgramTests.Field<ToolStripMenuItem>(results, "displayedResultSetsToolStripMenuItem").PerformClick();
-            Assert.Equal(new[] { "DUT #1" }, MainProgramTests.Field<TabControl>(view, "tabControl1").TabPages.Cast<TabPage>().Select(p => p.Text));
+            Field<ToolStripMenuItem>(results, "displayedResultSetsToolStripMenuItem").PerformClick();
+            Assert.Equal(new[] { "DUT #1" }, Field<TabControl>(view, "tabControl1").TabPages.Cast<TabPage>().Select(p => p.Text));
         }
     }
 }

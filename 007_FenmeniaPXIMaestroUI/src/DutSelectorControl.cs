@@ -100,7 +100,7 @@ namespace Fenmenia.PXI.Maestro.UI
         /// </summary>
         private void dutSelectCheckBox_CheckedChanged(object sender, EventArgs e)
         {
-            if (ignoreCheckedChange || userPreferences == null)
+            if (ignoreCheckedChange)
             {
                 return;
             }

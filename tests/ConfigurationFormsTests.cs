@@ -202,6 +202,47 @@ namespace Tests
             Assert.True(CheckPasswordEntering(settings, encoded, "secret"));
         }
 
+        [Fact]
+        public void MaestroConfigExportedFromTheExecutionTabHoldsTheNamedConfigurations()
+        {
+            var userPreferences = new UserPreferences(null);
+            userPreferences.HardwareConfigurations = new List<HardwareConfiguration> { new HardwareConfiguration("Bench",
+                new HardwareConfiguration.DigitizerConfiguration(HardwareConfiguration.DigitizerModel.Digitizer303x, "LO1", "RF1", FrequencyStandard.External, true),
+                new HardwareConfiguration.SigGenConfiguration(HardwareConfiguration.SigGenModel.SigGen302x, "LO2", "RF2", "", FrequencyStandard.Internal, false),
+                new HardwareConfiguration.DccConfiguration("dcc.dll", "DCC0", afPt_DccCtrlExtAddrSource_t.afPt_DccCtrlExtAddrSourceContinuousCopy),
+                new HardwareConfiguration.SwitchControlConfiguration(false, "", ""), HardwareConfiguration.DefaultVstSelfCalMode, 5) };
+            userPreferences.DutManagerConfigurations = new List<DutManagerConfiguration> { new DutManagerConfiguration("Rack", "dutmanager.dll", null, null,
+                new List<DutManagerConfiguration.DutConfiguration> { Dut("3", 31), Dut("4", 41) }) };
+            var systemConfiguration = new SystemConfiguration(null);
+            systemConfiguration.ResultWriterConfigurations = new List<ResultWriterConfiguration> { new ResultWriterConfiguration("Csv", "csvwriter.dll", "out.csv") };
+            // Only the second DUT is selected (bit 1).
+            userPreferences.ExecutionSettings = new ExecutionSettings(new ExecutionSettings.Configuration("Bench", false), new ExecutionSettings.Configuration("Rack", false),
+                null, new ExecutionSettings.Configuration("Csv", true), true, false, false, 2, false, 1, false, 1, 0, "", "", false);
+            string file = System.IO.Path.Combine(files.Folder, "maestro.xml");
+
+            using (var form = new UserPreferencesForm(userPreferences, systemConfiguration, UserPreferencesForm.Tabs.Execution, false))
+            {
+                form.Show();
+                Shared.AnsweringFileDialog(Find<Button>(form, "saveMaestroConfigButton").PerformClick, file);
+            }
+
+            var exported = new System.Xml.XmlDocument();
+            exported.Load(file);
+            Assert.Equal("LO1;RF1", exported.SelectSingleNode("/MaestroConfig/SystemConfig/Digitizer/@resourcestring").Value);
+            Assert.Equal("false", exported.SelectSingleNode("/MaestroConfig/SystemConfig/Digitizer/@freqstdisinternal").Value);
+            Assert.Equal("csvwriter.dll", exported.SelectSingleNode("/MaestroConfig/SystemConfig/ResultWriter/@dllPath").Value);
+            Assert.Null(exported.SelectSingleNode("//PsuControlConfig"));
+            Assert.Equal("dutmanager.dll", exported.SelectSingleNode("/MaestroConfig/DeviceConfig/Duts/@dllPath").Value);
+            Assert.Equal(new[] { "4 41" }, exported.SelectNodes("//Dut").Cast<System.Xml.XmlElement>()
+                .Select(dut => dut.GetAttribute("dccPortIdx") + " " + dut.GetAttribute("dutId")).ToArray());
+        }
+
+        static DutManagerConfiguration.DutConfiguration Dut(string dccPort, int dutId)
+        {
+            return new DutManagerConfiguration.DutConfiguration(new List<DutManagerConfiguration.DutPortConfiguration> {
+                new DutManagerConfiguration.DutPortConfiguration(dccPort, "0", afPt_DevicePortType_t.TDD) }, false, "DUT" + dutId, false, 0, true, dutId);
+        }
+
         /// <summary>
         /// Runs GeneralSettings.CheckPassword, answering its DeveloperPasswordForm with the entry
         /// once and cancelling it (and the "Incorrect password" box) afterwards.

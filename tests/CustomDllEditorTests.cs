@@ -1,10 +1,12 @@
 using System;
 using System.CodeDom.Compiler;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Serialization;
 using CustomDllEditor;
@@ -14,7 +16,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Jobs E1, E3, E4 and E5 of the Custom DLL Configuration Editor through its model and
+    /// Jobs E1 to E5 of the Custom DLL Configuration Editor through its main form, model and
     /// writers, on one module details file with an enumeration, settings, measurements and
     /// plain, double-indexed and trace results.
     /// </summary>
@@ -76,6 +78,70 @@ namespace Tests
             Assert.Equal(CustomXMLEnum.ResultIndexType.DoubleIndex, reopened.GetResult("Grid").DataIndexVariety);
             Assert.Equal(TraceStyle.Points, reopened.GetResult("Spec").Trace.StyleValue);
             Assert.Contains("<ModuleType>Measurement</ModuleType>", saved);
+        }
+
+        /// <summary>
+        /// Sets a property of the object a tab's property grid shows, as the grid sets it.
+        /// </summary>
+        private static void Edit(MainForm form, string grid, string property, object value)
+        {
+            object shown = Shared.Field<PropertyGrid>(form, grid).SelectedObject;
+            TypeDescriptor.GetProperties(shown)[property].SetValue(shown, value);
+        }
+
+        /// <summary>
+        /// Types text into a cell of a tab's grid, as a user does.
+        /// </summary>
+        private static void Enter(MainForm form, string grid, int row, int column, string text)
+        {
+            DataGridView view = Shared.Field<DataGridView>(form, grid);
+            view.CurrentCell = view.Rows[row].Cells[column];
+            view.BeginEdit(true);
+            view.EditingControl.Text = text;
+            view.EndEdit();
+        }
+
+        [Fact]
+        public void EditsInEachTabChangeTheModelAndTheSavedXml()
+        {
+            string folder = NewFolder();
+            string file = Path.Combine(folder, "Demo.xml");
+            File.WriteAllText(file, Details);
+            try
+            {
+                using (MainForm form = new MainForm())
+                {
+                    form.Show();
+                    Shared.AnsweringFileDialog(Shared.Field<ToolStripMenuItem>(form, "openToolStripMenuItem").PerformClick, file);
+
+                    Edit(form, "generalProperties", "CompanyName", "Fenmenia");
+                    Enter(form, "enumGrid", 1, 1, "5");
+                    Shared.Field<ComboBox>(form, "settingsNameCombo").SelectedItem = "Label";
+                    Edit(form, "settingsProperties", "Type", "Mode");
+                    Edit(form, "settingsProperties", "DefaultValue", "High");
+                    // Measurement "Spectrum" gets id 3; its result follows.
+                    Enter(form, "measurementGrid", 1, 1, "3");
+                    Shared.Field<ComboBox>(form, "resultNameCombo").SelectedItem = "Pwr";
+                    Edit(form, "resultProperties", "ResultTypes", CustomXMLEnum.ResultTypes.Live);
+                    Edit(form, "resultProperties", "MeasurementID", "Spectrum");
+
+                    Shared.AnsweringFileDialog(Shared.Field<ToolStripMenuItem>(form, "saveToolStripMenuItem").PerformClick, null);
+                }
+
+                XmlDocument saved = new XmlDocument();
+                saved.Load(file);
+                Func<string, string> at = path => saved.SelectSingleNode("/CustomDllConfiguration/" + path).InnerText;
+                Assert.Equal("Fenmenia", at("Info/CompanyName"));
+                Assert.Equal("5", at("Enumerations/Enumeration[@name='Mode']/Member[@name='High']/@value"));
+                Assert.Equal("Mode Enum High", at("Settings/Setting[@name='Label']/EnumName") + " " + at("Settings/Setting[@name='Label']/Type") + " " + at("Settings/Setting[@name='Label']/Default"));
+                Assert.Equal("3", at("Measurements/Measurement[DisplayName='Spectrum']/Id"));
+                Assert.Equal("3", at("Results/Result[@name='Spec']/MeasurementId"));
+                Assert.Equal("3 Live", at("Results/Result[@name='Pwr']/MeasurementId") + " " + at("Results/Result[@name='Pwr']/ResultTypes"));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
         }
 
         [Fact]

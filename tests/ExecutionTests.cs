@@ -8,14 +8,15 @@ using System.Windows.Forms;
 using System.Xml;
 using Fenmenia.PXI.Maestro.UI;
 using Fenmenia.PXI.Maestro.UI.Common;
+using MaestroDllInterface;
 using Microsoft.Win32;
 using Xunit;
 
 namespace Tests
 {
     /// <summary>
-    /// Jobs U6 (run), U7 (loop), U8 (abort) and U11 (trace display): TestPlanExecutor joined as
-    /// TestPlanGUI joins it (with a ResultWriterInterface and an ErrorLogForm) runs a saved plan on
+    /// Jobs U6 (run), U7 (loop), U8 (abort), U11 (trace display) and U16 (release hardware):
+    /// TestPlanExecutor joined as TestPlanGUI joins it (with a ResultWriterInterface and an ErrorLogForm) runs a saved plan on
     /// two DUTs (ids 11 and 12) against the engine stand-in, and a ScreenResultWriter receives the
     /// results. The stand-in gives power = Gain + 1 + 0.1 * DUT id, checked against the plan's
     /// limit. The per-user files the window reads and writes start empty in each test and are put
@@ -197,6 +198,28 @@ namespace Tests
             Assert.True(aborted);
             Assert.True(DateTime.Now - start < TimeSpan.FromSeconds(15));
             Assert.Equal(new[] { "0: power 2.6 Pass 1", "1: power 2.7 Fail 1" }, Results());
+        }
+
+        [Fact]
+        public void ReleaseHardwareUnassignsTheInstrumentsAndDestroysTheEngineObjectsAndTheNextRunWorks()
+        {
+            Start(1);
+            Wait(() => aborted != null);
+            MaestroDCC dcc = Shared.Field<MaestroDCC>(executor, "currentDcc");
+            Assert.NotEqual(IntPtr.Zero, Shared.Field<IntPtr>(dcc, "handle"));
+
+            executor.ReleaseHardware();     // as Configuration › Release Hardware does
+            Assert.Null(Shared.Field<MaestroModuleData>(executor, "currentDigitizer"));
+            Assert.Null(Shared.Field<MaestroModuleData>(executor, "currentSigGen"));
+            Assert.Null(Shared.Field<MaestroDCC>(executor, "currentDcc"));
+            Assert.Equal(IntPtr.Zero, Shared.Field<IntPtr>(dcc, "handle"));
+            Assert.Empty(Shared.Field<System.Collections.IList>(executor, "currentDutGroups"));
+
+            Start(1);
+            Wait(() => aborted != null);
+            Assert.False(aborted);
+            Assert.Equal(new[] { "0: power 2.6 Pass 1", "1: power 2.7 Fail 1" }, Results());
+            Assert.NotNull(Shared.Field<MaestroModuleData>(executor, "currentDigitizer"));
         }
 
         [Fact]

@@ -117,5 +117,28 @@ namespace Tests
             });
             return answered;
         }
+
+        /// <summary>
+        /// Runs action, answering the file dialog it opens as a user does: the file name typed and
+        /// Open/Save clicked, or Cancel when fileName is null. A message box is answered with OK.
+        /// </summary>
+        internal static void AnsweringFileDialog(Action action, string fileName)
+        {
+            bool answered = false;
+            Answering(action, form =>
+            {
+                if (form.GetType().Name == "MessageBoxForm") form.DialogResult = DialogResult.OK;
+                if (form.GetType().Name != "DialogForm" || answered) return;
+                answered = true;
+                if (fileName == null)
+                {
+                    form.DialogResult = DialogResult.Cancel;
+                    return;
+                }
+                FileDialog dialog = Field<FileDialog>(form, "owner");
+                ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).Text = fileName;
+                ((Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).PerformClick();
+            });
+        }
     }
 }

@@ -546,7 +546,7 @@ namespace CustomDllEditor
             {
                 foreach (CustomMeasModuleResultsResult resultObj in resultsField)
                 {
-                    if (resultObj.MeasurementId.Equals((long)measurementObj.Id))
+                    if (resultObj.MeasurementId == measurementObj.Id)
                     {
                         resultObj.MeasurementName = measurementObj.DisplayName;
                     }

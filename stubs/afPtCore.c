@@ -1,7 +1,8 @@
 /*
  * afPtCore - STAND-IN for the PXI test engine afPtCore.dll (and afPtQAlign.dll: bin/libafPtQAlign.so
  * is a symlink to this library), a Windows engine that drives PXI instruments and DUTs which
- * cannot be had here. It exports every function MaestroDllInterface (006/Imports.cs) declares.
+ * cannot be had here. It exports the functions of MaestroDllInterface (006/Imports.cs) that the
+ * program calls.
  *
  * It keeps the objects its callers create (sequencer, test plan, node handles, error logs, DUT
  * manager, connection/PSU/switch controls), reads the saved test plan XML (libxml2), and runs a
@@ -56,12 +57,12 @@ typedef int AFBOOL;
 /* ---- Error codes ---- */
 
 enum {
-	E_HANDLE = -1, E_ARGUMENT = -2, E_MEMORY = -3, E_INDEX = -4, E_NOT_FOUND = -5,
+	E_HANDLE = -1, E_ARGUMENT = -2, E_MEMORY = -3, E_INDEX = -4,
 	E_PLAN_LOAD = -10, E_PLAN_SAVE = -11,
 	E_BUSY = -20, E_NO_PLAN = -21, E_NO_DUT_MANAGER = -22, E_NO_DUTS = -23, E_NO_COMMS = -24,
 	E_NO_DCC = -25, E_THREAD = -26,
 	E_RW_LOAD = -30, E_RW_ENTRY = -31, E_RW_CALL = -32, E_RC_LOAD = -33,
-	E_DUT_INDEX = -40, E_PORTS = -41,
+	E_DUT_INDEX = -40, E_PORTS = -41, E_PSU = -42,
 	E_ABORTED = -64
 };
 
@@ -71,7 +72,6 @@ static const struct { int code; const char* text; } errorTexts[] = {
 	{ E_ARGUMENT, "Invalid argument (null pointer or negative count)" },
 	{ E_MEMORY, "Out of memory" },
 	{ E_INDEX, "Index out of range" },
-	{ E_NOT_FOUND, "No test node has the given name" },
 	{ E_PLAN_LOAD, "The test plan could not be loaded (see the error log)" },
 	{ E_PLAN_SAVE, "The test plan could not be written to the file" },
 	{ E_BUSY, "The sequencer is already executing a test plan" },
@@ -87,6 +87,7 @@ static const struct { int code; const char* text; } errorTexts[] = {
 	{ E_RC_LOAD, "The retry control library could not be loaded" },
 	{ E_DUT_INDEX, "DUT index out of range" },
 	{ E_PORTS, "Invalid DUT port definition" },
+	{ E_PSU, "The DUT's PSU was not switched (refused by the operator, or the PSU library could not be loaded)" },
 	{ E_ABORTED, "Execution aborted" },
 };
 
@@ -687,12 +688,14 @@ static Node* ReadPlanFile(const char* file, ErrorLog* log, int depth)
 
 /* ---- Controls and DUT manager ---- */
 
-/* A connection, PSU or switch control: no device is driven here, so it is only a handle to assign. */
-typedef struct { Object o; } Control;
+/* A connection, PSU or switch control: no device is driven here, so it is a handle to assign; a PSU
+   control keeps its library's path, through which a DUT's power is switched (SwitchPsu). */
+typedef struct { Object o; char* dllPath; } Control;
 
 typedef struct {
 	char* resourceString;
 	int dutId;
+	int psuIndex;
 } Dut;
 
 typedef struct {
@@ -701,6 +704,7 @@ typedef struct {
 	int dutCount;
 	void *dcc, *psu, *switchControl;   /* the assigned controls, as handles (never dereferenced) */
 	int commsOpen;
+	int autoPsu;
 	int addressSource;
 	int timeLogging;
 	double dutControlTime;
@@ -855,7 +859,7 @@ typedef struct {
 	Dut* dut;
 	unsigned faults;
 	int stopped;      /* stop on fault reached */
-	int errorCode;    /* DUT error code (QAlign callback, abort) */
+	int errorCode;    /* DUT error code (QAlign callback, PSU, abort) */
 } Run;
 
 static int Halted(Run* r)
@@ -1318,6 +1322,23 @@ static const char* SerialNumber(Dut* d)
 	return text;
 }
 
+/* With Auto PSU Control on and a PSU control assigned, asks its library to switch the DUT's PSU on
+   or off (no PSU is asked otherwise); a change not made ends the DUT with an error. */
+static int SwitchPsu(Run* run, int on)
+{
+	DutManager* m = run->s->dutManager;
+	Control* psu = Find(m->psu, K_CONTROL);
+	if (!m->autoPsu || !psu) return 1;
+	double start = Now();
+	void* library = OpenLibrary(psu->dllPath);
+	int (*setState)(const char*, int, int) = library ? (int (*)(const char*, int, int))dlsym(library, "PSUControl_SetPsuState") : NULL;
+	int switched = setState && setState(psu->dllPath, run->dut->psuIndex, on) > 0;
+	if (library) dlclose(library);
+	m->dutControlTime += Now() - start;
+	if (!switched) run->errorCode = E_PSU;
+	return switched;
+}
+
 static void* Execute(void* argument)
 {
 	Sequencer* s = argument;
@@ -1360,7 +1381,9 @@ static void* Execute(void* argument)
 			strftime(text, sizeof(text), "%H:%M:%S", &local);
 			Meta(s, dutContext, "testTime", text);
 			unsigned done = s->done;
-			int status = s->plan->ignore ? RS_NOT_CHECKED : RunPlan(&run, dutContext, s->plan);
+			int powered = SwitchPsu(&run, 1);
+			int status = !powered ? RS_ERROR : s->plan->ignore ? RS_NOT_CHECKED : RunPlan(&run, dutContext, s->plan);
+			if (powered && !SwitchPsu(&run, 0)) status = Merge(status, RS_ERROR);
 			if (s->abort) run.errorCode = E_ABORTED;
 			else if (s->done != done + units) { s->done = done + units - 1; Progress(s); }  /* stopped on fault */
 			start = Now();
@@ -1468,7 +1491,7 @@ int afPtCore_DestroyObject(void* handle)
 		free(m);
 		break;
 	}
-	case K_CONTROL: free(handle); break;
+	case K_CONTROL: free(((Control*)handle)->dllPath); free(handle); break;
 	}
 	return 0;
 }
@@ -1507,15 +1530,6 @@ int afPtCore_TestPlan_WriteToXmlWithMode(void* testPlan, const char* fileName, u
 	return xmlSaveFormatFileEnc(fileName, plan->root->document, "utf-8", 1) < 0 ? E_PLAN_SAVE : 0;
 }
 
-int afPtCore_TestPlan_TestNodeCount_Get(void* testPlan, unsigned* count)
-{
-	Node* n = AsNode(testPlan);
-	if (!n) return E_HANDLE;
-	if (!count) return E_ARGUMENT;
-	*count = (unsigned)Container(n)->childCount;
-	return 0;
-}
-
 static int NewNodeRef(Node* n, void** nodeHandle)
 {
 	NodeRef* ref = calloc(1, sizeof(NodeRef));
@@ -1536,53 +1550,6 @@ int afPtCore_TestPlan_GetTestNodeByIndex(void* parent, unsigned index, void** no
 	return NewNodeRef(n->children[index], nodeHandle);
 }
 
-static Node* FindByName(Node* n, const char* name)
-{
-	n = Container(n);
-	for (int i = 0; i < n->childCount; i++) {
-		if (strcmp(n->children[i]->name, name) == 0) return n->children[i];
-		Node* found = FindByName(n->children[i], name);
-		if (found) return found;
-	}
-	return NULL;
-}
-
-int afPtCore_TestPlan_GetTestNodeByName(void* testPlan, const char* name, void** nodeHandle)
-{
-	Node* n = AsNode(testPlan);
-	if (!n) return E_HANDLE;
-	if (!name || !nodeHandle) return E_ARGUMENT;
-	Node* found = FindByName(n, name);
-	return found ? NewNodeRef(found, nodeHandle) : E_NOT_FOUND;
-}
-
-int afPtCore_TestPlan_NodeName_GetLength(void* node, unsigned* length)
-{
-	Node* n = AsNode(node);
-	if (!n) return E_HANDLE;
-	if (!length) return E_ARGUMENT;
-	*length = (unsigned)strlen(Container(n)->name);
-	return 0;
-}
-
-int afPtCore_TestPlan_NodeName_Get(void* node, char* buffer, int bufferLength)
-{
-	Node* n = AsNode(node);
-	if (!n) return E_HANDLE;
-	if (!buffer) return E_ARGUMENT;
-	CopyText(Container(n)->name, buffer, bufferLength);
-	return 0;
-}
-
-int afPtQAlign_TestGroup_TestPointCount_Get(void* node, unsigned* count)
-{
-	Node* n = AsNode(node);
-	if (!n || n->type != N_GROUP) return E_HANDLE;
-	if (!count) return E_ARGUMENT;
-	*count = (unsigned)n->childCount;
-	return 0;
-}
-
 /* The callback belongs to the plan node; a NULL callback uninstalls it. */
 int afPtQAlign_DutAlignmentCompleteCallback_Install(void* node, QAlignCallback callback, void* userData, const char* resourceString)
 {
@@ -1599,8 +1566,6 @@ int afPtQAlign_DutAlignmentCompleteCallback_Install(void* node, QAlignCallback c
 
 #define SEQUENCER(h) Sequencer* s = Find(h, K_SEQUENCER); if (!s) return E_HANDLE
 #define SET(object, function, type, field) int function(void* handle, type value) { object(handle); p->field = value; return 0; }
-#define GET(object, function, type, field) \
-	int function(void* handle, type* value) { object(handle); if (!value) return E_ARGUMENT; *value = p->field; return 0; }
 #define SEQUENCER_P(h) SEQUENCER(h); Sequencer* p = s
 
 /* The DUT stops after more than StopOnFault_Threshold failed results; a failed DUT run is run
@@ -1611,8 +1576,6 @@ SET(SEQUENCER_P, afPtCore_Sequencer_MaxRetries_Set, unsigned, maxRetries)
 SET(SEQUENCER_P, afPtCore_Sequencer_RetryDelay_Set, unsigned, retryDelay)
 SET(SEQUENCER_P, afPtCore_Sequencer_SuppressRetryAfterStopOnFault_Set, AFBOOL, suppressRetryAfterStopOnFault)
 SET(SEQUENCER_P, afPtCore_Sequencer_VstSelfCal_TempDelta_Set, double, selfCalTempDelta)
-GET(SEQUENCER_P, afPtCore_Sequencer_VstSelfCal_Mode_Get, int, selfCalMode)
-GET(SEQUENCER_P, afPtCore_Sequencer_VstSelfCal_TempDelta_Get, double, selfCalTempDelta)
 
 int afPtCore_Sequencer_Create(void** sequencer)
 {
@@ -1683,7 +1646,7 @@ int afPtCore_Sequencer_InstallProgressCallback(void* handle, ProgressCallback ca
 	return 0;
 }
 
-/* No instrument is measured (see the top), so the instruments and the PSU settings below have no
+/* No instrument is measured (see the top), so the instruments and the PSU delays and retries below have no
    effect: the functions only check their handle. */
 #define ACCEPT(object, function, ...) int function(void* handle, __VA_ARGS__) { object(handle); return 0; }
 
@@ -1784,7 +1747,9 @@ int afPtCore_ConnectionControl_Create(const char* dllPath, const char* resourceS
 
 int afPtCore_PSUControl_Create(const char* dllPath, const char* resourceString, void** handle)
 {
-	return CreateControl(handle);
+	int rc = CreateControl(handle);
+	if (rc == 0) ((Control*)*handle)->dllPath = Duplicate(dllPath);
+	return rc;
 }
 
 int afPtCore_SwitchControl_Create(const char* dllPath, const char* resourceString, void** handle)
@@ -1796,9 +1761,8 @@ int afPtCore_SwitchControl_Create(const char* dllPath, const char* resourceStrin
 #define DUT_MANAGER_P(h) DUT_MANAGER(h); DutManager* p = m
 
 SET(DUT_MANAGER_P, afPtCore_DutManager_DccListModeAddressSource_Set, int, addressSource)
-GET(DUT_MANAGER_P, afPtCore_DutManager_DccListModeAddressSource_Get, int, addressSource)
 ACCEPT(DUT_MANAGER, afPtCore_DutManager_DeviceDllPath_Set, const char* deviceDllPath)
-ACCEPT(DUT_MANAGER, afPtCore_DutManager_AutoPSUControlState_Set, AFBOOL state)
+SET(DUT_MANAGER_P, afPtCore_DutManager_AutoPSUControlState_Set, AFBOOL, autoPsu)
 ACCEPT(DUT_MANAGER, afPtCore_DutManager_PSUOnDelay_Set, unsigned milliseconds)
 ACCEPT(DUT_MANAGER, afPtCore_DutManager_PSUOnCommsRetryCount_Set, unsigned count)
 ACCEPT(DUT_MANAGER, afPtCore_DutManager_PSUOnCommsRetryDelay_Set, unsigned milliseconds)
@@ -1857,15 +1821,6 @@ int afPtCore_DutManager_AssignDeviceConnectionCtrlByInstance(void* handle, void*
 	return 0;
 }
 
-int afPtCore_DutManager_UnassignDeviceConnectionCtrl(void* handle, void** dcc)
-{
-	DUT_MANAGER(handle);
-	if (dcc) *dcc = m->dcc;
-	m->dcc = NULL;
-	m->commsOpen = 0;
-	return 0;
-}
-
 int afPtCore_DutManager_AssignPSUControlByInstance(void* handle, void* psu)
 {
 	DUT_MANAGER(handle);
@@ -1885,7 +1840,9 @@ int afPtCore_DutManager_UnassignPSUControl(void* handle, void** psu)
 int afPtCore_DutManager_PSUIndex_Set(void* handle, int dutIndex, int psuIndex)
 {
 	DUT_MANAGER(handle);
-	return dutIndex < 0 || dutIndex >= m->dutCount ? E_DUT_INDEX : 0;
+	if (dutIndex < 0 || dutIndex >= m->dutCount) return E_DUT_INDEX;
+	m->duts[dutIndex].psuIndex = psuIndex;
+	return 0;
 }
 
 int afPtCore_DutManager_DutId_Set(void* handle, int dutIndex, int dutId)

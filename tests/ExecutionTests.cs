@@ -15,7 +15,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Jobs U6 (run), U7 (loop), U8 (abort), U11 (trace display) and U16 (release hardware):
+    /// Jobs U6 (run, with manual PSU control), U7 (loop), U8 (abort), U11 (trace display) and U16 (release hardware):
     /// TestPlanExecutor joined as TestPlanGUI joins it (with a ResultWriterInterface and an ErrorLogForm) runs a saved plan on
     /// two DUTs (ids 11 and 12) against the engine stand-in, and a ScreenResultWriter receives the
     /// results. The stand-in gives power = Gain + 1 + 0.1 * DUT id, checked against the plan's
@@ -80,7 +80,7 @@ namespace Tests
                 new HardwareConfiguration.DccConfiguration("afPtDcc.dll", "RF1,RF2", afPt_DccCtrlExtAddrSource_t.afPt_DccCtrlExtAddrSourceContinuousCopy),
                 new HardwareConfiguration.SwitchControlConfiguration(false, "", ""), HardwareConfiguration.DefaultVstSelfCalMode, 5) };
             preferences.DutManagerConfigurations = new List<DutManagerConfiguration> { new DutManagerConfiguration("TwoDuts", "afPtDevice.dll", null, null,
-                new List<DutManagerConfiguration.DutConfiguration> { Dut("0", 11), Dut("1", 12) }) };
+                new List<DutManagerConfiguration.DutConfiguration> { Dut("0", 11, 1), Dut("1", 12, 2) }) };
             Execution(false, 0);
 
             XmlDocument structureDocument = new XmlDocument();
@@ -103,16 +103,16 @@ namespace Tests
             files.Dispose();
         }
 
-        private static DutManagerConfiguration.DutConfiguration Dut(string dccPort, int dutId)
+        private static DutManagerConfiguration.DutConfiguration Dut(string dccPort, int dutId, int psuId)
         {
             return new DutManagerConfiguration.DutConfiguration(new List<DutManagerConfiguration.DutPortConfiguration> {
-                new DutManagerConfiguration.DutPortConfiguration(dccPort, "0", afPt_DevicePortType_t.TDD) }, false, "DUT" + dutId, true, 0, true, dutId);
+                new DutManagerConfiguration.DutPortConfiguration(dccPort, "0", afPt_DevicePortType_t.TDD) }, false, "DUT" + dutId, true, psuId, true, dutId);
         }
 
-        private void Execution(bool enableRetry, uint retryDelay)
+        private void Execution(bool enableRetry, uint retryDelay, string psuControl = null)
         {
             preferences.ExecutionSettings = new ExecutionSettings(new ExecutionSettings.Configuration("StandIn", false), new ExecutionSettings.Configuration("TwoDuts", false),
-                null, null, true, false, false, 3, false, 1, enableRetry, 1, retryDelay, "", "", false);
+                psuControl == null ? null : new ExecutionSettings.Configuration(psuControl, false), null, true, false, false, 3, false, 1, enableRetry, 1, retryDelay, "", "", false);
         }
 
         /// <summary>
@@ -173,6 +173,40 @@ namespace Tests
             Start(1);
             Wait(() => aborted != null);
             Assert.Equal(new[] { "0: power 2.6 Pass 1", "1: power 2.7 Pass 1" }, Results());
+        }
+
+        [Fact]
+        public void AutoPsuControlAsksForEachDutsPowerAndACancelFailsThatDut()
+        {
+            preferences.PsuControlConfigurations = new List<PsuControlConfiguration> {
+                new PsuControlConfiguration("Manual", "PSUControlInterface.dll", "", true, 0, 0, 0),
+                new PsuControlConfiguration("ManualOff", "PSUControlInterface.dll", "", false, 0, 0, 0) };
+            List<ScreenResultWriter.DutContext> duts = new List<ScreenResultWriter.DutContext>();
+            screenResultWriter.NewDutContext += (sender, dut) => duts.Add(dut);
+            List<string> prompts = new List<string>();
+            Action<Form> answer = box =>
+            {
+                if (box.Text != "PSU Control" || box.DialogResult != DialogResult.None) return;
+                string prompt = Shared.Field<string>(box, "msgbox_text");
+                prompts.Add(prompt);
+                box.DialogResult = prompt == "Please apply power to DUT using PSU #2" ? DialogResult.Cancel : DialogResult.OK;
+            };
+
+            Execution(false, 0, "Manual");
+            Start(1);
+            Shared.Answering(() => Wait(() => aborted != null), answer);
+            Assert.Equal(new[] { "Please apply power to DUT using PSU #1", "Please remove power from DUT using PSU #1",
+                                 "Please apply power to DUT using PSU #2" }, prompts);
+            Assert.Equal(new[] { "0: power 2.6 Pass 1" }, Results());
+            Assert.Equal(new[] { Limits.LimitsResult.Pass, Limits.LimitsResult.Error }, duts.Select(d => d.GetResultStatus()).ToArray());
+            Assert.NotEqual(0, duts[1].DutStatus);
+
+            prompts.Clear();
+            Execution(false, 0, "ManualOff");
+            Start(1);
+            Shared.Answering(() => Wait(() => aborted != null), answer);
+            Assert.Empty(prompts);
+            Assert.Equal(new[] { "0: power 2.6 Pass 1", "1: power 2.7 Fail 1" }, Results());
         }
 
         [Fact]

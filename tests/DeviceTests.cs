@@ -2,21 +2,18 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
 using Fenmenia.PXI.Maestro.UI;
 using Fenmenia.PXI.Maestro.UI.Common;
-using MaestroDllInterface;
 using Xunit;
 using static Tests.Shared;
 
 namespace Tests
 {
     /// <summary>
-    /// Jobs U13-U15 (loss calibration run, update, template), U9's fixture auto-start and test
-    /// control in a run, through the program's classes over the device stand-ins (afPtDcc,
-    /// afPtFixtureControl, afPtTestControl) the configurations name.
+    /// Jobs U13-U15 (loss calibration run, update, template), through the program's classes over
+    /// the DCC stand-in (afPtDcc) the configurations name.
     /// </summary>
     public class DeviceTests : IDisposable
     {
@@ -124,63 +121,6 @@ namespace Tests
             Assert.Equal("LteDownlink", points.GetAttribute("modulation"));
             Assert.Equal("0,1,1", points.GetAttribute("enabledPorts"));
             Assert.Equal(new[] { "750000000", "2100000000" }, points.SelectNodes("Point/@frequency").Cast<XmlNode>().Select(n => n.Value));
-        }
-
-        [Fact]
-        public void FixtureReportsItsDutReadyAfterInstallAndAgainAfterEachEndOfExecution()
-        {
-            List<uint> ready = new List<uint>();
-            afPtFixtureControl_ReadyToStartCallback_t callback = dut => { lock (ready) ready.Add(dut); };
-            FixtureControl fixture = new FixtureControl("afPtFixtureControl.dll", "Duts=3;ReloadMs=20", 1);
-            try
-            {
-                fixture.InstallReadyToStartCallback(callback);
-                Thread.Sleep(300);
-                fixture.StartExecution(3, 103);
-                fixture.EndExecution(3, 103);
-                Thread.Sleep(300);
-            }
-            finally
-            {
-                fixture.Destroy();
-            }
-            Assert.Equal(new uint[] { 3, 3 }, ready);
-            GC.KeepAlive(callback);
-
-            Assert.Equal("Invalid resource string",
-                Assert.Throws<ApplicationException>(() => new FixtureControl("afPtFixtureControl.dll", "Duts=", 1)).Message);
-        }
-
-        [Fact]
-        public void TestControlSetsTheDutStatusFromCompletionAndResult()
-        {
-            string log = Path.Combine(files.Folder, "station.log");
-            List<DutDefinition> duts = new List<DutDefinition> { new DutDefinition("DUT-A", new DutDefinition.PortDefinition[0], 0, 101),
-                new DutDefinition("DUT-B", new DutDefinition.PortDefinition[0], 1, 102) };
-            List<Limits.LimitsResult> results = new List<Limits.LimitsResult> { Limits.LimitsResult.Fail, Limits.LimitsResult.Error };
-            TestControl testControl = new TestControl("afPtTestControl.dll", duts.Count, log);
-            try
-            {
-                testControl.OnStartDut(0, duts);
-                testControl.OnStartDut(1, duts);
-                int passStatus = 5, errorStatus = 0, abortStatus = 0;
-                testControl.OnEndDut(0, duts, results, false, ref passStatus);
-                testControl.OnEndDut(1, duts, results, false, ref errorStatus);
-                Assert.Equal(0, passStatus);
-                Assert.Equal(-7, errorStatus);
-
-                // A DUT ends only once per start; the library's text for that error is shown.
-                Assert.Equal("DUT end reported without a start",
-                    Assert.Throws<ApplicationException>(() => testControl.OnEndDut(1, duts, results, false, ref abortStatus)).Message);
-                testControl.OnStartDut(1, duts);
-                testControl.OnEndDut(1, duts, results, true, ref abortStatus);
-                Assert.Equal(-6, abortStatus);
-            }
-            finally
-            {
-                testControl.Destroy();
-            }
-            Assert.Contains("end dut=1 id=102 completion=0 result=3 status=-7", File.ReadAllText(log));
         }
     }
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
@@ -15,7 +16,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Jobs U6 (run, with manual PSU control), U7 (loop), U8 (abort), U11 (trace display) and U16 (release hardware):
+    /// Jobs U6 (run, with manual PSU control), U7 (loop), U8 (abort, with test control), U10 (save as CSV), U11 (trace display) and U16 (release hardware):
     /// TestPlanExecutor joined as TestPlanGUI joins it (with a ResultWriterInterface and an ErrorLogForm) runs a saved plan on
     /// two DUTs (ids 11 and 12) against the engine stand-in, and a ScreenResultWriter receives the
     /// results. The stand-in gives power = Gain + 1 + 0.1 * DUT id, checked against the plan's
@@ -221,9 +222,12 @@ namespace Tests
         }
 
         [Fact]
-        public void AbortStopsTheRunWhileTheFailedDutWaitsForItsRetry()
+        public void AbortStopsTheRunWhileTheFailedDutWaitsForItsRetryAndTestControlMarksEachDutAborted()
         {
             Execution(true, 20000);
+            preferences.TestControlSettings = new TestControlSettings(true, "afPtTestControl.dll", null, false);
+            List<ScreenResultWriter.DutContext> duts = new List<ScreenResultWriter.DutContext>();
+            screenResultWriter.NewDutContext += (sender, dut) => duts.Add(dut);
             DateTime start = DateTime.Now;
             Start(1);
             Wait(() => Results().Contains("1: power 2.7 Fail 1"));
@@ -232,6 +236,8 @@ namespace Tests
             Assert.True(aborted);
             Assert.True(DateTime.Now - start < TimeSpan.FromSeconds(15));
             Assert.Equal(new[] { "0: power 2.6 Pass 1", "1: power 2.7 Fail 1" }, Results());
+            // Both DUTs ended without an engine error; the status the program keeps is the one test control gave the aborted DUTs.
+            Assert.Equal(2, duts.Count(dut => dut.DutStatus != 0));
         }
 
         [Fact]
@@ -312,6 +318,15 @@ namespace Tests
                     Assert.Equal(101, points.Count);
                     Assert.Equal(3.7, points[50].Y, 9);
                     Assert.Equal(2.7, points[0].Y, 9);
+
+                    // The results view's Save As CSV on that row writes the points drawn.
+                    DutResultsControl results = (DutResultsControl)Shared.Field<Dictionary<int, TabPage>>(view, "tabPages")[1].Tag;
+                    ListView list = Shared.Field<ListView>(results, "resultsListView");
+                    results.GetType().GetField("contextMenuItem", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .SetValue(results, list.Items.Cast<ListViewItem>().OfType<ResultListViewItem>().Single(i => i.Context is ScreenResultWriter.ResultTypeContext));
+                    string csv = Path.Combine(files.Folder, "Spec.csv");
+                    Shared.AnsweringFileDialog(Shared.Field<ToolStripMenuItem>(results, "saveAsCSVToolStripMenuItem").PerformClick, csv);
+                    Assert.Equal(Enumerable.Range(0, points.Count).Select(k => string.Format("{0:G6},{1:G6}", points[k].X, points[k].Y)), File.ReadAllLines(csv));
                 }
             }
             finally

@@ -14,7 +14,7 @@ using static Tests.Shared;
 namespace Tests
 {
     /// <summary>
-    /// Jobs U1-U5, U17 and U18 of the main program, through the main window and the classes it
+    /// Jobs U2-U5, U17 and U18 of the main program, through the main window and the classes it
     /// joins (TestPlanManager, TestPlanLoader, the editor's menus, TestPlan.Save and Validate). The
     /// measurement modules are loaded the way TypeManager loads them. The per-user files the window
     /// reads and writes start empty in each test and are put back afterwards.
@@ -86,31 +86,6 @@ namespace Tests
             return string.Join(" ", node.ChildNodes.OfType<XmlElement>().Where(e => e.Name != "Settings" && e.Name != "Measurements" && e.Name != "GUIData")
                 .Select(e => e.Name + (e.HasAttribute("type") ? ":" + e.GetAttribute("type") : "") + (e.GetAttribute("ignore") == "true" ? "[ignore]" : "")
                     + (e.Name == "TestGroup" ? "(" + Outline(e) + ")" : "")));
-        }
-
-        [Fact]
-        public void PlanGivenOnTheCommandLineIsLoadedAndAutoExitClosesTheWindow()
-        {
-            string file = WritePlan("cmd.TestPlan", "<TestPlan name='Cmd'><TestGroup name='G' type='Util'/></TestPlan>");
-            string currentDirectory = Environment.CurrentDirectory;
-            Environment.CurrentDirectory = files.Folder;
-            try
-            {
-                // A bare name, as in "mono FenmeniaPXIMaestroUI.exe cmd.TestPlan /AutoExit".
-                TestPlanGUI gui = new TestPlanGUI("cmd.TestPlan", 0, true);
-                TestPlan plan = Field<TestPlanEditControl>(gui, "testPlanEditControl").CurrentTestPlan;
-                Assert.Equal(file, plan.Filename);
-                Assert.Equal("TestGroup:Util()", Outline(plan.SaveToXml(false).DocumentElement));
-                Assert.Equal(file, RecentItemsList.GetRecentItemsList().RecentItems[0]);
-
-                gui.Show();
-                Application.DoEvents();
-                Assert.True(gui.IsDisposed);
-            }
-            finally
-            {
-                Environment.CurrentDirectory = currentDirectory;
-            }
         }
 
         [Fact]

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using System.Xml;
 using Fenmenia.PXI.Maestro.UI;
 using Xunit;
 using static Tests.Shared;
@@ -11,10 +12,11 @@ using static Tests.Shared;
 namespace Tests
 {
     /// <summary>
-    /// Jobs U9 (production view) and U10 (results view) through a main window with the plan and run
-    /// configuration of ExecutionTests: the plan's test group type is added as a module's is (its
-    /// definition and the plans' child type for it), the window's preferences get the run
-    /// configuration (two DUTs, ids 11 and 12), and the plan is loaded from File › Recent Test Plans.
+    /// Jobs U1 (start switches), U9 (production view, fixture auto-start) and U10 (results view)
+    /// through a main window with the plan and run configuration of ExecutionTests: the plan's test
+    /// group type is added as a module's is (its definition and the plans' child type for it), the
+    /// window's preferences get the run configuration (two DUTs, ids 11 and 12), and the plan is
+    /// loaded from File › Recent Test Plans.
     /// The window is made after ExecutionTests' executor, so its own result writer is the one the
     /// engine writes to (the last one made). It is not shown while it runs, like views the user has
     /// not opened yet.
@@ -93,6 +95,43 @@ namespace Tests
                 .Invoke(Field<Button>(production, "resetButton"), new object[] { EventArgs.Empty }), DialogResult.Yes));
             Assert.Equal("", Field<Label>(production, "dutsTestedLabel").Text);
             Assert.Contains("<DUTCount tested=\"0\" passed=\"0\" />", File.ReadAllText(Path.Combine(TestPlanGUI.UserAppDataFolder, "DUTLog.xml")));
+        }
+
+        [Fact]
+        public void PingPongRunStartsEachDutGroupWhenTheFixtureReportsItReady()
+        {
+            XmlDocument settings = new XmlDocument();
+            settings.LoadXml("<ProductionMode EnablePingPongMode='true' NumDutGroups='2' UseAutoStart='true' " +
+                "FixtureControlDllName='afPtFixtureControl.dll'/>");
+            Field<UserPreferences>(gui, "userPreferences").ProductionModeSettings = new ProductionModeSettings(settings.DocumentElement);
+            Field<ToolStripMenuItem>(gui, "productionToolStripMenuItem").PerformClick();
+            ProductionExecutionControl production = Field<ProductionExecutionControl>(gui, "productionExecutionControl1");
+            production.OnStart();   // Start: the run waits for each DUT group to be started, by no one but the fixture here
+
+            List<ListView> lists = Field<List<ProductionDUTControl>>(production, "dutPanels").Select(p => (ListView)p.Controls.Find("listView1", true)[0]).ToList();
+            ExecutionTests.Wait(() => lists.All(l => l.Items.Count == 1));
+            Assert.Equal(new[] { "P|Pass", "P|Fail" }, lists.Select(l => Rows(l, i => true).Single()));
+            Field<TestPlanExecutor>(gui, "testPlanExecutor").AbortExecution();
+            ExecutionTests.Wait(() => aborted == true);
+        }
+
+        [Fact]
+        public void StartSwitchesLoadThePlanRunItTwiceAndCloseTheWindow()
+        {
+            run.preferences.Save(false);    // the window reads the two-DUT run configuration
+            string currentDirectory = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = Path.GetDirectoryName(run.plan.Filename);
+            try
+            {
+                // As "mono FenmeniaPXIMaestroUI.exe /TestPlan=Exec.TestPlan /AutoRun=2 /AutoExit": Main hands
+                // its command line on, and this returns once the window has closed.
+                Program.Execute(new[] { "FenmeniaPXIMaestroUI.exe", "/TestPlan=" + Path.GetFileName(run.plan.Filename), "/AutoRun=2", "/AutoExit" });
+            }
+            finally
+            {
+                Environment.CurrentDirectory = currentDirectory;
+            }
+            Assert.Contains("<DUTCount tested=\"4\" passed=\"2\">", File.ReadAllText(Path.Combine(TestPlanGUI.UserAppDataFolder, "DUTLog.xml")));
         }
 
         [Fact]

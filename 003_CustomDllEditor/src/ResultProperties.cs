@@ -117,8 +117,8 @@ namespace CustomDllEditor
                 propertyDescriptor.Attributes[typeof(BrowsableAttribute)];
 
                 // BrowsableAttribute and ReadOnlyAttribute expose no setters, so their private
-                // backing fields are written through reflection. If the field names ever differ,
-                // GetField returns null and the SetValue call throws.
+                // backing fields are written through reflection, under the names AttributeFieldNames
+                // gives for the running framework.
                 FieldInfo browseField = browse.GetType().GetField(AttributeFieldNames.Browsable, BindingFlags.IgnoreCase |
                                         BindingFlags.NonPublic | BindingFlags.Instance);
                 browseField.SetValue(browse, !trace);

@@ -29,8 +29,6 @@ static installed_t *find(const char *dllName)
 
 int InstallPsuStateCallback(const char *dllName, psuState_cb cb)
 {
-	if (!dllName)
-		return -1;
 	pthread_mutex_lock(&lock);
 	installed_t *i = find(dllName);
 	if (!i && (i = malloc(sizeof *i + strlen(dllName) + 1))) {
@@ -45,12 +43,12 @@ int InstallPsuStateCallback(const char *dllName, psuState_cb cb)
 }
 
 /* Asks for PSU psuIndex of dllName to be switched on or off: 1 when the operator did it, 0 when
-   refused, -1 when no callback is installed for dllName. */
+   refused or when no callback is installed for dllName. */
 int PSUControl_SetPsuState(const char *dllName, int psuIndex, int psuOn)
 {
 	pthread_mutex_lock(&lock);
-	installed_t *i = dllName ? find(dllName) : NULL;
+	installed_t *i = find(dllName);
 	psuState_cb cb = i ? i->cb : NULL;
 	pthread_mutex_unlock(&lock);
-	return cb ? cb(psuIndex, psuOn) != 0 : -1;
+	return cb && cb(psuIndex, psuOn);
 }

@@ -702,7 +702,7 @@ typedef struct {
 	Object o;
 	Dut* duts;
 	int dutCount;
-	void *dcc, *psu, *switchControl;   /* the assigned controls, as handles (never dereferenced) */
+	void *dcc, *psu, *switchControl;   /* the assigned controls, as handles (the PSU looked up by Find) */
 	int commsOpen;
 	int autoPsu;
 	int addressSource;
@@ -1332,7 +1332,7 @@ static int SwitchPsu(Run* run, int on)
 	double start = Now();
 	void* library = OpenLibrary(psu->dllPath);
 	int (*setState)(const char*, int, int) = library ? (int (*)(const char*, int, int))dlsym(library, "PSUControl_SetPsuState") : NULL;
-	int switched = setState && setState(psu->dllPath, run->dut->psuIndex, on) > 0;
+	int switched = setState && setState(psu->dllPath, run->dut->psuIndex, on);
 	if (library) dlclose(library);
 	m->dutControlTime += Now() - start;
 	if (!switched) run->errorCode = E_PSU;
@@ -1646,8 +1646,8 @@ int afPtCore_Sequencer_InstallProgressCallback(void* handle, ProgressCallback ca
 	return 0;
 }
 
-/* No instrument is measured (see the top), so the instruments and the PSU delays and retries below have no
-   effect: the functions only check their handle. */
+/* No instrument is measured (see the top), so the instruments and the PSU delays and retries below
+   have no effect: the functions only check their handle. */
 #define ACCEPT(object, function, ...) int function(void* handle, __VA_ARGS__) { object(handle); return 0; }
 
 ACCEPT(SEQUENCER, afPtCore_Sequencer_AssignDigitizerByResource, const char* resourceString, AFBOOL freqStdIsInternal, AFBOOL terminateFreqStd)

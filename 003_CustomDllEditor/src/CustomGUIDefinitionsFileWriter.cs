@@ -241,9 +241,11 @@ namespace CustomDllEditor
 							string resultTypeName = TypeConverter(result.TypeEnum);
 							// Characters outside [a-zA-Z0-9_] are stripped to make an identifier,
 							// so "Freq (Hz)" becomes "FreqHz". An empty or all-invalid display
-							// name leaves an empty identifier.
-							string indexName = InvalidVarNameChars.Replace(result.IndexDisplayName, "");
-							string secondaryIndexName = InvalidVarNameChars.Replace(result.SecondaryIndexDisplayName, "");
+							// name falls back to "Index" or "SecondaryIndex".
+							string indexName = InvalidVarNameChars.Replace(result.IndexDisplayName ?? "", "");
+							string secondaryIndexName = InvalidVarNameChars.Replace(result.SecondaryIndexDisplayName ?? "", "");
+							if (indexName.Length == 0) indexName = "Index";
+							if (secondaryIndexName.Length == 0) secondaryIndexName = "SecondaryIndex";
 							string secondaryIndexTypeName = TypeConverter(result.SecondaryIndexTypeEnum);
 
 							StringBuilder sb = new StringBuilder();

@@ -1047,7 +1047,7 @@ namespace CustomDllEditor
 				Boolean wasModified = configFile.IsModified;
 				try
 				{
-					using (FileStream fs = new FileStream(openFileDialog.FileName, FileMode.Open))
+					using (FileStream fs = new FileStream(openFileDialog.FileName, FileMode.Open, FileAccess.Read))
 					{
 						XmlSerializer xmlSerializer = new XmlSerializer(typeof(CustomMeasModuleXML));
 						configFile = (CustomMeasModuleXML) xmlSerializer.Deserialize(fs);

@@ -469,6 +469,7 @@ namespace Fenmenia.PXI.Maestro.UI
 
         private void saveButton_Click(object sender, EventArgs e)
         {
+            SelectData(true);
             if (saveFrequencyListFileDialog.ShowDialog() != DialogResult.OK)
                 return;
 
@@ -477,7 +478,7 @@ namespace Fenmenia.PXI.Maestro.UI
             {
                 sw = new StreamWriter(saveFrequencyListFileDialog.FileName);
                 // Writes one line per frequency as modulation,direction,Hz. For example, 2.4e9 is
-                // written as "2.400000E+009". This is the format loadListButton_Click reads back.
+                // written as "2.4000000000000000E+009". This is the format loadListButton_Click reads back.
                 foreach (DccCalModulationType standard in Enum.GetValues(typeof(DccCalModulationType)))
                 {
                     foreach (DccCalDirection direction in Enum.GetValues(typeof(DccCalDirection)))
@@ -486,7 +487,7 @@ namespace Fenmenia.PXI.Maestro.UI
                         foreach (double q in td.Frequencies)
                         {
                             double frequency = (double)q;
-                            sw.WriteLine(string.Format("{0},{1},{2:E}", standard, direction, frequency));
+                            sw.WriteLine(string.Format("{0},{1},{2:E16}", standard, direction, frequency));
                         }
                     } 
                 }

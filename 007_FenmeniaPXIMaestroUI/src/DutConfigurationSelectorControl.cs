@@ -198,7 +198,9 @@ namespace Fenmenia.PXI.Maestro.UI
         {
             DutConfiguration dutConfiguration = (DutConfiguration)dutManagerComboBox.SelectedItem;
             userPreferences.UpdateExecutionDutManagerConfiguration(dutConfiguration.Configuration, dutConfiguration.IsSystemConfiguration);
+            this.currentDutConfiguration = dutConfiguration;
             UpdateToolTip();
+            OnConfigurationChanged();
         }
 
         /// <summary>

@@ -516,9 +516,12 @@ namespace Fenmenia.PXI.Maestro.UI
 
                 var attribute3 = document.CreateAttribute("ResourceString");
                 // resourceString is null when the ResourceString attribute was missing on load,
-                // and calling ToString on it then throws.
-                attribute3.Value = resourceString.ToString();
-                node.Attributes.Append(attribute3);
+                // and the attribute is then left out.
+                if (resourceString != null)
+                {
+                    attribute3.Value = resourceString;
+                    node.Attributes.Append(attribute3);
+                }
                 if (hasPsuId)
                 {
                     attribute3 = document.CreateAttribute("PsuIndex");

@@ -105,7 +105,7 @@ namespace Fenmenia.PXI.Maestro.UI
                 }
             }
             // update the currently-selected configurations (based on the UserPreferences object)
-            ExecutionSettings executionSettings = userPreferences.ExecutionSettings;
+            ExecutionSettings executionSettings = (userPreferences != null) ? userPreferences.ExecutionSettings : null;
             // use names rather than object references - so as not to client dependent upon whether we used system or user-specific configs
             if (executionSettings != null)
             {

@@ -697,10 +697,10 @@ namespace Fenmenia.PXI.Maestro.UI
                 resource = XmlHelper.GetAttributeString(node, "ResourceString");
                 if (resource == null) AddError(configurationName, node, "ResourceString not defined", errorLog);
 
-                // The object is built when UseSwitchControl is "true" even if a path or resource
-                // string is missing, so an enabled switch controller can carry null strings. When
-                // the flag is off, both strings must be present, or the method returns null.
-                if (useSw || ((dllPath != null) && (resource != null))) return new SwitchControlConfiguration(useSw, dllPath, resource);
+                // The object is built when UseSwitchControl is not "true" even if a path or resource
+                // string is missing, so a disabled switch controller can carry null strings. When
+                // the flag is on, both strings must be present, or the method returns null.
+                if (!useSw || ((dllPath != null) && (resource != null))) return new SwitchControlConfiguration(useSw, dllPath, resource);
                 else return null;
             }
             #endregion

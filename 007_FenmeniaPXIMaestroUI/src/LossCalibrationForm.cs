@@ -175,7 +175,7 @@ namespace Fenmenia.PXI.Maestro.UI
 
                 if (!selectionMatched)
                 {
-                    if (userPreferences.ExecutionSettings != null)
+                    if (userPreferences != null && userPreferences.ExecutionSettings != null)
                     {
                         ExecutionSettings.Configuration selectedHardwareConfig = userPreferences.ExecutionSettings.HardwareConfiguration;
                         if (selectedHardwareConfig != null)
@@ -499,7 +499,10 @@ namespace Fenmenia.PXI.Maestro.UI
             List<double> frequencyTable;
             List<List<double>> lossTable;
 
-            LoadCsvFile(filename, out frequencyTable, out lossTable);
+            if (!LoadCsvFile(filename, out frequencyTable, out lossTable))
+            {
+                return;
+            }
 
             // Remove existing points from the list view
             lossListView.Items.Clear();
@@ -702,7 +705,7 @@ namespace Fenmenia.PXI.Maestro.UI
             if (resourceStrings.Length > 2)
             {
                 Connections = resourceStrings[1];
-                for (int i = 2; i < resourceStrings.Length - 2; i++)
+                for (int i = 2; i < resourceStrings.Length - 1; i++)
                 {
                     Connections = Connections + ";" + resourceStrings[i];
                 }

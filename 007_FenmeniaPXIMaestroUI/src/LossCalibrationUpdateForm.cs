@@ -1052,7 +1052,10 @@ namespace Fenmenia.PXI.Maestro.UI
 		{
             List<double> frequencyTable;
             List<List<double>> lossTable;
-            LoadCsvFile(filename, out frequencyTable, out lossTable);
+            if (!LoadCsvFile(filename, out frequencyTable, out lossTable))
+            {
+                return;
+            }
             // An import replaces every row already in the list rather than appending to it.
             lossListView.Items.Clear();
             for (int i = 0; i < frequencyTable.Count; i++)

@@ -146,7 +146,7 @@ namespace Fenmenia.PXI.Maestro.UI
                         // A single "all measurements" tag applies its settings to every child;
                         // passing false rather than true to LoadMeasurementNode marks that it came
                         // from the shared tag and not a per-measurement one.
-                        if (measurementsDefinition.IsAllMeasurementsString(measId))
+                        if (measurementsDefinition != null && measurementsDefinition.IsAllMeasurementsString(measId))
                         {
                             foreach (KeyValuePair<string, MeasurementNode> pair in measurementNodes)
                             {

@@ -50,14 +50,14 @@ namespace Fenmenia.PXI.Maestro.UI
                                 data = splitArg[0x01];
                             else
                                 data = null;
-                            // A repeated key, or a second bare argument, makes Dictionary.Add
-                            // throw at startup.
-                            argumentsTable.Add(splitArg[0x00].ToLower(), data); // There will be no corresponding data if there is only a flag -
+                            // A repeated key, or a second bare argument, replaces the
+                            // earlier value.
+                            argumentsTable[splitArg[0x00].ToLower()] = data; // There will be no corresponding data if there is only a flag -
                         }
                     }
                     else
                     {
-                        argumentsTable.Add(defaultKeyword.ToLower(), i);
+                        argumentsTable[defaultKeyword.ToLower()] = i;
                     }
                 }
             }

@@ -195,7 +195,7 @@ namespace Fenmenia.PXI.Maestro.UI
 			duts.Add(dut);
 
 			int dutIndex = dut.DutIndex;
-			ShowTabPage(dutIndex, true);
+			ShowTabPage(dutIndex, false);
 		}
 
 		delegate void CloseDutContextDelegate(object sender, ScreenResultWriter.DutContext dut);

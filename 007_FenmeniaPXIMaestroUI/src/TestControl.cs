@@ -470,10 +470,13 @@ namespace Fenmenia.PXI.Maestro.UI {
             public int OnStartDut(int dutIndex)
             {
                 // Create AbstractTestControl function table
+                afPtResultWriter_OnStart_GetDutId getDutId = OnStart_GetDutId;
+                afPtResultWriter_OnStart_GetDutResourceStringLength getDutResourceStringLength = OnStart_GetDutResourceStringLength;
+                afPtResultWriter_OnStart_GetDutResourceString getDutResourceString = OnStart_GetDutResourceString;
                 AbstractTestControlOnStartFunctionTable_t AbstractTestControlOnStartTable = new AbstractTestControlOnStartFunctionTable_t(
-                      OnStart_GetDutId,
-                      OnStart_GetDutResourceStringLength,
-                      OnStart_GetDutResourceString);
+                      getDutId,
+                      getDutResourceStringLength,
+                      getDutResourceString);
 
                 // Pin AbstractTestControlOnStartTable
                 GCHandle FunctionTableHandle = GCHandle.Alloc(AbstractTestControlOnStartTable, GCHandleType.Pinned);
@@ -486,7 +489,18 @@ namespace Fenmenia.PXI.Maestro.UI {
 
                 /* Get the address of the pinned AbstractTestControlOnStartStruct */
                 IntPtr CallbackHandle = AbstractTestControlOnStartStructHandle.AddrOfPinnedObject();
-                return loader.afPtTestControl_OnStartDut(handle, dutIndex, CallbackHandle);
+                try
+                {
+                    return loader.afPtTestControl_OnStartDut(handle, dutIndex, CallbackHandle);
+                }
+                finally
+                {
+                    AbstractTestControlOnStartStructHandle.Free();
+                    FunctionTableHandle.Free();
+                    GC.KeepAlive(getDutId);
+                    GC.KeepAlive(getDutResourceStringLength);
+                    GC.KeepAlive(getDutResourceString);
+                }
             }
 
             public int OnEndDut(int dutIndex, List<Limits.LimitsResult> limitsResults, bool aborted, ref int dutStatus)
@@ -498,11 +512,15 @@ namespace Fenmenia.PXI.Maestro.UI {
                 this.dutStatus = dutStatus;
 
                 // Create AbstractTestControl function table
+                afPtResultWriter_OnEnd_GetCompletionStatus getCompletionStatus = OnEnd_GetCompletionStatus;
+                afPtResultWriter_OnEnd_GetResultStatus getResultStatus = OnEnd_GetResultStatus;
+                afPtResultWriter_OnEnd_SetResultStatus setResultStatus = OnEnd_SetResultStatus;
+                afPtResultWriter_OnEnd_SetDutStatus setDutStatus = OnEnd_SetDutStatus;
                 AbstractTestControlOnEndFunctionTable_t AbstractTestControlOnEndTable = new AbstractTestControlOnEndFunctionTable_t(
-                    OnEnd_GetCompletionStatus,
-                    OnEnd_GetResultStatus,
-                    OnEnd_SetResultStatus,
-                    OnEnd_SetDutStatus);
+                    getCompletionStatus,
+                    getResultStatus,
+                    setResultStatus,
+                    setDutStatus);
                 
                 // Pin AbstractTestControlOnEndTable 
                 GCHandle FunctionTableHandle = GCHandle.Alloc(AbstractTestControlOnEndTable, GCHandleType.Pinned);
@@ -513,7 +531,20 @@ namespace Fenmenia.PXI.Maestro.UI {
                 /* Get the address of the pinned AbstractTestControlOnEndStruct*/
                 IntPtr CallbackHandle = AbstractTestControlOnEndStructHandle.AddrOfPinnedObject();
 
-                int status = loader.afPtTestControl_OnEndDut(handle, dutIndex, CallbackHandle);
+                int status;
+                try
+                {
+                    status = loader.afPtTestControl_OnEndDut(handle, dutIndex, CallbackHandle);
+                }
+                finally
+                {
+                    AbstractTestControlOnEndStructHandle.Free();
+                    FunctionTableHandle.Free();
+                    GC.KeepAlive(getCompletionStatus);
+                    GC.KeepAlive(getResultStatus);
+                    GC.KeepAlive(setResultStatus);
+                    GC.KeepAlive(setDutStatus);
+                }
 
                 // Copies back any value the library set through SetDutStatus. If it never calls
                 // that function, the caller's value comes back unchanged.

@@ -760,7 +760,7 @@ namespace Fenmenia.PXI.Maestro.UI
             }
 
             // save user properties
-            if ((userProperties != null && userProperties.UserProperties.Length > 0) || version != null)
+            if ((userProperties != null && userProperties.UserProperties != null && userProperties.UserProperties.Length > 0) || version != null)
             {
                 XmlElement guiDataNode = document.CreateElement("GUIData");
                 me.AppendChild(guiDataNode);

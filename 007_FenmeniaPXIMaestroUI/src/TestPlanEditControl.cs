@@ -712,7 +712,8 @@ namespace Fenmenia.PXI.Maestro.UI
         /// </summary>
         private bool IsDropValid(TestPlanNodeBase node, TestPlanNodeBase dropNode, InsertMode mode, bool copyNode)
         {
-            if (this.executing)
+            // A move may not place a node anywhere inside its own subtree.
+            if (this.executing || (!copyNode && this.IsDescendantOf(node, dropNode)))
             {
                 return false;
             }
@@ -788,6 +789,19 @@ namespace Fenmenia.PXI.Maestro.UI
             }
 
             return isValid;
+        }
+
+        private bool IsDescendantOf(TestPlanNodeBase node, TestPlanNodeBase ancestor)
+        {
+            for (TestPlanNodeBase current = node == null ? null : node.ParentNode; current != null; current = current.ParentNode)
+            {
+                if (current == ancestor)
+                {
+                    return true;
+                }
+            }
+
+            return false;
         }
 
         private void onAddItemClicked(object sender, EventArgs args)
@@ -1079,16 +1093,17 @@ namespace Fenmenia.PXI.Maestro.UI
 
         private void PropertyGridContextMenu_Opening(object sender, CancelEventArgs e)
         {
-            GridItem selected = this.testElementPropertyGrid.SelectedGridItem;
+            PropertyGrid grid = this.propertyGridContextMenu.SourceControl as PropertyGrid ?? this.testElementPropertyGrid;
+            GridItem selected = grid.SelectedGridItem;
             bool enableReset = false;
             if (selected != null && selected.PropertyDescriptor != null)
             {
                 PropertyDescriptor descriptor = selected.PropertyDescriptor;
                 // With several objects selected, the array itself is passed as the component.
-                object component = this.testElementPropertyGrid.SelectedObjects;
-                if (this.testElementPropertyGrid.SelectedObjects.Length == 1)
+                object component = grid.SelectedObjects;
+                if (grid.SelectedObjects.Length == 1)
                 {
-                    component = this.testElementPropertyGrid.SelectedObjects[0];
+                    component = grid.SelectedObjects[0];
                 }
 
                 enableReset = descriptor.CanResetValue(this.GetParentPropertyValue(selected, component));
@@ -1116,8 +1131,9 @@ namespace Fenmenia.PXI.Maestro.UI
 
         private void ResetToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            this.testElementPropertyGrid.ResetSelectedProperty();
-            this.testElementPropertyGrid.Refresh();
+            PropertyGrid grid = this.propertyGridContextMenu.SourceControl as PropertyGrid ?? this.testElementPropertyGrid;
+            grid.ResetSelectedProperty();
+            grid.Refresh();
         }
 
         /// <summary>
@@ -1395,16 +1411,16 @@ namespace Fenmenia.PXI.Maestro.UI
                 {
                     this.DoCopy(selectedNode);
                 }
-                else if (e.KeyCode == Keys.V)
+                else if (e.KeyCode == Keys.V && this.IsPasteValid(selectedNode, InsertMode.InsertBefore))
                 {
                     this.DoPaste(selectedNode, InsertMode.InsertBefore);
                 }
-                else if (e.KeyCode == Keys.X)
+                else if (e.KeyCode == Keys.X && this.IsCutValid(selectedNode))
                 {
                     this.DoDelete(selectedNode, true);
                 }
             }
-            else if (!e.Alt && e.KeyCode == Keys.Delete)
+            else if (!e.Alt && e.KeyCode == Keys.Delete && this.IsDeleteValid(selectedNode))
             {
                 this.DoDelete(selectedNode, false);
             }

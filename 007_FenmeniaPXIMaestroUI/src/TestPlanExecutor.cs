@@ -1268,6 +1268,7 @@ namespace Fenmenia.PXI.Maestro.UI
                 lock (dutGroupSyncObject)
                 {
                     dutInitialisingList.Remove(group);
+                    dutAbortInitialisationList.Remove(group);
                 }
 
                 DisplayExecutionException(exception, group);
@@ -2002,6 +2003,13 @@ namespace Fenmenia.PXI.Maestro.UI
                                 Thread.Sleep(100);
                             }
 
+                            executionMutex.WaitOne();
+                            if (executionState == ExecutionState.Waiting)
+                            {
+                                executionState = ExecutionState.Executing;
+                            }
+                            executionMutex.ReleaseMutex();
+
                             ReportProgress("Initializing DUT Communications...", -1);
                             DisplayDutStatus(group.EnabledDuts, ProductionDUTControl.DutTestStatus.InitialisingComms);
                             group.InitComms(null);
@@ -2463,6 +2471,10 @@ namespace Fenmenia.PXI.Maestro.UI
                     {
                         currentDutGroups[groupIndex].DutManager.DestroyObject();
                         currentDutGroups[groupIndex] = newGroup;
+                    }
+                    else
+                    {
+                        newGroup.DutManager.DestroyObject();
                     }
                  }
                 else

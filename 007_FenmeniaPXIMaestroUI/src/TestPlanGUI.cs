@@ -1553,6 +1553,11 @@ namespace Fenmenia.PXI.Maestro.UI
         /// </summary>
         void RunTestPlan(int loopCount, double delay, bool allowPingPongMode)
         {
+            if (testPlan == null)
+            {
+                return;
+            }
+
             errorLogForm.Clear();
 
             if (!testPlan.Validate(errorLogForm))

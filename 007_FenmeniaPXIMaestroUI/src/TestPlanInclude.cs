@@ -251,7 +251,9 @@ namespace Fenmenia.PXI.Maestro.UI
 
             public override TestPlanNodeBase CreateNew(TestPlanNodeBase parent, UserPreferences userPreferences)
             {
-                return new TestPlanInclude(Structure);
+                TestPlanInclude include = new TestPlanInclude(Structure);
+                include.userPreferences = userPreferences;
+                return include;
             }
 
             public override bool CanCreate

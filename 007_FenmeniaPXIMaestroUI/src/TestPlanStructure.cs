@@ -511,7 +511,7 @@ namespace Fenmenia.PXI.Maestro.UI
                 {
                     // Results are resolved after all of them are parsed, so master, reference and
                     // pass-fail trace names can refer to results declared later.
-                    result.ResolveTypes(measurements.Measurements, results);
+                    result.ResolveTypes(measurements != null ? measurements.Measurements : new List<MeasurementDefinition>(), results);
                 }
             }
 
@@ -566,7 +566,7 @@ namespace Fenmenia.PXI.Maestro.UI
                 {
                     // Extension results resolve against the full results list, so trace names may
                     // refer to both original and extension results.
-                    result.ResolveTypes(measurements.Measurements, results);
+                    result.ResolveTypes(measurements != null ? measurements.Measurements : new List<MeasurementDefinition>(), results);
                 }
             }
 

@@ -133,9 +133,9 @@ namespace Fenmenia.PXI.Maestro.UI
                 this.Checked = seChecked;
             }
 
-            // Only the direct parent's model flag is read; deeper ancestors work through
+            // Only the direct parent's displayed grey state is read; deeper ancestors work through
             // recursion, since a greyed parent repaints its children.
-            if (parentNode != null && parentNode.Node.IsGrayed == true)
+            if (parentNode != null && parentNode.isGrayed == true)
             {
                 seGrayed = true;
             }

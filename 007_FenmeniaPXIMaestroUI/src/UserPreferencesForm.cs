@@ -63,6 +63,9 @@ namespace Fenmenia.PXI.Maestro.UI
 
             this.config = config;
 
+            // Closing the dialog by any way other than OK puts back the sections captured below.
+            FormClosing += (sender, e) => { if (DialogResult != DialogResult.OK) cancelButton_Click(sender, e); };
+
             // The Tag links each page to its Tabs value; LastTab is read back from it. Tab order
             // in the control differs from the enum order, with Execution last, so page indexes
             // cannot be used instead.

@@ -1304,16 +1304,15 @@ namespace Fenmenia.PXI.Maestro.UI
 
             string resourceString = hardwareConfiguration.Dcc.ResourceString;
             // The first ';' field is the logical name. invalidLocations stays null unless there
-            // are more than two fields. It starts with the second field, and the loop only adds
-            // fields up to index Length - 3. For example, "L;B;C" gives "B" and "L;B;C;D;E" gives
-            // "B;C".
+            // are more than two fields. It holds every field between the first and the last. For
+            // example, "L;B;C" gives "B" and "L;B;C;D;E" gives "B;C;D".
             string[] parameters = resourceString.Split(';');
             string logicalName = parameters[0];
             string invalidLocations = null;
             if (parameters.Length > 2)
             {
                 invalidLocations = parameters[1];
-                for (int i = 2; i < parameters.Length - 2; i++)
+                for (int i = 2; i < parameters.Length - 1; i++)
                 {
                     invalidLocations += ";" + parameters[i];
                 }

@@ -928,12 +928,11 @@ namespace Fenmenia.PXI.Maestro.UI
             }
 
             // check user properties
-            if (this.userProperties != null)
+            if (this.userProperties != null && this.userProperties.UserProperties != null)
             {
                 List<string> resultNames = new List<string>();
                 List<string> displayTexts = new List<string>();
 
-                // A wrapper holding a null array would throw here.
                 foreach (UserResultProperty prop in this.userProperties.UserProperties)
                 {
                     if (resultNames.Contains(prop.ResultName))

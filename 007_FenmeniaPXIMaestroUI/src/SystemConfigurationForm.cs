@@ -41,6 +41,9 @@ namespace Fenmenia.PXI.Maestro.UI
 
             this.config = config;
 
+            // Closing the dialog by any way other than OK puts back the lists captured below.
+            FormClosing += (sender, e) => { if (DialogResult != DialogResult.OK) cancelButton_Click(sender, e); };
+
             // Values in config when the dialog opened, kept so Cancel can put them back.
             savedHardwareConfiguration = config.HardwareConfigurations;
             savedDutManagerConfiguration = config.DutManagerConfigurations;

@@ -91,6 +91,14 @@ namespace Tests
                 form.Controls.Find("outputFileTextBox", true)[0].Text = output;
                 form.Controls.Find("dutCableLossTextBox", true)[0].Text = "0.3,0.2";
                 ((CheckBox)form.Controls.Find("useLossAsOffsetCheckBox", true)[0]).Checked = true;
+
+                // A DUT cable loss file with a bad value leaves the loss table as the last import gave it.
+                ((RadioButton)form.Controls.Find("variableCableLossRadioButton", true)[0]).Checked = true;
+                Button import = (Button)form.Controls.Find("importButton", true)[0];
+                AnsweringFileDialog(import.PerformClick, Write("loss.csv", "900000000,0.3,0.2\n"));
+                AnsweringFileDialog(import.PerformClick, Write("bad.csv", "1000000000,0.1,0.1\n2000000000,x,0.1\n"));
+                Assert.Equal(new[] { "900000000" }, ((ListView)form.Controls.Find("lossListView", true)[0]).Items.Cast<ListViewItem>().Select(i => i.Text));
+                ((RadioButton)form.Controls.Find("fixedCableLossRadioButton", true)[0]).Checked = true;
                 AnsweringMessageBoxes(((Button)form.Controls.Find("startButton", true)[0]).PerformClick);
             }
 

@@ -120,11 +120,11 @@ namespace Tests
         /// <summary>
         /// Starts the run as the Run and Loop commands do.
         /// </summary>
-        private void Start(int loopCount)
+        private void Start(int loopCount, double delaySeconds = 0)
         {
             aborted = null;
             results.Clear();
-            executor.StartExecution(plan, new List<TestPlan> { plan }, preferences, new SystemConfiguration(null), screenResultWriter, loopCount, TimeSpan.Zero, false);
+            executor.StartExecution(plan, new List<TestPlan> { plan }, preferences, new SystemConfiguration(null), screenResultWriter, loopCount, TimeSpan.FromSeconds(delaySeconds), false);
         }
 
         /// <summary>
@@ -239,6 +239,15 @@ namespace Tests
             Assert.Equal(new[] { "0: power 2.6 Pass 1", "1: power 2.7 Fail 1" }, Results());
             // Both DUTs ended without an engine error; the status the program keeps is the one test control gave the aborted DUTs.
             Assert.Equal(2, duts.Count(dut => dut.DutStatus != 0));
+
+            // A loop with a delay between its runs: an abort during the second run stops that run too.
+            Execution(true, 3000);
+            Start(2, 0.2);
+            Wait(() => Results().Contains("1: power 2.7 Fail 2"));
+            executor.AbortExecution();
+            Wait(() => aborted != null);
+            Assert.True(aborted);
+            Assert.Equal(new[] { "0: power 2.6 Pass 1", "0: power 2.6 Pass 2", "1: power 2.7 Fail 1", "1: power 2.7 Fail 1", "1: power 2.7 Fail 2" }, Results());
         }
 
         [Fact]

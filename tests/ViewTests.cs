@@ -123,9 +123,10 @@ namespace Tests
             Environment.CurrentDirectory = Path.GetDirectoryName(run.plan.Filename);
             try
             {
-                // As "mono FenmeniaPXIMaestroUI.exe /TestPlan=Exec.TestPlan /AutoRun=2 /AutoExit": Main hands
-                // its command line on, and this returns once the window has closed.
-                Program.Execute(new[] { "FenmeniaPXIMaestroUI.exe", "/TestPlan=" + Path.GetFileName(run.plan.Filename), "/AutoRun=2", "/AutoExit" });
+                // As "mono FenmeniaPXIMaestroUI.exe /TestPlan=Exec.TestPlan /AutoRun /AutoRun=2 /AutoExit": Main
+                // hands its command line on, a switch given twice takes its last value, and this returns once
+                // the window has closed.
+                Program.Execute(new[] { "FenmeniaPXIMaestroUI.exe", "/TestPlan=" + Path.GetFileName(run.plan.Filename), "/AutoRun", "/AutoRun=2", "/AutoExit" });
             }
             finally
             {

@@ -16,7 +16,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Jobs E1 to E5 of the Custom DLL Configuration Editor through its main form, model and
+    /// The jobs of the Custom DLL Configuration Editor through its main form, model and
     /// writers, on one module details file with an enumeration, settings, measurements and
     /// plain, double-indexed and trace results.
     /// </summary>

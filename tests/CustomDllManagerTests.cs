@@ -10,7 +10,7 @@ using static Tests.Shared;
 namespace Tests
 {
     /// <summary>
-    /// Jobs M1-M5 of the Custom DLL Registration Manager through RegistryModule and MainForm's own
+    /// The jobs of the Custom DLL Registration Manager through RegistryModule and MainForm's own
     /// handlers; its dialogs are answered as a user would. Each test deletes the module subkeys it
     /// writes. Names are lower case because Mono's registry store lists subkeys in lower case.
     /// Runs alone, so that no other test's dialog answerer meets these dialogs, nor this one theirs.

@@ -12,7 +12,7 @@ using static Tests.Shared;
 namespace Tests
 {
     /// <summary>
-    /// Jobs U13-U15 (loss calibration run, update, template), through the program's classes over
+    /// Loss calibration run, update and template, through the program's classes over
     /// the DCC stand-in (afPtDcc) the configurations name.
     /// </summary>
     public class DeviceTests : IDisposable

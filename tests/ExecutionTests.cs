@@ -16,8 +16,8 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Jobs U6 (run, with manual PSU control), U7 (loop), U8 (abort, with test control), U10 (save as
-    /// CSV), U11 (trace display) and U16 (release hardware):
+    /// Run (with manual PSU control), loop, abort (with test control), save as CSV, trace display and
+    /// release hardware:
     /// TestPlanExecutor joined as TestPlanGUI joins it (with a ResultWriterInterface and an ErrorLogForm) runs a saved plan on
     /// two DUTs (ids 11 and 12) against the engine stand-in, and a ScreenResultWriter receives the
     /// results. The stand-in gives power = Gain + 1 + 0.1 * DUT id, checked against the plan's

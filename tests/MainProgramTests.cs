@@ -14,7 +14,7 @@ using static Tests.Shared;
 namespace Tests
 {
     /// <summary>
-    /// Jobs U2-U5, U17 and U18 of the main program, through the main window and the classes it
+    /// The editing jobs of the main program, through the main window and the classes it
     /// joins (TestPlanManager, TestPlanLoader, the editor's menus, TestPlan.Save and Validate). The
     /// measurement modules are loaded the way TypeManager loads them. The per-user files the window
     /// reads and writes start empty in each test and are put back afterwards.

@@ -12,7 +12,7 @@ using static Tests.Shared;
 namespace Tests
 {
     /// <summary>
-    /// Jobs U1 (start switches), U9 (production view, fixture auto-start) and U10 (results view)
+    /// Start switches, production view (with fixture auto-start) and results view
     /// through a main window with the plan and run configuration of ExecutionTests: the plan's test
     /// group type is added as a module's is (its definition and the plans' child type for it), the
     /// window's preferences get the run configuration (two DUTs, ids 11 and 12), and the plan is

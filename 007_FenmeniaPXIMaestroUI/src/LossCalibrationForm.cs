@@ -711,10 +711,10 @@ namespace Fenmenia.PXI.Maestro.UI
                 }
             }
 
-            bool sigGenRfEnableInternalRef = (hardwareConfiguration.Digitizer.FrequencyStandard == Common.FrequencyStandard.Internal);
-            bool digitizerRfEnableInternalRef = (hardwareConfiguration.SignalGenerator.FrequencyStandard == Common.FrequencyStandard.Internal);
+            bool digitizerRfEnableInternalRef = (hardwareConfiguration.Digitizer.FrequencyStandard == Common.FrequencyStandard.Internal);
+            bool sigGenRfEnableInternalRef = (hardwareConfiguration.SignalGenerator.FrequencyStandard == Common.FrequencyStandard.Internal);
 
-            bool digitizerSigGenRfTerminateRef = hardwareConfiguration.Digitizer.TerminateFrequencyStandard;
+            bool digitizerRfTerminateRef = hardwareConfiguration.Digitizer.TerminateFrequencyStandard;
             bool sigGenRfTerminateRef = hardwareConfiguration.SignalGenerator.TerminateFrequencyStandard;
 
             // The progress form is created once and reused on later runs. It is only hidden, never
@@ -734,7 +734,7 @@ namespace Fenmenia.PXI.Maestro.UI
                 // Calibrate runs synchronously on the UI thread, so this form does not respond
                 // until it returns. Progress is shown only through ProgressCallback.
                 Fenmenia.PXI.Maestro.UI.LossCalibration calibrator = new Fenmenia.PXI.Maestro.UI.LossCalibration();
-                calibrator.Calibrate(dccDllPath, hardwareConfiguration.Digitizer.LoResourceString, hardwareConfiguration.Digitizer.RfResourceString, hardwareConfiguration.SignalGenerator.LoResourceString, hardwareConfiguration.SignalGenerator.RfResourceString, portSetMap, Connections, templateFileTextBox.Text, outputFileTextBox.Text, sigGenRfEnableInternalRef ? Common.AFBOOL.True : Common.AFBOOL.False, digitizerSigGenRfTerminateRef ? Common.AFBOOL.True : Common.AFBOOL.False, digitizerRfEnableInternalRef ? Common.AFBOOL.True : Common.AFBOOL.False, sigGenRfTerminateRef ? Common.AFBOOL.True : Common.AFBOOL.False, dutPortLoss, calibrationLosses, 0.0, 0.0, 0.0, calibrationLossFrequencyTable.ToArray(), calibrationLossTable.ToArray(), extrapolateDutCableLossCheckBox.Checked, updateSigGenSystemOffsets, 0.0, sigGenOffsetFrequencyTable.ToArray(), sigGenOffsetTable.ToArray(), extrapolateSigGenOffsetsCheckBox.Checked, updateDigitizerSystemOffsets, 0.0, digitizerOffsetFrequencyTable.ToArray(), digitizerOffsetTable.ToArray(), extrapolateDigitizerOffsetsCheckBox.Checked, ProgressCallback);
+                calibrator.Calibrate(dccDllPath, hardwareConfiguration.Digitizer.LoResourceString, hardwareConfiguration.Digitizer.RfResourceString, hardwareConfiguration.SignalGenerator.LoResourceString, hardwareConfiguration.SignalGenerator.RfResourceString, portSetMap, Connections, templateFileTextBox.Text, outputFileTextBox.Text, digitizerRfEnableInternalRef ? Common.AFBOOL.True : Common.AFBOOL.False, digitizerRfTerminateRef ? Common.AFBOOL.True : Common.AFBOOL.False, sigGenRfEnableInternalRef ? Common.AFBOOL.True : Common.AFBOOL.False, sigGenRfTerminateRef ? Common.AFBOOL.True : Common.AFBOOL.False, dutPortLoss, calibrationLosses, 0.0, 0.0, 0.0, calibrationLossFrequencyTable.ToArray(), calibrationLossTable.ToArray(), extrapolateDutCableLossCheckBox.Checked, updateSigGenSystemOffsets, 0.0, sigGenOffsetFrequencyTable.ToArray(), sigGenOffsetTable.ToArray(), extrapolateSigGenOffsetsCheckBox.Checked, updateDigitizerSystemOffsets, 0.0, digitizerOffsetFrequencyTable.ToArray(), digitizerOffsetTable.ToArray(), extrapolateDigitizerOffsetsCheckBox.Checked, ProgressCallback);
             }
             catch (Exception exception)
             {

@@ -265,9 +265,8 @@ namespace Fenmenia.PXI.Maestro.UI
             DccCalDirection dir = (DccCalDirection)directionComboBox.SelectedItem;
             LossCalibration.TemplateData tdInt = data[mod][dir];
             frequencyListBox.Items.Clear();
-            foreach (double q in tdInt.Frequencies)
+            foreach (double frequency in tdInt.Frequencies)
             {
-                double frequency = (double)q;
                 frequencyListBox.Items.Add(frequency / 1e6);
             }
             SortListBox();
@@ -484,9 +483,8 @@ namespace Fenmenia.PXI.Maestro.UI
                     foreach (DccCalDirection direction in Enum.GetValues(typeof(DccCalDirection)))
                     {
                         LossCalibration.TemplateData td = data[standard][direction];
-                        foreach (double q in td.Frequencies)
+                        foreach (double frequency in td.Frequencies)
                         {
-                            double frequency = (double)q;
                             sw.WriteLine(string.Format("{0},{1},{2:E16}", standard, direction, frequency));
                         }
                     } 
@@ -623,9 +621,8 @@ namespace Fenmenia.PXI.Maestro.UI
                     frequencies.AddRange(append.Frequencies);
                 }
                 List<double> copy = new List<double>(frequencies);
-                foreach (double d in copy)
+                foreach (double frequency in copy)
                 {
-                    double frequency = (double) d;
                     int pos;
                     // Removes later repeats and keeps the first occurrence. For example, source
                     // {1,2} appended with {2,3} gives {1,2,3}. Order is fixed later by

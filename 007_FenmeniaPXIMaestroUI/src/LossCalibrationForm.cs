@@ -512,9 +512,8 @@ namespace Fenmenia.PXI.Maestro.UI
             {
                 string lossString = "";
                 bool first = true;
-                foreach (double l in lossTable[i])
+                foreach (double loss in lossTable[i])
                 {
-                    double loss = (double)l;
                     if (!first)
                     {
                         lossString = lossString + ", ";

@@ -91,7 +91,7 @@ namespace Fenmenia.PXI.Maestro.UI.QAlign
 			public afPtQAlign_WCdmaTxLinPaRangeSettings_t(bool ignored)
 			{
 				this.pdmStartPower = Convert.ToDouble(0.0);
-				this.hDetRequired = (AFBOOL)0;
+				this.hDetRequired = AFBOOL.False;
 				this.paRange = Convert.ToUInt16(0);
 				this.pdmStart = Convert.ToUInt16(0);
 				this.pdmStep = Convert.ToUInt16(0);
@@ -108,7 +108,7 @@ namespace Fenmenia.PXI.Maestro.UI.QAlign
 				if (obj.initGuard==null)
 				{
 					obj.pdmStartPower = Convert.ToDouble(0.0);
-					obj.hDetRequired = (AFBOOL)0;
+					obj.hDetRequired = AFBOOL.False;
 					obj.paRange = Convert.ToUInt16(0);
 					obj.pdmStart = Convert.ToUInt16(0);
 					obj.pdmStep = Convert.ToUInt16(0);
@@ -261,7 +261,7 @@ namespace Fenmenia.PXI.Maestro.UI.QAlign
 			public afPtQAlign_LteTxLinPaRangeSettings_t(bool ignored)
 			{
 				this.gainIndexStartPower = Convert.ToDouble(0.0);
-				this.hDetRequired = (AFBOOL)0;
+				this.hDetRequired = AFBOOL.False;
 				this.paRange = Convert.ToUInt16(0);
 				this.gainIndexStart = Convert.ToUInt16(0);
 				this.gainIndexStep = Convert.ToUInt16(0);
@@ -278,7 +278,7 @@ namespace Fenmenia.PXI.Maestro.UI.QAlign
 				if (obj.initGuard==null)
 				{
 					obj.gainIndexStartPower = Convert.ToDouble(0.0);
-					obj.hDetRequired = (AFBOOL)0;
+					obj.hDetRequired = AFBOOL.False;
 					obj.paRange = Convert.ToUInt16(0);
 					obj.gainIndexStart = Convert.ToUInt16(0);
 					obj.gainIndexStep = Convert.ToUInt16(0);

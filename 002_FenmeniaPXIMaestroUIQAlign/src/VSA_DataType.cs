@@ -225,7 +225,7 @@ namespace Fenmenia.PXI.Maestro.UI.QAlign
             this.tsc = Convert.ToUInt16(0);
             this.dataSource = afPtQAlign_DataSource_t.afPtQAlign_dsRandom;
             this.numBursts = Convert.ToUInt32(0);
-            this.infiniteBurst = (AFBOOL)0;
+            this.infiniteBurst = AFBOOL.False;
             this.initGuard = new object();
         }
 
@@ -241,7 +241,7 @@ namespace Fenmenia.PXI.Maestro.UI.QAlign
                 obj.tsc = Convert.ToUInt16(0);
                 obj.dataSource = afPtQAlign_DataSource_t.afPtQAlign_dsRandom;
                 obj.numBursts = Convert.ToUInt32(0);
-                obj.infiniteBurst = (AFBOOL)0;
+                obj.infiniteBurst = AFBOOL.False;
                 obj.initGuard = new object();
             }
         }
@@ -349,7 +349,7 @@ namespace Fenmenia.PXI.Maestro.UI.QAlign
 
         public afPtQAlign_TxFrameMatrixSlotConfig_t(bool ignored)
         {
-            this.active = (AFBOOL)0;
+            this.active = AFBOOL.False;
             this.txLeveldBm = Convert.ToDouble(0);
             this.mcs = Convert.ToUInt16(1);
             this.initGuard = new object();
@@ -363,7 +363,7 @@ namespace Fenmenia.PXI.Maestro.UI.QAlign
         {
             if (obj.initGuard == null)
             {
-                obj.active = (AFBOOL)0;
+                obj.active = AFBOOL.False;
                 obj.txLeveldBm = Convert.ToDouble(0);
                 obj.mcs = Convert.ToUInt16(1);
                 obj.initGuard = new object();

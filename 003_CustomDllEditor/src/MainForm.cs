@@ -804,7 +804,7 @@ namespace CustomDllEditor
 				else
 				{
 					generalProperties.Enabled = true;
-					generalProperties.SelectedObject = (Object)new GeneralProperties(configFile);
+					generalProperties.SelectedObject = new GeneralProperties(configFile);
 					enumNameCombo.Text = "";
 					enumNameCombo.Items.Clear();
 					enumNameCombo.Enabled = true;
@@ -1321,7 +1321,7 @@ namespace CustomDllEditor
 							// as enumeration types.
 							SettingProperties sp = new SettingProperties(configFile);
 							sp.SelectedObject = group;
-							settingsProperties.SelectedObject = (Object) sp;
+							settingsProperties.SelectedObject = sp;
 						}
 						populating = false;
 					}
@@ -1488,7 +1488,7 @@ namespace CustomDllEditor
 							ResultProperties rp = new ResultProperties();
 							rp.SelectedObject = group;
 							rp.Module = configFile;
-							resultProperties.SelectedObject = (Object) rp;
+							resultProperties.SelectedObject = rp;
 						}
 						populating = false;
 					}

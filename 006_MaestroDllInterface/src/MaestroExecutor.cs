@@ -174,7 +174,7 @@ namespace MaestroDllInterface
             ErrorCheck(Imports.afPtCore_Sequencer_StopOnFault_Threshold_Set(sequencerHandle, count), sequencerHandle, false);
             // When retries are disabled, a max of 0 is written rather than leaving the earlier
             // value in place.
-            ErrorCheck(Imports.afPtCore_Sequencer_MaxRetries_Set(sequencerHandle, (uint)(retryEnabled ? retryCount : 0)), sequencerHandle, false);
+            ErrorCheck(Imports.afPtCore_Sequencer_MaxRetries_Set(sequencerHandle, retryEnabled ? retryCount : 0), sequencerHandle, false);
             ErrorCheck(Imports.afPtCore_Sequencer_RetryDelay_Set(sequencerHandle, retryDelay), sequencerHandle, false);
             ErrorCheck(Imports.afPtCore_Sequencer_SuppressRetryAfterStopOnFault_Set(sequencerHandle, suppressRetryAfterStopOnFault ? AFBOOL.True : AFBOOL.False), sequencerHandle, false);
             // A null or empty DLL name removes any retry control that was installed before.

@@ -264,7 +264,7 @@ namespace Fenmenia.PXI.Maestro.UI
                   // The returned delegate calls straight into native code and is only valid while
                   // dllHandle stays loaded. After Unload, calling any of the public delegate
                   // fields jumps into freed memory.
-                  return (Delegate)Marshal.GetDelegateForFunctionPointer(fnPtr, delegateType);
+                  return Marshal.GetDelegateForFunctionPointer(fnPtr, delegateType);
             }
 
             // Call this to unload the DLL when you are finished with it

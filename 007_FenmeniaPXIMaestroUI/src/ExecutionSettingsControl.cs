@@ -216,10 +216,10 @@ namespace Fenmenia.PXI.Maestro.UI
                 // NumericUpDown.Value throws ArgumentOutOfRangeException outside Minimum..Maximum.
                 // The limits are 1 to 1,000,000 for the fault count and max retries, and 0 to
                 // 1,000,000 for the retry delay.
-                faultCountNumericUpDown.Value = (decimal)executionSettings.StopOnFaultCount;
+                faultCountNumericUpDown.Value = executionSettings.StopOnFaultCount;
                 enableRetryCheckBox.Checked = executionSettings.EnableRetry;
-                maxRetriesNumericUpDownBox.Value = (decimal)executionSettings.MaxRetries;
-                retryDelayNumericUpDownBox.Value = (decimal)executionSettings.RetryDelay;
+                maxRetriesNumericUpDownBox.Value = executionSettings.MaxRetries;
+                retryDelayNumericUpDownBox.Value = executionSettings.RetryDelay;
                 retryControlDllTextBox.Text = executionSettings.RetryControlDll;
                 retryControlDllInitStringTextBox.Text = executionSettings.RetryControlDllInitString;
                 suppressRetryAfterStopOnFaultCheckBox.Checked = executionSettings.SuppressRetryAfterStopOnFault;

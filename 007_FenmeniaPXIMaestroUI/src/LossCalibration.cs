@@ -298,7 +298,7 @@ namespace Fenmenia.PXI.Maestro.UI
                         dcc.UncalibratedDutPortLosses_LossHandlerInstall(
                             portIdx,
                             frequencyDependentLossCallBack,
-                            new IntPtr((int)portIdx));
+                            new IntPtr(portIdx));
                     }
 
                     stage = "Failed to set Calibrated Port Losses";
@@ -572,7 +572,7 @@ namespace Fenmenia.PXI.Maestro.UI
                             dcc.UncalibratedDutPortLosses_LossHandlerInstall(
                                 portIdx,
                                 frequencyDependentLossCallBack,
-                                new IntPtr((int)portIdx));
+                                new IntPtr(portIdx));
                         }
                     }
                 }

@@ -262,7 +262,7 @@ namespace Fenmenia.PXI.Maestro.UI
         public override XmlElement CreateXmlTag(XmlDocument document, bool topLevel, bool copyAllSettings, ref bool autoDisableXmlTag)
         {
             string tagName = "Measurements";
-            XmlElement tag = (XmlElement)document.CreateElement(tagName);
+            XmlElement tag = document.CreateElement(tagName);
             // A disabled node is written with ignore="true" rather than being left out, so it is
             // still present when the plan is read again.
             if (!Enabled)

@@ -48,7 +48,7 @@ namespace Fenmenia.PXI.Maestro.UI
                     {
                         if (topLevel.Name == "RecentItems")
                         {
-                            topNode = topLevel as XmlNode;
+                            topNode = topLevel;
                             // The plan paths are read before the user properties, and each goes
                             // through AddFile without saving so that duplicates and the size limit
                             // are applied on load too.
@@ -58,7 +58,7 @@ namespace Fenmenia.PXI.Maestro.UI
                                 switch (node.Name)
                                 {
                                     case "UserProperties":
-                                        LoadLastExecuted(node as XmlNode);
+                                        LoadLastExecuted(node);
                                         break;
                                 }
                             }
@@ -169,7 +169,7 @@ namespace Fenmenia.PXI.Maestro.UI
                 switch (node.Name)
                 {
                     case "TestPlan":
-                        testPlanFile = XmlHelper.GetValue(node as XmlNode);
+                        testPlanFile = XmlHelper.GetValue(node);
                         if (testPlanFile != null)
                             AddFile(testPlanFile, false);
                         break;

@@ -424,7 +424,7 @@ namespace Fenmenia.PXI.Maestro.UI
             {
                 // A lone wrapper takes its indexes from the wrapped value rather than from the
                 // wrapper's own list.
-                objects.Add(new IndexedResultObject((object[])IndexedObjectHelper.GetIndexes(irv.Value), irv.Value, irv.Error, resultDefinition, irv.Status, irv.LimitsString));
+                objects.Add(new IndexedResultObject(IndexedObjectHelper.GetIndexes(irv.Value), irv.Value, irv.Error, resultDefinition, irv.Status, irv.LimitsString));
                 return objects;
             }
 
@@ -542,7 +542,7 @@ namespace Fenmenia.PXI.Maestro.UI
                 }
                 if (cv.GetType().IsArray)
                 {
-                    constructedValues.AddRange((Array)(cv as Array));
+                    constructedValues.AddRange((Array)cv);
                 }
                 else
                 {
@@ -560,7 +560,7 @@ namespace Fenmenia.PXI.Maestro.UI
                     }
                     if (cv.GetType().IsArray)
                     {
-                        constructedValues.AddRange((Array)(cv as Array));
+                        constructedValues.AddRange((Array)cv);
                     }
                     else
                     {
@@ -574,11 +574,11 @@ namespace Fenmenia.PXI.Maestro.UI
             // array.
             if (constructedValues.Count > 0)
             {
-                return ((Array)(constructedValues.ToArray(constructedValues[0].GetType())));
+                return constructedValues.ToArray(constructedValues[0].GetType());
             }
             else
             {
-                return ((Array)(constructedValues.ToArray(typeof(IndexedResultWrapper))));
+                return constructedValues.ToArray(typeof(IndexedResultWrapper));
             }
         }
         

@@ -32,7 +32,7 @@ namespace Fenmenia.PXI.Maestro.UI
             toolTip1.SetToolTip(copyFromButton, string.Format("Copies a Result Writer configuration from the {0}.", this.isSystemConfig ? "User Preferences" : "System Configuration"));
 
             this.resultWriterConfigurationsListBox.Items.Clear();
-            this.resultWriterConfigurationsListBox.Items.AddRange((ResultWriterConfiguration[])value.ToArray());
+            this.resultWriterConfigurationsListBox.Items.AddRange(value.ToArray());
 
             if (this.resultWriterConfigurationsListBox.Items.Count > 0)
                 this.resultWriterConfigurationsListBox.SelectedIndex = 0;

@@ -1283,7 +1283,7 @@ namespace Fenmenia.PXI.Maestro.UI {
           for( int i = 0; i < indexedResults.Count; i++ ) {
             ResultObject.IndexedResultWrapper wrapper = ((System.Array)value).GetValue(i) as ResultObject.IndexedResultWrapper;
             if( wrapper != null ) {
-              Fenmenia.PXI.Maestro.UI.Common.IndexedObjectBase aediObject = wrapper.Value as Fenmenia.PXI.Maestro.UI.Common.IndexedObjectBase;
+              Fenmenia.PXI.Maestro.UI.Common.IndexedObjectBase aediObject = wrapper.Value;
               if( aediObject != null ) {
                 // ignore a duplicate index
                 try {

@@ -96,8 +96,7 @@ namespace Fenmenia.PXI.Maestro.UI
             document.XmlResolver = null;
             // load the document
             document.Load(filename);
-            TestPlanNodeBase ret = (TestPlanNodeBase)Load(document, structure, parent, nextNode, insertMode);
-            return ret;
+            return Load(document, structure, parent, nextNode, insertMode);
         }
 
         /// <summary>
@@ -113,8 +112,7 @@ namespace Fenmenia.PXI.Maestro.UI
         /// <returns>null or the first child 'loaded'</returns>
         public TestPlanNodeBase LoadFromXml(XmlDocument document, TestPlanStructure structure, TestPlanNodeBase parent, TestPlanNodeBase nextNode, InsertMode insertMode)
         {
-            TestPlanNodeBase ret = (TestPlanNodeBase)Load(document, structure, parent, nextNode, insertMode);
-            return ret;
+            return Load(document, structure, parent, nextNode, insertMode);
         }
 
         /// <summary>

@@ -184,7 +184,7 @@ Fenmenia.PXI.Maestro.UI
 		{
 			// currentDut is cleared before the reselect so the title falls back to "DUT Trace".
 			currentDut	= null;
-			SelectNewTrace((ITraceDisplayData)null);
+			SelectNewTrace(null);
 			traces		= null;
 		}
 

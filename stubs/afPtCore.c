@@ -1,7 +1,7 @@
 /*
  * afPtCore - STAND-IN for the PXI test engine afPtCore.dll (and afPtQAlign.dll: bin/libafPtQAlign.so
  * is a symlink to this library), a Windows engine that drives PXI instruments and DUTs which
- * cannot be had here. It exports the functions of MaestroDllInterface (006/Imports.cs) that the
+ * cannot be had here. It exports the functions of MaestroDllInterface (Imports.cs) that the
  * program calls.
  *
  * It keeps the objects its callers create (sequencer, test plan, node handles, error logs, DUT

@@ -1,6 +1,6 @@
 /*
  * Stand-in for the DUT connection control (DCC) library, a device library that cannot be had here.
- * Configured as afPtDcc.dll (loaded as libafPtDcc.so); used by loss calibration (007 DccLoader/Dcc).
+ * Configured as afPtDcc.dll (loaded as libafPtDcc.so); used by loss calibration (DccLoader/Dcc).
  *
  * Resource string: "<port map>[;...][;<calibration file>]".
  *   <port map>  DUT port names separated by ',' (one DUT port per name); the DCC also has one

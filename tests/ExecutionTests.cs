@@ -175,6 +175,18 @@ namespace Tests
             Start(1);
             Wait(() => aborted != null);
             Assert.Equal(new[] { "0: power 2.6 Pass 1", "1: power 2.7 Pass 1" }, Results());
+
+            // A plan that includes the saved plan, opened as File › Open does, runs the included plan's group.
+            string including = Path.Combine(files.Folder, "Including.TestPlan");
+            File.WriteAllText(including, "<TestPlan name='Including'><Include path='Exec.TestPlan'/></TestPlan>");
+            TestPlanManager manager = TestPlanManager.GetInstance();
+            aborted = null;
+            results.Clear();
+            executor.StartExecution(manager.LoadTestPlan(true, including, Shared.Structure(definition), true, preferences), manager.TestPlans,
+                preferences, new SystemConfiguration(null), screenResultWriter, 1, TimeSpan.Zero, false);
+            Wait(() => aborted != null);
+            Assert.False(aborted);
+            Assert.Equal(new[] { "0: power 2.6 Pass 1", "1: power 2.7 Pass 1" }, Results());
         }
 
         [Fact]

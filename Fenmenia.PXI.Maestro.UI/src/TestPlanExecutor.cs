@@ -2620,8 +2620,8 @@ namespace Fenmenia.PXI.Maestro.UI
             {
                 TestPlan subPlan = node as TestPlan;
                 TestPlanInclude include = node as TestPlanInclude;
-                // plan and subPlan are the same cast. For a TestPlanInclude, plan is null.
-                TestPlan plan = node as TestPlan;
+                // An include is walked as the plan it pulls in, as the engine indexes it.
+                TestPlan plan = include != null ? include.IncludedTestPlan : subPlan;
                 if (subPlan != null || include != null)
                 {
                     List<uint> subIndexes = new List<uint>(indexes);

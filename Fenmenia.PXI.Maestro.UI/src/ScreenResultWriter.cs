@@ -1437,6 +1437,9 @@ namespace Fenmenia.PXI.Maestro.UI {
       /// one CSV row.
       /// </summary>
       public override bool CanSaveCollectionAsCsv() {
+        if( result == null ) {
+          result = BuildResult();
+        }
         if( result.IsIndexedResult ) {
           if( CanSaveAsCsv(0) ) {
             ResultDisplayWrapper wrapper = GetDisplayWrapper(0);

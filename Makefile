@@ -1,5 +1,5 @@
 # Builds the native stand-ins (stubs/*.c -> bin/lib*.so) and every project of the solution into bin/,
-# then runs all tests through Mono under Xvfb.
+# then runs all tests through Mono under Xvfb, naming each as it passes; a test that hangs is stopped after 10 minutes.
 CC ?= gcc
 CFLAGS ?= -O2 -Wall -fPIC -shared
 STUBS := $(patsubst stubs/%.c,bin/lib%.so,$(wildcard stubs/*.c))
@@ -26,4 +26,5 @@ build: native
 	dotnet build Fenmenia.PXI.Maestro.slnx
 
 test: build
-	MONO_IOMAP=all xvfb-run -a dotnet test tests/tests.csproj --no-build
+	MONO_IOMAP=all xvfb-run -a dotnet test tests/tests.csproj --no-build --logger "console;verbosity=normal" \
+		--blame-hang-timeout 10m --blame-hang-dump-type none

@@ -100,6 +100,7 @@ namespace Tests
         public void Dispose()
         {
             executor.DestroyObject();
+            TestPlanManager.GetInstance().Clear();
             errorLogForm.Dispose();
             gui.Dispose();
             files.Dispose();
